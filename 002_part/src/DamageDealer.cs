@@ -1,0 +1,55 @@
+using System;
+using DG.Tweening;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+public class DamageDealer : MonoBehaviour
+{
+	public LayerMask mask = -1;
+
+	private float radius = 0.4f;
+
+	private int rotPower = 3000;
+
+	private float upForce = 0.6f;
+
+	private int pushPower = 20000;
+
+	private float lastHit = 1f;
+
+	private float hitDelay = 3f;
+
+	private int damage = 1;
+
+	private int activateAfterWave = 15;
+
+	private void Update()
+	{
+		// Inactive before wave 15. After a hit, it waits hitDelay (3 s) before checking again.
+		if (GameManager.Instance.getCurrentWave() >= activateAfterWave && !(Time.time < lastHit))
+		{
+			Collider[] array = Physics.OverlapSphere(base.transform.position, radius);
+			for (int i = 0; i < array.Length; i++)
+			{
+				Transform transform = array[i].transform;
+				GameObject gameObject = transform.root.gameObject;
+				// The root object's layer is tested, so any child collider counts when its root
+				// matches the mask.
+				if (((1 << gameObject.layer) & (int)mask) != 0)
+				{
+					// Every matching collider in this frame is still processed, so a root with
+					// several colliders is hit once per collider.
+					lastHit = Time.time + hitDelay;
+					if ((bool)gameObject.GetComponent<CarControl>())
+					{
+						gameObject.GetComponent<CarControl>().Unground();
+					}
+					if ((bool)gameObject.GetComponent<Hitpoints>())
+					{
+						gameObject.GetComponent<Hitpoints>().GotShot(damage);
+					}
+				}
+			}
+		}
+	}
+}
