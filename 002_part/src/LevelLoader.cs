@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.SceneManagement;
 
-public class LevelLoader : MonoBehaviour
+public partial class LevelLoader : MonoBehaviour
 {
     public GameObject progressbar;
     public GameObject progressbarBG;

@@ -1,11 +1,8 @@
 using EasyREST;using UnityEngine; using System.IO; using System; using System.Xml; using System.Xml.Serialization; using Object = UnityEngine.Object; using System.Text.RegularExpressions; using Debug = UnityEngine.Debug; using MiniJSON; using System.Collections; using System.Collections.Generic; using System.Runtime.Serialization.Formatters.Binary; using System.Text;
 
 [System.Serializable]
-public class LevelLoader : MonoBehaviour {
+public partial class LevelLoader : MonoBehaviour {
     public LevelLoader() {
-    }
-
-    public virtual void Start() {
     }
 
     /// <summary>

@@ -2,6 +2,19 @@ using EasyREST;using UnityEngine; using System.IO; using System; using System.Xm
 
 [System.Serializable]
 public partial class PlatformMoverV3 : MonoBehaviour {
+    public float xSiirtyma;
+    public float ySiirtyma;
+    public float zSiirtyma;
+    public float xNopeus;
+    public float yNopeus;
+    public float zNopeus;
+    private float startX;
+    private float startY;
+    private float startZ;
+    private float xWeight;
+    private float yWeight;
+    private float zWeight;
+
     public PlatformMoverV3() {
 	xNopeus = 0.1F;
 	yNopeus = 0.1F;

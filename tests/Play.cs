@@ -1,0 +1,40 @@
+// Test helper: starts the example's scenes on a fresh engine with a prefs file of the test's own,
+// and runs commands as the start reads them.
+using System;
+using System.IO;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+    /// <summary>A fresh engine and an empty prefs file; the scene is loaded when named.</summary>
+    public static void Start(string scene = null, int seed = 1)
+    {
+        Host.Reset();
+        UnityEngine.Random.InitState(seed);
+        string prefs = Path.Combine(Path.GetTempPath(), "heist-tests", Guid.NewGuid() + ".txt");
+        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
+        Scenes.Register();
+        if (scene == null) return;
+        Host.Load(scene);
+        Host.Frame();
+    }
+
+    /// <summary>The program ends and starts again on the same prefs file.</summary>
+    public static void Restart(string scene)
+    {
+        Application.Quit();
+        string prefs = Environment.GetEnvironmentVariable("PLAYERPREFS_PATH");
+        Host.Reset();
+        Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
+        Scenes.Register();
+        Host.Load(scene);
+        Host.Frame();
+    }
+
+    public static void Keys(params string[] commands)
+    {
+        foreach (string c in commands) Program.Run(c);
+    }
+}
