@@ -331,3 +331,27 @@ namespace UnityEngine
         public static void SetCursor(Texture2D tex, Vector2 hotspot, CursorMode mode) { texture = tex; }
     }
 }
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        public TextAsset(string text) { this.text = text; }
+
+        public string text { get; }
+    }
+
+    /// <summary>The game's Resources folders: the files copied to Resources/ beside the program.</summary>
+    public static class Resources
+    {
+        public static T Load<T>(string path) where T : Object
+        {
+            string dir = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
+            if (typeof(T) != typeof(TextAsset) || !System.IO.Directory.Exists(dir)) return null;
+            foreach (string file in System.IO.Directory.GetFiles(dir, System.IO.Path.GetFileName(path) + ".*"))
+                if (System.IO.Path.GetFileNameWithoutExtension(file) == System.IO.Path.GetFileName(path))
+                    return new TextAsset(System.IO.File.ReadAllText(file)) { name = path } as T;
+            return null;
+        }
+    }
+}
