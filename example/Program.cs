@@ -1,6 +1,7 @@
 // The start: registers how each scene is built, loads the first scene (preload unless named) and
 // runs frames at a fixed step, feeding the keys read from standard input, one command a line:
-//   KEY        press a key for one frame (Return, UpArrow, Escape, Space, A, Alpha1, ...)
+//   KEY        press a key for one frame, then 0.3 s pass as between a player's key presses
+//              (Return, UpArrow, Escape, Space, A, Alpha1, ...)
 //   hold KEY N hold a key for N frames
 //   wait N     run N frames
 //   show       print the texts on screen
@@ -39,7 +40,12 @@ public static class Program
                 return true;
             case "show":
                 Console.WriteLine("--- screen (" + Host.activeScene + ") ---");
-                foreach (string text in Host.Texts()) Console.WriteLine(text.Replace("\n", " | "));
+                foreach (TextMesh text in Host.Texts())
+                {
+                    // The focused button is drawn highlighted: marked here with "> ".
+                    ButtonScriptCS button = text.GetComponent<ButtonScriptCS>();
+                    Console.WriteLine((button != null && button.active ? "> " : "") + text.text.Replace("\n", " | "));
+                }
                 Console.WriteLine("---");
                 return true;
             case "hold":
@@ -55,7 +61,7 @@ public static class Program
         if (Key(words[0], out KeyCode key))
         {
             Host.Press(key);
-            Host.Frame();
+            Host.Frames(8);
         }
         return true;
     }

@@ -84,6 +84,38 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>What Unity's serializer gives a component that comes from a scene or a prefab:
+        /// no null string, array, list or serializable class in a serialized field.</summary>
+        internal static void Normalize(object target, int depth = 0)
+        {
+            foreach (FieldInfo f in Fields(target.GetType()))
+            {
+                if (f.GetValue(target) != null) continue;
+                Type t = f.FieldType;
+                if (t == typeof(string)) f.SetValue(target, "");
+                else if (t.IsArray && t.GetArrayRank() == 1 && Serialized(t.GetElementType())) f.SetValue(target, Array.CreateInstance(t.GetElementType(), 0));
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && Serialized(t.GetGenericArguments()[0]))
+                    f.SetValue(target, Activator.CreateInstance(t));
+                else if (depth < 7 && Plain(t))
+                {
+                    object o = Activator.CreateInstance(t);
+                    Normalize(o, depth + 1);
+                    f.SetValue(target, o);
+                }
+            }
+        }
+
+        static bool Plain(Type t)
+        {
+            return t.IsClass && t.IsSerializable && t.Assembly != typeof(object).Assembly && !typeof(Object).IsAssignableFrom(t)
+                && !typeof(Delegate).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null;
+        }
+
+        static bool Serialized(Type t)
+        {
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType || typeof(Object).IsAssignableFrom(t) || Plain(t);
+        }
+
         /// <summary>False where Unity would not serialize the value: the clone keeps its own.</summary>
         static bool Copy(object value, Type declared, Dictionary<Object, Object> map, int depth, out object copied)
         {

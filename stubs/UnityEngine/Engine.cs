@@ -77,6 +77,7 @@ namespace UnityEngine
             deferred.Push(list);
             try { build(); }
             finally { deferred.Pop(); }
+            foreach (MonoBehaviour mb in list) Cloner.Normalize(mb);
             foreach (MonoBehaviour mb in list) Awaken(mb);
         }
 

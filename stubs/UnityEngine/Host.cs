@@ -61,11 +61,11 @@ namespace UnityEngine
             Input.SetKey(key, false);
         }
 
-        /// <summary>The texts of the active TextMeshes, which is what the screen shows.</summary>
-        public static List<string> Texts()
+        /// <summary>The active TextMeshes with a text, which is what the screen shows.</summary>
+        public static List<TextMesh> Texts()
         {
-            return Object.FindObjectsOfType<TextMesh>().Where(t => t.GetComponent<Renderer>() == null || t.GetComponent<Renderer>().enabled)
-                .Select(t => t.text).Where(t => !string.IsNullOrWhiteSpace(t)).ToList();
+            return Object.FindObjectsOfType<TextMesh>().Where(t => (t.GetComponent<Renderer>() == null || t.GetComponent<Renderer>().enabled)
+                && !string.IsNullOrWhiteSpace(t.text)).ToList();
         }
 
         /// <summary>Forgets every object, the time, the input, the pads, the prefs held in memory and the
