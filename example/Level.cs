@@ -1,8 +1,11 @@
-// The level: one layout used for every map name.
+// The level: one layout used for every map name. Each job's part of it is built by its own
+// file through the hooks below.
 using UnityEngine;
 
 public static partial class Scenes
 {
+    public static readonly string[] Maps = { "desert", "winter", "peaks", "dtroit", "vegas" };
+
     public static void Level()
     {
         var ground = new GameObject("Ground") { layer = 15 };
@@ -14,5 +17,17 @@ public static partial class Scenes
         platform.AddComponent<BoxCollider>().size = new Vector3(4f, 0.5f, 4f);
         PlatformMoverV3 mover = platform.AddComponent<PlatformMoverV3>();
         mover.ySiirtyma = 4f;
+
+        LevelShop();
+        LevelHeist();
+        LevelPolice();
+        LevelTraffic();
+        LevelProgression();
     }
+
+    static partial void LevelShop();
+    static partial void LevelHeist();
+    static partial void LevelPolice();
+    static partial void LevelTraffic();
+    static partial void LevelProgression();
 }

@@ -13,7 +13,9 @@ public static partial class Scenes
         Host.Scene("controls", Controls);
         Host.Scene("stageSelect", StageSelect);
         Host.Scene("loading", Loading);
-        foreach (string map in new[] { "desert", "winter", "peaks", "dtroit", "vegas", "level" }) Host.Scene(map, Level);
+        Host.Scene("shop", Shop);
+        foreach (string map in Maps) Host.Scene(map, Level);
+        Host.Scene("level", Level);
     }
 
     // ---- building blocks ----
