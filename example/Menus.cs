@@ -83,7 +83,13 @@ public static partial class Scenes
         cameras.kuvakulmat = new[] { Obj("Angle1", new Vector3(0f, 0f, -10f)).transform, Obj("Angle2", new Vector3(5f, 3f, -12f)).transform };
         Obj("TitleMenuSettings", Vector3.zero).AddComponent<TitleMenuSettings>();
         FxCamera();
-        Text("Logo", new Vector3(0f, 6f, 0f), "CAR HEIST");
+        TextMesh logo = Text("Logo", new Vector3(0f, 6f, 0f), "CAR HEIST");
+        MyAudioSource jingle = logo.gameObject.AddComponent<MyAudioSource>();
+        jingle.audioClip = Clip("titleJingle");
+        GameObject tapHint = Obj("TapHint", new Vector3(0f, -6f, 0f));
+        tapHint.AddComponent<MouseHide>().rendi = tapHint.AddComponent<MeshRenderer>();
+        GameObject padHint = Obj("PadHint", new Vector3(0f, -7f, 0f));
+        padHint.AddComponent<MouseHideMulti>().rendi = padHint.AddComponent<MeshRenderer>();
         Column(0f, 4f,
             ("Play", T.GoTo, "lang_play", "stageSelect"),
             ("Garage", T.GoTo, "lang_garage", "shop"),
@@ -180,17 +186,49 @@ public static partial class Scenes
     {
         MainCamera(new Vector3(0f, 0f, -10f));
         Obj("StageSelectSettings", Vector3.zero).AddComponent<StageSelectSettings>();
-        Obj("MapModel", new Vector3(0f, 8f, 5f)).AddComponent<ResetRotationOnLevelSelect>();
+        GameObject model = Obj("MapModel", new Vector3(0f, 8f, 5f));
+        model.AddComponent<ResetRotationOnLevelSelect>();
+        StageDependentTexture picture = model.AddComponent<StageDependentTexture>();
+        picture.rendi = model.AddComponent<MeshRenderer>();
+        picture.stageTexture = new Texture2D[Maps.Length];
+        for (int i = 0; i < Maps.Length; i++) picture.stageTexture[i] = new Texture2D { name = Maps[i] };
         TextMesh mapName = Text("MapName", new Vector3(0f, 7f, 0f));
         mapName.gameObject.AddComponent<TextLevelname>().uppercase = true;
+        Obj("Trophy", new Vector3(5f, 7f, 0f)).AddComponent<IsGameCompleted>();
+        TextMesh completed = Text("CompletedNew", new Vector3(5f, 6f, 0f));
+        completed.gameObject.AddComponent<GameCompletedNotifier>().myText = completed;
         GameObject popup = PurchasePopup();
+        GameObject group = Obj("Buttons", Vector3.zero);
         ButtonScriptCS[] buttons = Column(0f, 4f,
             ("Map", T.LevelSelect, "", null),
             ("Start", T.LevelStart, "lang_start", null),
+            ("Challenges", T.GoTo, "lang_challenges", "challengeSelect"),
             ("Back", T.GoBack, "lang_back", null));
+        foreach (ButtonScriptCS b in buttons) b.transform.SetParent(group.transform, true);
+        group.AddComponent<ButtonParent>().defaultButton = buttons[0].gameObject;
         buttons[0].horizontalList = true;
         buttons[0].uppercase = true;
+        buttons[0].gameObject.AddComponent<GamepadTriggerInput>();
         buttons[1].popupGO = popup;
+        GamepadButton cancel = Obj("CancelHint", new Vector3(0f, -4f, 0f)).AddComponent<GamepadButton>();
+        cancel.myButtonType = GamepadButton.MyButtonType.Cancel;
+        cancel.myButton = buttons[3];
+    }
+
+    /// <summary>The challenge maps: browse them and see their records.</summary>
+    static void ChallengeSelect()
+    {
+        MainCamera(new Vector3(0f, 0f, -10f));
+        GameObject panel = Obj("ArenaRecords", new Vector3(0f, 6f, 0f));
+        LevelData data = panel.AddComponent<LevelData>();
+        data.levelName = "arena";
+        data.myTitle = Text("Title", Vector3.zero, "", panel.transform);
+        data.timeRecord = Text("TimeRecord", -Vector3.up, "", panel.transform);
+        data.scoreRecord = Text("ScoreRecord", 2f * -Vector3.up, "", panel.transform);
+        ButtonScriptCS[] buttons = Column(0f, 2f,
+            ("Challenge", T.ChallengeSelect, "lang_challenges", null),
+            ("Back", T.GoBack, "lang_back", null));
+        buttons[0].horizontalList = true;
     }
 
     /// <summary>The purchase popup that a locked item opens, closed until then.</summary>
@@ -205,7 +243,8 @@ public static partial class Scenes
     /// <summary>The loading scene: LevelLoader loads the chosen map and waits for a tap.</summary>
     static void Loading()
     {
-        MainCamera(new Vector3(0f, 0f, -10f));
+        Camera cam = MainCamera(new Vector3(0f, 0f, -10f));
+        cam.gameObject.AddComponent<LineCamera>().endPoint = Obj("CameraEnd", new Vector3(0f, 2f, -12f)).transform;
         GameObject go = Obj("LevelLoader", Vector3.zero);
         LevelLoader loader = go.AddComponent<LevelLoader>();
         loader.progressbarBG = Obj("ProgressBG", new Vector3(0f, -3f, 0f));

@@ -12,6 +12,7 @@ public static partial class Scenes
         Host.Scene("settings", Settings);
         Host.Scene("controls", Controls);
         Host.Scene("stageSelect", StageSelect);
+        Host.Scene("challengeSelect", ChallengeSelect);
         Host.Scene("loading", Loading);
         Host.Scene("shop", Shop);
         foreach (string map in Maps) Host.Scene(map, Level);

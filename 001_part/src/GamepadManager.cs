@@ -665,7 +665,7 @@ public class GamepadManager : MonoBehaviour {
 		
 		// Calling MenuLeft here also pushes nextClickLeft forward, so this branch passes only when
 		// that time was already in the past before the call.
-		if(MenuLeft() && Time.realtimeSinceStartup > nextClickLeft){
+		if(Time.realtimeSinceStartup > nextClickLeft && MenuLeft()){
 			return true;
 		}
 		
@@ -683,7 +683,7 @@ public class GamepadManager : MonoBehaviour {
 			}
 		}
 
-		if(MenuRight() && Time.realtimeSinceStartup > nextClickRight){
+		if(Time.realtimeSinceStartup > nextClickRight && MenuRight()){
 			return true;
 		}
 

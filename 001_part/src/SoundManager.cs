@@ -164,8 +164,6 @@ public class SoundManager : MonoBehaviour {
 
     public void Update()
     {
-        // Ambient has no separate control in practice: it is forced to the SFX step every frame.
-        setAmbientVolume = setSfxVolume;
         if (!fadeOut && !fadeOutDone)
             return;
 
@@ -211,7 +209,6 @@ public class SoundManager : MonoBehaviour {
     }
     public void PlayAmbient(AudioClip clip)
     {
-        setAmbientVolume = setSfxVolume;
         ambientSource.clip = clip;
         ambientSource.volume = volSteps[setSfxVolume];
         ambientSource.ignoreListenerVolume = true;
@@ -614,8 +611,8 @@ public class SoundManager : MonoBehaviour {
                 }
             }
         }
-        // Uses the SFX step, not setAmbientVolume, matching Update, which copies one into the
-        // other.
+        // The loudness follows the SFX step, as in PlayAmbient; the ambient step turns the loop on
+        // and off.
         ambientSource.volume = volSteps[setSfxVolume];
         Save();
     }
@@ -841,9 +838,7 @@ public class SoundManager : MonoBehaviour {
         if (PlayerPrefs.HasKey("MusicVolStep"))
         {
             setMusicVolume = PlayerPrefs.GetInt("MusicVolStep");
-            // The clamp allows volSteps.Length (6), one past the last index, so a stored 6 would
-            // throw when used.
-            setMusicVolume = Mathf.Clamp(setMusicVolume, 0, volSteps.Length);
+            setMusicVolume = Mathf.Clamp(setMusicVolume, 0, volSteps.Length - 1);
         }
         else
         {
@@ -853,7 +848,7 @@ public class SoundManager : MonoBehaviour {
         if (PlayerPrefs.HasKey("SfxVolStep"))
         {
             setSfxVolume = PlayerPrefs.GetInt("SfxVolStep");
-            setSfxVolume = Mathf.Clamp(setSfxVolume, 0, volSteps.Length);
+            setSfxVolume = Mathf.Clamp(setSfxVolume, 0, volSteps.Length - 1);
         }
         else
         {
@@ -863,7 +858,7 @@ public class SoundManager : MonoBehaviour {
         if (PlayerPrefs.HasKey("AmbientVolStep"))
         {
             setAmbientVolume = PlayerPrefs.GetInt("AmbientVolStep");
-            setAmbientVolume = Mathf.Clamp(setAmbientVolume, 0, volSteps.Length);
+            setAmbientVolume = Mathf.Clamp(setAmbientVolume, 0, volSteps.Length - 1);
         }
         else
         {
