@@ -334,26 +334,26 @@ public partial class GameManager : MonoBehaviour {
 		return textures == null ? 0 : textures.Length;
 	}
 
-	// In-app purchases. Prices come from the store; until there is one, no product has a price
-	// and nothing is bought.
-	Dictionary<string, string> iapPrices = new Dictionary<string, string>();
+	// In-app purchases go to the store, which knows every shop item by its SKU. The store answers
+	// through StoreListener: with its products once set up, then with each purchase paid or not.
+	UnityEngine.Purchasing.IStoreController storeController;
 
 	public void SetupIAPList() {
-		iapPrices.Clear();
+		UnityEngine.Purchasing.ConfigurationBuilder builder = UnityEngine.Purchasing.ConfigurationBuilder.Instance(UnityEngine.Purchasing.StandardPurchasingModule.Instance());
 		foreach (string sku in UpgradeManager.Instance.getShopItemList()) {
-			iapPrices[sku] = string.Empty;
+			builder.AddProduct(sku, UnityEngine.Purchasing.ProductType.NonConsumable);
 		}
+		UnityEngine.Purchasing.UnityPurchasing.Initialize(new StoreListener(this), builder);
 	}
 
-	// The price of the product being browsed (UpgradeManager's "CurrentNonConsumable").
+	// The store's price of the product being browsed (UpgradeManager's "CurrentNonConsumable").
 	public string getCurrentIAPPrice() {
-		string price;
-		iapPrices.TryGetValue(PlayerPrefs.GetString("CurrentNonConsumable"), out price);
-		return price ?? string.Empty;
+		UnityEngine.Purchasing.Product product = storeController.products.WithID(PlayerPrefs.GetString("CurrentNonConsumable"));
+		return product == null ? string.Empty : product.metadata.localizedPriceString;
 	}
 
 	public void PurchaseNonConsumable() {
-		MyDebug.Log("No store to buy " + PlayerPrefs.GetString("CurrentNonConsumable") + " from");
+		storeController.InitiatePurchase(PlayerPrefs.GetString("CurrentNonConsumable"));
 	}
 
 	public void ReportAchievement(string achievementID) {
@@ -365,6 +365,34 @@ public partial class GameManager : MonoBehaviour {
 	public void ShowLeaderboards() {
 		if (GPManager.Instance != null) {
 			GPManager.Instance.ShowLeaderboardUI();
+		}
+	}
+
+	// Only the cheat button sets the stash outright.
+	public void SetMoney(int amount) {
+		stashMoney = amount;
+		Save();
+	}
+
+	class StoreListener : UnityEngine.Purchasing.IStoreListener {
+		GameManager gm;
+
+		public StoreListener(GameManager gm) {
+			this.gm = gm;
+		}
+
+		public void OnInitialized(UnityEngine.Purchasing.IStoreController controller, UnityEngine.Purchasing.IExtensionProvider extensions) {
+			gm.storeController = controller;
+		}
+
+		// Paid: the item unlocks.
+		public UnityEngine.Purchasing.PurchaseProcessingResult ProcessPurchase(UnityEngine.Purchasing.PurchaseEventArgs e) {
+			UpgradeManager.Instance.ConfirmIAPPurchase(e.purchasedProduct.definition.id);
+			return UnityEngine.Purchasing.PurchaseProcessingResult.Complete;
+		}
+
+		public void OnPurchaseFailed(UnityEngine.Purchasing.Product product, UnityEngine.Purchasing.PurchaseFailureReason reason) {
+			MyDebug.Log("IAP not paid: " + PlayerPrefs.GetString("CurrentNonConsumable") + ", " + reason);
 		}
 	}
 	#endregion
@@ -407,6 +435,11 @@ public partial class GameManager : MonoBehaviour {
 			return;
 		}
 		Instantiate(drone, target);
+	}
+
+	// Whether the map being played is a test level, where the item box shows no power perk.
+	public bool isTestLevel() {
+		return isTestLevel(PlayerPrefs.GetString("CurrentLevel"));
 	}
 	#endregion
 
