@@ -1833,16 +1833,16 @@ public class UpgradeManager : MonoBehaviour
 
 
 
-	//formerly credit
+	//formerly credit: can the stash pay for the browsed shop item
 	public bool CreditOK()
 	{
-		return true;
+		return CreditOK(getCurrentItemPrice());
 	}
 
-	//formerly credit, i was lazy to make own function
+	//formerly credit: can the stash pay the given price
 	public bool CreditOK(int ostos)
 	{
-		return true;
+		return ostos <= GameManager.Instance.getStashMoney();
 	}
 
 	//check if vehicle upgrade is maxed out
