@@ -32,7 +32,7 @@ public static partial class Scenes
     static GameObject GameManagerPrefab()
     {
         GameObject prefab = Host.Prefab("GameManager");
-        prefab.AddComponent<GameManager>();
+        ShopFields(prefab.AddComponent<GameManager>());
         return prefab;
     }
 
@@ -183,7 +183,7 @@ public static partial class Scenes
         Obj("MapModel", new Vector3(0f, 8f, 5f)).AddComponent<ResetRotationOnLevelSelect>();
         TextMesh mapName = Text("MapName", new Vector3(0f, 7f, 0f));
         mapName.gameObject.AddComponent<TextLevelname>().uppercase = true;
-        GameObject popup = PurchasePopup();
+        GameObject popup = ShopPopup();
         ButtonScriptCS[] buttons = Column(0f, 4f,
             ("Map", T.LevelSelect, "", null),
             ("Start", T.LevelStart, "lang_start", null),
@@ -191,15 +191,6 @@ public static partial class Scenes
         buttons[0].horizontalList = true;
         buttons[0].uppercase = true;
         buttons[1].popupGO = popup;
-    }
-
-    /// <summary>The purchase popup that a locked item opens, closed until then.</summary>
-    static GameObject PurchasePopup()
-    {
-        GameObject popup = Obj("Popup", new Vector3(0f, -6f, -1f));
-        TextMesh text = Text("PopupText", Vector3.zero, "", popup.transform);
-        popup.AddComponent<Popup>().myText = text;
-        return popup;
     }
 
     /// <summary>The loading scene: LevelLoader loads the chosen map and waits for a tap.</summary>

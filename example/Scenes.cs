@@ -14,6 +14,7 @@ public static partial class Scenes
         Host.Scene("stageSelect", StageSelect);
         Host.Scene("loading", Loading);
         Host.Scene("shop", Shop);
+        Host.Scene("perks", Perks);
         foreach (string map in Maps) Host.Scene(map, Level);
         Host.Scene("level", Level);
     }
