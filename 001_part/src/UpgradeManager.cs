@@ -351,19 +351,19 @@ public class UpgradeManager : MonoBehaviour
 		IAPItemList = new Dictionary<string, IAPItem>();
 		if (!IAPItemList.ContainsKey("misty_fields"))
 			IAPItemList.Add("misty_fields", new IAPItem("misty_fields", mapNames[1], 
-				PlayerPrefsX.GetBool("misty_fields")));
+				PlayerPrefsX.GetBool(mapNames[1])));
 			
 		if (!IAPItemList.ContainsKey("martins_valley"))
 			IAPItemList.Add("martins_valley", new IAPItem("martins_valley", mapNames[2], 
-				PlayerPrefsX.GetBool("martins_valley")));
+				PlayerPrefsX.GetBool(mapNames[2])));
 
 		if (!IAPItemList.ContainsKey("motor_bay"))
 			IAPItemList.Add("motor_bay", new IAPItem("motor_bay", mapNames[3], 
-				PlayerPrefsX.GetBool("motor_bay")));
+				PlayerPrefsX.GetBool(mapNames[3])));
 
 		if (!IAPItemList.ContainsKey("golden_sands"))
 			IAPItemList.Add("golden_sands", new IAPItem("golden_sands", mapNames[4], 
-				PlayerPrefsX.GetBool("golden_sands")));
+				PlayerPrefsX.GetBool(mapNames[4])));
 
 		// Map items take ids 0-4, and car items continue from 5.
 		int myCount = 5;
@@ -425,8 +425,8 @@ public class UpgradeManager : MonoBehaviour
 		}
 		purchased[0] = true;
 		purchased[1] = true;
-		PlayerPrefsX.SetBool("SEDAN", true);
-		PlayerPrefsX.SetBool("VAN", true);
+		PlayerPrefsX.SetBool(carNames[0], true);
+		PlayerPrefsX.SetBool(carNames[1], true);
 		PlayerPrefs.SetString("CurrentLevel", "desert");
 		PlayerPrefs.SetInt("SelectedLevel", 1);
 		SetupShop();
@@ -1349,7 +1349,7 @@ public class UpgradeManager : MonoBehaviour
 
 		if (!sanottava) {
 			// These three names count as owned even without a stored flag.
-			if(itemName == "DESERT" || itemName == "SEDAN" || itemName == "VAN") {
+			if(itemName == "DESERT" || itemName == carNames[0] || itemName == carNames[1]) {
 			    sanottava = true;
 			}
 		}

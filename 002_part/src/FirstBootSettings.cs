@@ -19,8 +19,8 @@ public class FirstBootSettings : MonoBehaviour {
 		// These keys are written on every launch, not only the first, so earlier values are
 		// overwritten.
 		PlayerPrefsX.SetBool ("DESERT", true);
-		PlayerPrefsX.SetBool ("SEDAN", true);
-		PlayerPrefsX.SetBool ("VAN", true);
+		PlayerPrefsX.SetBool (UpgradeManager.Instance.getCarName(0), true);
+		PlayerPrefsX.SetBool (UpgradeManager.Instance.getCarName(1), true);
 
 
 		PlayerPrefsX.SetBool ("VideoFX", false);
