@@ -32,7 +32,7 @@ public static partial class Scenes
     static GameObject GameManagerPrefab()
     {
         GameObject prefab = Host.Prefab("GameManager");
-        prefab.AddComponent<GameManager>();
+        ShopFields(prefab.AddComponent<GameManager>());
         return prefab;
     }
 
@@ -197,7 +197,7 @@ public static partial class Scenes
         Obj("Trophy", new Vector3(5f, 7f, 0f)).AddComponent<IsGameCompleted>();
         TextMesh completed = Text("CompletedNew", new Vector3(5f, 6f, 0f));
         completed.gameObject.AddComponent<GameCompletedNotifier>().myText = completed;
-        GameObject popup = PurchasePopup();
+        GameObject popup = ShopPopup();
         GameObject group = Obj("Buttons", Vector3.zero);
         ButtonScriptCS[] buttons = Column(0f, 4f,
             ("Map", T.LevelSelect, "", null),
@@ -229,15 +229,6 @@ public static partial class Scenes
             ("Challenge", T.ChallengeSelect, "lang_challenges", null),
             ("Back", T.GoBack, "lang_back", null));
         buttons[0].horizontalList = true;
-    }
-
-    /// <summary>The purchase popup that a locked item opens, closed until then.</summary>
-    static GameObject PurchasePopup()
-    {
-        GameObject popup = Obj("Popup", new Vector3(0f, -6f, -1f));
-        TextMesh text = Text("PopupText", Vector3.zero, "", popup.transform);
-        popup.AddComponent<Popup>().myText = text;
-        return popup;
     }
 
     /// <summary>The loading scene: LevelLoader loads the chosen map and waits for a tap.</summary>

@@ -15,6 +15,7 @@ public static partial class Scenes
         Host.Scene("challengeSelect", ChallengeSelect);
         Host.Scene("loading", Loading);
         Host.Scene("shop", Shop);
+        Host.Scene("perks", Perks);
         foreach (string map in Maps) Host.Scene(map, Level);
         Host.Scene("level", Level);
     }
