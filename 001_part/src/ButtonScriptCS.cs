@@ -1976,7 +1976,7 @@ public class ButtonScriptCS : MonoBehaviour
     {
         MyDebug.Log("waiting a sec..");
         yield return new WaitForSeconds(0.75f);
-        MySceneLoader.LoadLevel("loading0");
+        MySceneLoader.LoadLevel("loading");
         yield break;
     }
 
