@@ -499,5 +499,480 @@ public partial class GameManager : MonoBehaviour {
 		go.GetComponent<TextMesh>().text = teksti;
 		Destroy(go, guiTextTime);
 	}
+
+	// Set on the prefab.
+	public GameObject[] vehicles;			// the player's cars, in UpgradeManager's car order
+	public GameObject shockwave;			// the shockwave mod's blast
+	public GameObject flameBullet;			// left where a bullet lands while bullets burn
+	public float turboTime = 2f;			// seconds of turbo for each turbo step of the car
+	public float turboRechargeTime = 6f;	// seconds from an empty turbo to a full one
+	public float nudgePower = 1f;
+	public float maximumVelocityForNudge = 5f;
+	public float healthBonusPercent = 0.5f;	// the share of the missing HP that a percentual heal gives
+	public float screenShake = 0.2f;		// the camera's jolt for each HP lost
+	public float resultCountTime = 2f;		// real seconds the results count the round's reward
+
+	// Set by the level's heist, police and compass.
+	public GameObject heistGoal;
+	public bool playerCarPopulated;			// the crew rides in the player's car
+	public string currentClosest = string.Empty;	// the compass target's name
+
+	GameObject[] spawnSpots;
+	Vector3 trackedPos;		// the player's last place on the ground, where an extra life starts
+	Rigidbody playerRB;
+	int playerHP;
+	bool playerVisible = true;
+	bool drowned;
+	bool extraLifeUsed;
+	bool turbo;
+	float turboCharge = 1f;
+	float chaseStart;
+	float resultsShown;
+	int thisRoundExperience;
+	bool heistEnd, warned, timerWorking, fireBullets;
+	bool helicopterAlerted, helicopterOnSight;
+	bool healthBonus, pointHeal, percentualHeal, healthRestore;
+	int healthBonusPoint;
+	int currentMoney;			// the loot in the car, not yet delivered
+	float multiplier = 1f;
+	float policeArrestPercent;
+	int compassDir = 1;			// 1: the loot or the goal, 2: the exit
+	Vector2 aim;
+	Vector3 mouseAim;
+	Vector3 mouseHit;
+	bool mouseHitting;
+	List<GameObject> robberySpots = new List<GameObject>();
+	List<MoneySpawnpoint> robberyScripts = new List<MoneySpawnpoint>();
+
+	/// <summary>
+	/// A level starts (PlayerSpawn2): a new round in the Playing phase, with a full turbo, the
+	/// extra life unused, the level's robbery spots and the start music.
+	/// </summary>
+	public void GameStart() {
+		gameStarted = true;
+		gameOver = false;
+		chase = false;
+		drowned = false;
+		extraLifeUsed = false;
+		heistEnd = false;
+		turbo = false;
+		turboBoost = false;
+		turboCharge = 1f;
+		currentMoney = 0;
+		multiplier = 1f;
+		thisRoundExperience = 0;
+		currentPhase = GamePhase.Playing;
+		robberySpots = new List<GameObject>(GameObject.FindGameObjectsWithTag("ScoreSpawnpoint"));
+		robberyScripts = robberySpots.ConvertAll(spot => spot.GetComponent<MoneySpawnpoint>());
+		if (SoundManager.Instance != null) {
+			SoundManager.Instance.GameStart();
+		}
+	}
+
+	void Update() {
+		if (!gameStarted || gameOver) {
+			return;
+		}
+		if (GamepadManager.Instance != null && GamepadManager.Instance.TurboBoostWasPressed()) {
+			TurboBoost(true);
+		}
+		// The turbo burns for turboTime a turbo step of the car (the turbo perk adds steps) and
+		// charges again while it is off.
+		if (turbo) {
+			turboCharge -= Time.deltaTime / (turboTime * (UpgradeManager.Instance.getCVTurbo() + extraTurbo));
+			if (turboCharge <= 0f) {
+				turboCharge = 0f;
+				TurboBoost(false);
+			}
+		} else {
+			turboCharge = Mathf.Clamp01(turboCharge + Time.deltaTime / turboRechargeTime);
+		}
+	}
+
+	public void RegisterSpawnspots(GameObject[] spots) {
+		spawnSpots = spots;
+	}
+
+	// The chosen car of the garage.
+	public int getVehicle(int playerID) {
+		return UpgradeManager.Instance.getMyCarID();
+	}
+
+	public int getVehicleCount() {
+		return vehicles.Length;
+	}
+
+	// The new car gets the chosen car's hitpoints (PC.LoadCar).
+	public void CachePlayer(GameObject car) {
+		playerTransform = car.transform;
+		playerRB = car.GetComponent<Rigidbody>();
+		car.SendMessage("LoadCar", SendMessageOptions.DontRequireReceiver);
+	}
+
+	public void CachePlayerSpawnSpot(Vector3 position, Quaternion rotation) {
+		trackedPos = position;
+	}
+
+	public void RemoveCurrentPlayer() {
+		Destroy(playerTransform.gameObject);
+	}
+
+	// PC reports where its car is on the ground, once a second.
+	public void TrackPlayer(Vector3 position) {
+		trackedPos = position;
+	}
+
+	public Vector3 getSpawnPos(float height) {
+		return trackedPos + Vector3.up * height;
+	}
+
+	public Vector3 getPlayerVelocity() {
+		return playerRB.velocity;
+	}
+
+	// km/h, as the HUD shows it.
+	public int getPlayerMagnitude() {
+		return Mathf.RoundToInt(playerRB.velocity.magnitude * 3.6f);
+	}
+
+	public void PlayerVisibility(bool status) {
+		playerVisible = status;
+	}
+
+	public bool getPlayerVisibility() {
+		return playerVisible;
+	}
+
+	// ---- the player's health ----
+	public void PlayerHealth(int hp) {
+		playerHP = hp;
+	}
+
+	public int getPlayerHP() {
+		return playerHP;
+	}
+
+	public int getCurrentHP() {
+		return playerHP;
+	}
+
+	public int getCurrentMaxHP() {
+		return UpgradeManager.Instance.getMaxHP();
+	}
+
+	public bool isPlayerHealthMaxed() {
+		return playerHP >= getCurrentMaxHP();
+	}
+
+	public float getHealthPercent() {
+		return (float)playerHP / getCurrentMaxHP();
+	}
+
+	public string strHealth() {
+		return playerHP + "/" + getCurrentMaxHP();
+	}
+
+	// Heals asked for by the level; PC clears each one as it heals.
+	public bool getHealthBonus() {
+		return healthBonus;
+	}
+
+	public void setHealthBonus(bool status) {
+		healthBonus = status;
+	}
+
+	public bool getPointHeal() {
+		return pointHeal;
+	}
+
+	public void setPointHeal(bool status, int amount) {
+		pointHeal = status;
+		healthBonusPoint = amount;
+	}
+
+	public int getHealthBonusPoint() {
+		return healthBonusPoint;
+	}
+
+	public bool getPercentualHeal() {
+		return percentualHeal;
+	}
+
+	public void setPercentualHeal(bool status) {
+		percentualHeal = status;
+	}
+
+	public float getHealthBonusPercent() {
+		return healthBonusPercent;
+	}
+
+	public bool getHealthRestore() {
+		return healthRestore;
+	}
+
+	public void setHealthRestore(bool status) {
+		healthRestore = status;
+	}
+
+	// While the heist's end is reached, PC heals the car.
+	public bool getHeistEnd() {
+		return heistEnd;
+	}
+
+	// A hit flashes the camera effects and jolts the camera by the HP lost.
+	public void ColorDamage() {
+		GameObject cfx = GameObject.Find("Camera_FX");
+		if (cfx != null) {
+			cfx.SendMessage("Snadi");
+		}
+	}
+
+	public void ScreenShake(int amount) {
+		Camera.main.transform.position += (Vector3)Random.insideUnitCircle * amount * screenShake;
+	}
+
+	// One extra life a round, while the perk in slot 4 (kept by ResetItemsExceptExtraLife) is on.
+	public int getExtraLife() {
+		return UpgradeManager.Instance.isItemActive(4) && !extraLifeUsed ? 1 : 0;
+	}
+
+	public void useExtraLife() {
+		extraLifeUsed = true;
+		drowned = false;
+	}
+
+	public bool isExtraLifeUsed() {
+		return extraLifeUsed;
+	}
+
+	// ---- turbo, nudge and aim ----
+	// PC: the turbo is in use this frame.
+	public void setTurbo(bool status) {
+		turbo = status;
+		if (status && SoundManager.Instance != null) {
+			SoundManager.Instance.UseNitro();
+		}
+	}
+
+	public bool getTurbo() {
+		return turbo;
+	}
+
+	public float getTurboPercent() {
+		return turboCharge;
+	}
+
+	public float getBoostPercent() {
+		return turboCharge;
+	}
+
+	public float getNudgePower() {
+		return nudgePower;
+	}
+
+	public float getMaximumVelocityForNudge() {
+		return maximumVelocityForNudge;
+	}
+
+	public void PlayerAim(float x, float y) {
+		aim = new Vector2(x, y);
+	}
+
+	public void PlayerMouseAim(Vector3 direction) {
+		mouseAim = direction;
+	}
+
+	public void setMouseHit(Vector3 point) {
+		mouseHit = point;
+		mouseHitting = true;
+	}
+
+	public void setMouseHit(bool status) {
+		mouseHitting = status;
+	}
+
+	public bool getFireBullets() {
+		return fireBullets;
+	}
+
+	// ---- chase, helicopters, heist and compass ----
+	// The cops are onto the player (NPC, Breakable): the chase and its music start once.
+	public void AlertCops() {
+		if (chase) {
+			return;
+		}
+		chase = true;
+		chaseStart = Time.time;
+		if (SoundManager.Instance != null) {
+			SoundManager.Instance.ChasePhase();
+		}
+	}
+
+	// The chase's time, as m:ss.
+	public string formattedTime() {
+		int seconds = (int)(Time.time - chaseStart);
+		return seconds / 60 + ":" + (seconds % 60).ToString("00");
+	}
+
+	public float getPoliceArrestPercent() {
+		return policeArrestPercent;
+	}
+
+	public bool isWarned() {
+		return warned;
+	}
+
+	public bool isHelicopterAlerted() {
+		return helicopterAlerted;
+	}
+
+	public void AlertHelicopters(bool status) {
+		helicopterAlerted = status;
+	}
+
+	public void HelicopterOnSight(bool status) {
+		helicopterOnSight = status;
+	}
+
+	public bool isHelicopterOnSight() {
+		return helicopterOnSight;
+	}
+
+	// The robbery spots and their scripts share indices.
+	public List<GameObject> getRobberySpot() {
+		return robberySpots;
+	}
+
+	public List<MoneySpawnpoint> getRobberyScript() {
+		return robberyScripts;
+	}
+
+	public int getCurrentMoneyBagLocations() {
+		return robberyScripts.Count;
+	}
+
+	// The spots robbed so far.
+	public int getCurrentMoneyBags() {
+		return robberyScripts.FindAll(spot => !spot.inUse()).Count;
+	}
+
+	public bool AllBagsCollected() {
+		return getCurrentMoneyBags() >= getCurrentMoneyBagLocations();
+	}
+
+	public bool TimerWorking() {
+		return timerWorking;
+	}
+
+	public bool isCompassActive() {
+		return PlayerPrefsX.GetBool("CompassToggle");
+	}
+
+	public int getCompassDir() {
+		return compassDir;
+	}
+
+	public string getTargetPlaceName() {
+		return currentClosest;
+	}
+
+	public string getTargetPlaceNameClean() {
+		return currentClosest;
+	}
+
+	public string strMoney() {
+		return "$" + currentMoney;
+	}
+
+	public float getMultiplier() {
+		return multiplier;
+	}
+
+	public string strMultiplier() {
+		return "x" + multiplier;
+	}
+
+	// ---- game over and results ----
+	public bool isPlayerDrowned() {
+		return drowned;
+	}
+
+	// Below the level's kill height (KillPlayerBelowThis): the car's hitpoints go, and PC decides.
+	public void KillPlayer() {
+		drowned = true;
+		playerTransform.GetComponent<Hitpoints>().Kill();
+	}
+
+	/// <summary>
+	/// The player's car is wrecked (PC): the game is over. The round's reward counts as its
+	/// experience; the game-over sound and the busted music play while the music fades.
+	/// </summary>
+	public void CarCrash() {
+		gameOver = true;
+		currentPhase = GamePhase.GameOverPhaseOne;
+		TurboBoost(false);
+		thisRoundExperience = totalReward;
+		PlayerPrefs.SetInt("nExperience", PlayerPrefs.GetInt("nExperience") + thisRoundExperience);
+		if (SoundManager.Instance != null) {
+			SoundManager.Instance.GameOver();
+			SoundManager.Instance.StopMusic();
+			SoundManager.Instance.PlayBustedMusic();
+		}
+	}
+
+	/// <summary>
+	/// From the game-over screen to the results (ButtonBusted): the round's reward is counted for
+	/// resultCountTime real seconds. Then the count ends as a retry press ends it early
+	/// (NaviManager.Retry): the prize sound plays and the reward shows.
+	/// </summary>
+	public void ViewResults() {
+		currentPhase = GamePhase.GameOverPhaseTwo;
+		resultsShown = Time.realtimeSinceStartup;
+		NaviManager.Instance.CounterAnimationPhase(true);
+		StartCoroutine(CountReward());
+	}
+
+	IEnumerator CountReward() {
+		yield return new WaitForSecondsRealtime(resultCountTime);
+		if (NaviManager.Instance.getCounterAnimationStatus()) {
+			NaviManager.Instance.Retry();
+		}
+	}
+
+	public int getThisRoundExperience() {
+		return thisRoundExperience;
+	}
+
+	public string strXp() {
+		return PlayerPrefs.GetInt("nExperience") + "XP";
+	}
+
+	// The experience's way through the current trophy level, now and before this round.
+	public float getXpPercent() {
+		return XpFraction(PlayerPrefs.GetInt("nExperience"));
+	}
+
+	public float getRelativeXpPercent() {
+		return XpFraction(PlayerPrefs.GetInt("nExperience") - thisRoundExperience);
+	}
+
+	// The results' count, from 0 to 1.
+	public float getXpAnimPercent() {
+		return Mathf.Clamp01((Time.realtimeSinceStartup - resultsShown) / resultCountTime);
+	}
+
+	float XpFraction(int xp) {
+		int level = UpgradeManager.Instance.getCurrentTrophyLevel();
+		float from = UpgradeManager.Instance.getXPForTrophyLevel(level);
+		float to = UpgradeManager.Instance.getXPForTrophyLevel(level + 1);
+		return to > from ? Mathf.Clamp01((xp - from) / (to - from)) : 1f;
+	}
+
+	public float getCurrentTimeScale() {
+		if (isPaused) {
+			return 0f;
+		}
+		return bulletTime ? bulletTimeScale : regularTimeScale;
+	}
 	#endregion
 }

@@ -1,0 +1,64 @@
+using UnityEngine;
+
+/// <summary>
+/// The health of a car, the player's or an NPC's. Hits lower hp; at 0 the car is killed. A silent
+/// kill only empties hp: the player's PC then decides between an extra life and the crash. An NPC
+/// car's kill tells its components it crashed.
+/// </summary>
+public class Hitpoints : MonoBehaviour {
+
+	public int hp = 3;
+	public bool silentKill;
+	public bool curVisibility = true;	// seen by a camera (Osuma plays the shot sound only then)
+
+	int maxHP;
+
+	void Awake() {
+		maxHP = hp;
+	}
+
+	// The player's car: the chosen car's hitpoints with the perks' extra.
+	public void SetupHP() {
+		hp = UpgradeManager.Instance.getMaxHP();
+		maxHP = hp;
+	}
+
+	public void GainHP(int amount) {
+		hp = Mathf.Clamp(hp + amount, 0, maxHP);
+	}
+
+	public void GotHit(int damage) {
+		hp -= damage;
+		if (hp <= 0) {
+			Kill();
+		}
+	}
+
+	public void GotShot(int damage) {
+		GotHit(damage);
+	}
+
+	public void Kill() {
+		hp = 0;
+		if (!silentKill) {
+			BroadcastMessage("CarCrash", null, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	// Taken off the map without a crash; a pooled car waits for its next use.
+	public void RemoveEnemy() {
+		gameObject.SetActive(false);
+	}
+
+	public void Reset() {
+		hp = maxHP;
+	}
+
+	void OnBecameVisible() {
+		curVisibility = true;
+	}
+
+	void OnBecameInvisible() {
+		curVisibility = false;
+	}
+}
