@@ -32,7 +32,12 @@ public static partial class Scenes
     static GameObject GameManagerPrefab()
     {
         GameObject prefab = Host.Prefab("GameManager");
-        prefab.AddComponent<GameManager>();
+        GameManager manager = prefab.AddComponent<GameManager>();
+        manager.vehicles = CarPrefabs();
+        GameObject text = Host.Prefab("GUIText");
+        text.AddComponent<MeshRenderer>();
+        text.AddComponent<TextMesh>();
+        manager.guiText = text;
         return prefab;
     }
 
@@ -48,6 +53,7 @@ public static partial class Scenes
         sound.ambientSource = Audio(prefab);
         sound.musicSource = Audio(prefab);
         sound.speechSource = Audio(prefab);
+        sound.bustedMusic = Host.Prefab("BustedMusic");
         foreach (var field in typeof(SoundManager).GetFields())
         {
             if (field.FieldType == typeof(AudioClip)) field.SetValue(sound, Clip(field.Name));
