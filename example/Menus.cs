@@ -32,7 +32,9 @@ public static partial class Scenes
     static GameObject GameManagerPrefab()
     {
         GameObject prefab = Host.Prefab("GameManager");
-        ShopFields(prefab.AddComponent<GameManager>());
+        GameManager manager = prefab.AddComponent<GameManager>();
+        ShopFields(manager);
+        manager.vehicles = CarPrefabs();
         return prefab;
     }
 
@@ -48,6 +50,7 @@ public static partial class Scenes
         sound.ambientSource = Audio(prefab);
         sound.musicSource = Audio(prefab);
         sound.speechSource = Audio(prefab);
+        sound.bustedMusic = Host.Prefab("BustedMusic");
         foreach (var field in typeof(SoundManager).GetFields())
         {
             if (field.FieldType == typeof(AudioClip)) field.SetValue(sound, Clip(field.Name));

@@ -16,7 +16,7 @@ public class PerkTests
     [Fact]
     public void ItemBoxInTheLevelActivatesTheNextPerk()
     {
-        ToLevel(5);
+        ToLevel(2);
         GameObject box = GameObject.Find("ItemBox");
         Assert.Empty(UpgradeManager.Instance.strItemList());
         // The box drops on the player after 2.6 s.
@@ -31,13 +31,13 @@ public class PerkTests
     [Fact]
     public void OnlyTheCarsLayerPicksTheBoxUpBeforeItDrops()
     {
-        ToLevel(5);
-        // With no car yet the box hovers 6 m above the origin.
+        ToLevel(2);
+        // The box hovers 6 m above the player until it drops.
         foreach (int layer in new[] { 15, 16 })
         {
             Assert.Empty(UpgradeManager.Instance.strItemList());
             var body = new GameObject("Body") { layer = layer };
-            body.transform.position = new Vector3(0f, 6f, 0f);
+            body.transform.position = GameObject.Find("ItemBox").transform.position;
             body.AddComponent<BoxCollider>();
             body.AddComponent<Rigidbody>().useGravity = false;
             Play.Keys("wait 10");

@@ -523,9 +523,10 @@ namespace UnityEngine
                 }
             }
             if (steered > 0) body.transform.rotation = Quaternion.AngleAxis(yaw / steered * dt * Mathf.Rad2Deg, up) * body.transform.rotation;
-            // The tyres carry the body along its heading and the ground holds it up.
+            // The tyres carry the body along its heading, stop its spin and the ground holds it up.
             Vector3 right = body.transform.right;
             body.velocity -= right * (Vector3.Dot(body.velocity, right) * Math.Min(1f, 10f * dt));
+            body.angularVelocity -= up * (Vector3.Dot(body.angularVelocity, up) * Math.Min(1f, 10f * dt));
             float down = Vector3.Dot(body.velocity, up);
             if (down < 0f) body.velocity -= up * down;
             if (lift > 0f) body.transform.position += up * lift;
