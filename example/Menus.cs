@@ -35,8 +35,18 @@ public static partial class Scenes
         GameManager manager = prefab.AddComponent<GameManager>();
         ShopFields(manager);
         manager.vehicles = CarPrefabs();
+        HeistFields(manager);
+        CombatFields(manager);
+        TrafficFields(manager);
+        ProgressionFields(manager);
         return prefab;
     }
+
+    // Each job's fields of the GameManager prefab, set by that job's file.
+    static partial void HeistFields(GameManager manager);
+    static partial void CombatFields(GameManager manager);
+    static partial void TrafficFields(GameManager manager);
+    static partial void ProgressionFields(GameManager manager);
 
     static GameObject SoundManagerPrefab()
     {

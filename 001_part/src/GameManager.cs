@@ -1011,4 +1011,20 @@ public partial class GameManager : MonoBehaviour {
 		return bulletTime ? bulletTimeScale : regularTimeScale;
 	}
 	#endregion
+
+	#region heist
+	// The robbery spots, the crew, the money and the getaway goal.
+	#endregion
+
+	#region combat
+	// The player's weapons, the police waves, the helicopter.
+	#endregion
+
+	#region traffic and skins
+	// The textures of the cars and people.
+	#endregion
+
+	#region progression, photo mode, leaderboards and ads
+	// XP and trophies, the journey book, map stats, the tutorial, photo mode.
+	#endregion
 }
