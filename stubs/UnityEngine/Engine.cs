@@ -448,6 +448,21 @@ namespace UnityEngine
             SceneManager.RaiseLoaded(old);
         }
 
+        /// <summary>OnBecameVisible and OnBecameInvisible, to the scripts beside a renderer that an
+        /// enabled camera starts or stops seeing.</summary>
+        static void Visibility()
+        {
+            Camera[] cameras = Object.FindObjectsOfType<Camera>();
+            foreach (Renderer r in Object.FindObjectsOfType<Renderer>())
+            {
+                bool seen = r.enabled && cameras.Any(c => c.Sees(r.transform.position));
+                if (seen == r.seen) continue;
+                r.seen = seen;
+                foreach (MonoBehaviour mb in r.GetComponents<MonoBehaviour>())
+                    if (!mb.destroyed && Has(mb, seen ? "OnBecameVisible" : "OnBecameInvisible")) Call(mb, seen ? "OnBecameVisible" : "OnBecameInvisible");
+            }
+        }
+
         // ---- the frame ----
 
         internal static void Frame(float step)
@@ -471,6 +486,7 @@ namespace UnityEngine
             RunInvokes();
             onUpdate?.Invoke();
             Broadcast("LateUpdate");
+            Visibility();
             Broadcast("OnGUI");
             StepCoroutines(w => w is WaitForEndOfFrame);
             RunDestroys();

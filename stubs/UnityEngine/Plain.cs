@@ -82,6 +82,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
+        [NonSerialized] internal bool seen;
         public Material sharedMaterial;
         [NonSerialized] Material instance;
 
@@ -155,6 +156,16 @@ namespace UnityEngine
         public static Camera main
         {
             get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera")); }
+        }
+
+        /// <summary>Whether a world point lies in the view: in front, within the field of view and
+        /// 1000 units.</summary>
+        internal bool Sees(Vector3 point)
+        {
+            Vector3 p = Quaternion.Inverse(transform.rotation) * (point - transform.position);
+            if (p.z < 0.3f || p.z > 1000f) return false;
+            float h = (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * p.z + 1f;
+            return Math.Abs(p.y) <= h && Math.Abs(p.x) <= h * Screen.width / Screen.height;
         }
 
         public Ray ScreenPointToRay(Vector3 pos)
