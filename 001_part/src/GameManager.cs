@@ -1021,7 +1021,35 @@ public partial class GameManager : MonoBehaviour {
 	#endregion
 
 	#region traffic and skins
-	// The textures of the cars and people.
+	// The textures of the cars and people, set on the prefab: the paints are textures.
+	public Texture2D[] copTextures;			// the police cars' paints
+	public Texture2D[] humanTextures;		// the pedestrians' clothes
+	public Texture2D[] humanRobberTextures;	// the robbers' clothes
+
+	public Texture2D getRandomTexture() {
+		return textures[Random.Range(0, textures.Length)];
+	}
+
+	public Texture2D getRandomCopTexture() {
+		return copTextures[Random.Range(0, copTextures.Length)];
+	}
+
+	public Texture2D getTexture(int id) {
+		return textures[id];
+	}
+
+	public Texture2D getRandomHumanRobberTexture() {
+		return humanRobberTextures[Random.Range(0, humanRobberTextures.Length)];
+	}
+
+	public Texture2D getRandomHumanTexture() {
+		return humanTextures[Random.Range(0, humanTextures.Length)];
+	}
+
+	// The paint chosen in the garage for the player's car.
+	public Texture2D getPlayerTexture() {
+		return textures[UpgradeManager.Instance.getCurrentVehiclePaint()];
+	}
 	#endregion
 
 	#region progression, photo mode, leaderboards and ads
