@@ -30,6 +30,7 @@ public class PlatformMover : MonoBehaviour
 		startX = transform.localPosition.x;
 		startY = transform.localPosition.y;
 		startZ = transform.localPosition.z;
+		wantedLocalPos = transform.localPosition;
 
 		// Zero offsets on every axis, or zero speeds on every axis, turn the mover off for good.
 		if(xSiirtyma == 0 && ySiirtyma == 0 && zSiirtyma == 0)
