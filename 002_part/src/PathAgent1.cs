@@ -334,10 +334,10 @@ public class PathAgent1:MonoBehaviour {
       CarryOn();
       speed=initSpeed;
       // SamplePos advances the path position and may see an obstacle right at the spawn point.
-      // FindGroundLevel(0.01) then overwrites floorPosition with the ground near the path start,
-      // where the car is placed.
+      // FindGroundLevel then finds the ground at the path position the spawner gave, where the
+      // car is placed.
       SamplePos(); // etsi kohta
-      FindGroundLevel(0.01f); // etsi tienpinta
+      FindGroundLevel(pathPercent); // etsi tienpinta
       transform.position=floorPosition;
 
       if (carMesh) {
