@@ -34,9 +34,9 @@ public class RandomCarObject : MonoBehaviour
 		}
 
 
+		ShowCar(i);
 		carParts = carObject[i].GetComponentsInChildren<Renderer>();
 		Repaint();
-		ShowCar(i);
 
 	}
 
