@@ -17,12 +17,6 @@ public static partial class Scenes
         ground.AddComponent<BoxCollider>().size = new Vector3(1000f, 1f, 1000f);
         ground.transform.position = new Vector3(0f, -0.5f, 0f);
 
-        var platform = new GameObject("Platform");
-        platform.transform.position = new Vector3(10f, 2f, 0f);
-        platform.AddComponent<BoxCollider>().size = new Vector3(4f, 0.5f, 4f);
-        PlatformMoverV3 mover = platform.AddComponent<PlatformMoverV3>();
-        mover.ySiirtyma = 4f;
-
         foreach (Vector3 spot in new[] { new Vector3(0f, 0f, -100f), new Vector3(-60f, 0f, -100f), new Vector3(60f, 0f, -100f) })
             Obj("Respawn", spot).tag = "Respawn";
         Obj("KillPlane", new Vector3(0f, -20f, 0f)).AddComponent<KillPlayerBelowThis>();
