@@ -1,0 +1,162 @@
+// Job 16: traffic, the train, parked cars' skins, platforms and the bird in the level.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class TrafficTests
+{
+    static PathAgent1[] Civilians()
+    {
+        return Object.FindObjectsOfType<PathAgent1>().OrderBy(c => c.pathPercent).ToArray();
+    }
+
+    // The distance, seen from above, to the nearest of 400 points of the car's path.
+    static float OffRoad(PathAgent1 car)
+    {
+        Vector3 p = car.transform.position;
+        return Enumerable.Range(0, 401).Select(i => iTween.PointOnPath(car.controlPath, i / 400f)).Min(q => new Vector2(q.x - p.x, q.z - p.z).magnitude);
+    }
+
+    [Fact]
+    public void CiviliansDriveAlongTheirRoadTheTrainLoopsItsTrackAndStartlesTheBird()
+    {
+        DrivingTests.ToLevel();
+        PathAgent1[] cars = Civilians();
+        Assert.Equal(3, cars.Length);
+        Transform engine = GameObject.Find("veturi_").transform;
+        Vector3 centre = new Vector3(-120f, 0.5f, 0f);
+        float turned = 0f;
+        Vector3 last = engine.position - centre;
+        float[] start = cars.Select(c => c.pathPercent).ToArray();
+        for (int i = 0; i < 40; i++)
+        {
+            Play.Keys("wait 10");
+            Vector3 now = engine.position - centre;
+            Assert.Equal(30f, now.magnitude, 0);
+            turned += Vector3.Angle(last, now);
+            last = now;
+        }
+        Assert.True(turned > 360f);
+        Assert.Equal(3, Object.FindObjectsOfType<TrainPathAgent>().Length);
+        for (int i = 0; i < cars.Length; i++)
+        {
+            Assert.True(cars[i].pathPercent > start[i] + 0.05f);
+            Assert.True(cars[i].carCtrl.velMag > 4f);
+            Assert.True(OffRoad(cars[i]) < 2f);
+        }
+        Assert.True(GameObject.Find("Bird").transform.position.y > 2f);
+    }
+
+    [Fact]
+    public void PathLengthAndPointOnAStraightPolyline()
+    {
+        Play.Start();
+        Transform[] path = new[] { 0f, 5f, 20f }.Select(z => Scenes.Obj("Node", new Vector3(3f, 1f, z)).transform).ToArray();
+        Assert.Equal(20f, iTween.PathLength(path), 3);
+        Assert.Equal(new Vector3(3f, 1f, 0f), iTween.PointOnPath(path, 0f));
+        Assert.Equal(10f, iTween.PointOnPath(path, 0.5f).z, 1);
+        Assert.Equal(3f, iTween.PointOnPath(path, 0.5f).x, 3);
+        Assert.Equal(new Vector3(3f, 1f, 20f), iTween.PointOnPath(path, 1f));
+    }
+
+    [Fact]
+    public void AHitCivilianStopsIsRemovedAtItsPathEndAndComesBackOnTheRoadNearThePlayer()
+    {
+        Transform player = DrivingTests.ToLevel();
+        // The first car of the pool, the one placed again first.
+        PathAgent1 car = Civilians()[0];
+        car.GetComponent<Hitpoints>().GotHit(2);
+        Quaternion heading = car.transform.rotation;
+        Play.Keys("wait 60");
+        Assert.True(car.carCtrl.isCrashed());
+        Assert.Equal(0f, car.carCtrl.axleInfos[1].leftWheel.motorTorque);
+        Assert.Equal(heading, car.transform.rotation);
+        car.pathPosition = car.pathLength * 0.94f;
+        Play.Keys("wait 60");
+        Assert.False(car.gameObject.activeSelf);
+        // The player waits on the handbrake for the controller's next placing.
+        for (int i = 0; i < 20 && !car.gameObject.activeSelf; i++) Play.Keys("hold Space 30");
+        Assert.True(car.gameObject.activeSelf);
+        Assert.Equal(2, car.GetComponent<Hitpoints>().hp);
+        Assert.False(car.carCtrl.isCrashed());
+        Assert.True(Vector3.Distance(car.transform.position, player.position) < 100f);
+        Assert.True(OffRoad(car) < 2f);
+        Play.Keys("wait 60");
+        Assert.True(car.carCtrl.velMag > 2f);
+    }
+
+    [Fact]
+    public void ACivilianStopsForAnObstacleAheadAndDrivesOnOnceItIsGone()
+    {
+        DrivingTests.ToLevel();
+        PathAgent1 car = Civilians()[1];
+        Play.Keys("wait 60");
+        GameObject block = new GameObject("Block");
+        block.transform.position = car.transform.position + car.transform.forward * 12f + Vector3.up;
+        block.AddComponent<BoxCollider>().size = new Vector3(8f, 2f, 1f);
+        Play.Keys("wait 90");
+        Assert.True(car.obstacleAhead);
+        Assert.Equal("Block", car.obstacleFrontName);
+        Assert.True(car.carCtrl.velMag < 0.5f);
+        Object.Destroy(block);
+        Play.Keys("wait 90");
+        Assert.False(car.obstacleAhead);
+        Assert.True(car.carCtrl.velMag > 2f);
+    }
+
+    [Fact]
+    public void SkinsArePickedByPaintTypeAndTheSpotWithoutARareCarStaysEmpty()
+    {
+        Play.Start("preload");
+        Play.Keys("wait 40", "Return", "wait 5");
+        UpgradeManager.Instance.Paint(3);
+        Play.Keys("Return", "wait 10", "DownArrow", "Return", "wait 60", "Mouse0", "wait 30");
+        GameManager gm = GameManager.Instance;
+        Assert.Equal(gm.textures[4], gm.getPlayerTransform().GetComponentInChildren<Renderer>().material.mainTexture);
+        foreach (RandomTexture skin in Object.FindObjectsOfType<RandomTexture>())
+        {
+            Texture paint = skin.GetComponent<Renderer>()?.material.mainTexture;
+            if (skin.myType == RandomTexture.PaintType.manualPick) Assert.Equal(gm.textures[3], paint);
+            if (skin.myType == RandomTexture.PaintType.police) Assert.Contains(paint, gm.copTextures);
+            if (skin.myType == RandomTexture.PaintType.random) Assert.Contains(paint, gm.textures);
+        }
+        Assert.Equal(4, Object.FindObjectsOfType<RandomTexture>().Count(s => s.transform.position.x == -25f));
+        GameObject[] models = GameObject.Find("RandomCar").GetComponent<RandomCarObject>().carObject;
+        int shown = System.Array.FindIndex(models, m => m.activeSelf);
+        Play.Keys("Y");
+        GameObject next = models[(shown + 1) % 3];
+        Assert.True(next.activeSelf);
+        Assert.Contains(next.GetComponent<Renderer>().material.mainTexture, gm.textures);
+    }
+
+    [Fact]
+    public void PlatformsMoveOnTheirNonzeroAxesOnlyTheFerryStopsForPauseAndPhotoMode()
+    {
+        DrivingTests.ToLevel();
+        Transform platform = GameObject.Find("Platform").transform;
+        Transform ferry = GameObject.Find("Ferry").transform;
+        Vector3 was = platform.position;
+        float ferryX = ferry.position.x;
+        Play.Keys("wait 30");
+        Assert.Equal(new Vector3(10f, platform.position.y, 0f), platform.position);
+        Assert.NotEqual(was.y, platform.position.y);
+        Assert.Equal(new Vector3(ferry.position.x, 1f, 60f), ferry.position);
+        Assert.NotEqual(ferryX, ferry.position.x);
+        Play.Keys("Escape");
+        ferryX = ferry.position.x;
+        was = platform.position;
+        Vector3 train = GameObject.Find("veturi_").transform.position;
+        Play.Keys("wait 30");
+        Assert.Equal(ferryX, ferry.position.x);
+        Assert.Equal(train, GameObject.Find("veturi_").transform.position);
+        Assert.NotEqual(was.y, platform.position.y);
+        Play.Keys("Return", "wait 10");
+        GameManager.Instance.EnterPhotoMode();
+        ferryX = ferry.position.x;
+        Play.Keys("wait 30");
+        Assert.Equal(ferryX, ferry.position.x);
+        GameManager.Instance.ExitPhotoMode();
+        Play.Keys("wait 30");
+        Assert.NotEqual(ferryX, ferry.position.x);
+    }
+}
