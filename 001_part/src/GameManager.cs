@@ -597,6 +597,7 @@ public partial class GameManager : MonoBehaviour {
 		currentPhase = GamePhase.Playing;
 		robberySpots = new List<GameObject>(GameObject.FindGameObjectsWithTag("ScoreSpawnpoint"));
 		robberyScripts = robberySpots.ConvertAll(spot => spot.GetComponent<MoneySpawnpoint>());
+		HeistStart();
 		// The perks of the last round end; the deck is shuffled again.
 		UpgradeManager.Instance.ResetRound();
 		UpgradeManager.Instance.ResetItems();
@@ -887,9 +888,9 @@ public partial class GameManager : MonoBehaviour {
 		return robberyScripts.Count;
 	}
 
-	// The spots robbed so far.
+	// The robberies whose crew reached the goal.
 	public int getCurrentMoneyBags() {
-		return robberyScripts.FindAll(spot => !spot.inUse()).Count;
+		return moneyBags;
 	}
 
 	public bool AllBagsCollected() {
@@ -1014,6 +1015,91 @@ public partial class GameManager : MonoBehaviour {
 
 	#region heist
 	// The robbery spots, the crew, the money and the getaway goal.
+	int crew;			// the robbers in the player's car
+	int moneyBags;		// the robberies delivered to their goal
+
+	// The player's car, from which the robbers flee at the goal.
+	public Transform player {
+		get { return playerTransform; }
+	}
+
+	// A new round: no crew, no goal, nothing delivered.
+	void HeistStart() {
+		crew = 0;
+		moneyBags = 0;
+		playerCarPopulated = false;
+		heistGoal = null;
+	}
+
+	/// <summary>
+	/// A robbery spot is robbed (MoneySpawnpoint): its crew boards, and its goal is where the
+	/// getaway ends. The healing of the last getaway's end stops.
+	/// </summary>
+	public void Robbery(MoneySpawnpoint spot) {
+		crew = spot.crew;
+		playerCarPopulated = true;
+		heistGoal = spot.goal;
+		heistEnd = false;
+		if (SoundManager.Instance != null) {
+			SoundManager.Instance.RobbedMoney();
+			SoundManager.Instance.GetawaySpeech(0);
+		}
+	}
+
+	public int getCrewCount() {
+		return crew;
+	}
+
+	// A money pickup reached the car (MoneyReceiver): the loot grows.
+	public void GotMoney(int amount) {
+		currentMoney += amount;
+		if (SoundManager.Instance != null) {
+			SoundManager.Instance.CollectedMoney();
+		}
+	}
+
+	// A civilian died (CivilianDeath): the loot shrinks, down to nothing.
+	public void MoneyLoss(int amount) {
+		currentMoney = Mathf.Max(0, currentMoney - amount);
+	}
+
+	/// <summary>
+	/// With true the crew has reached the goal (HeistGoal): the loot times the multiplier goes to
+	/// the stash and into the round's reward, the robbery counts as delivered, the multiplier grows
+	/// by a half for the next one and the crew leaves the car. The car heals while the end lasts,
+	/// until the next robbery.
+	/// </summary>
+	public void GetawayEnd(bool status) {
+		heistEnd = status;
+		if (!status) {
+			return;
+		}
+		RewardPlayer(Mathf.RoundToInt(currentMoney * multiplier));
+		currentMoney = 0;
+		moneyBags++;
+		multiplier += 0.5f;
+		crew = 0;
+		playerCarPopulated = false;
+		if (SoundManager.Instance != null) {
+			SoundManager.Instance.GetawaySpeech(2);
+		}
+	}
+
+	public string strUnfinishedRobberies() {
+		return (getCurrentMoneyBagLocations() - getCurrentMoneyBags()) + " ROBBERIES LEFT";
+	}
+
+	// The compass shown or not (CompassHome), as the compass setting.
+	public void Compass(bool status) {
+		PlayerPrefsX.SetBool("CompassToggle", status);
+	}
+
+	// A map's special task is done (HotelBall, JumpOverRiver): it is saved as "<map>_task<id>" and
+	// told on screen.
+	public void SpecialTaskDone(string mapName, int taskID) {
+		PlayerPrefsX.SetBool(mapName + "_task" + taskID, true);
+		myGUIString(0, "TASK DONE!", new Vector3(-9999, 2f, 0f), false, true);
+	}
 	#endregion
 
 	#region combat
