@@ -1018,6 +1018,58 @@ public partial class GameManager : MonoBehaviour {
 
 	#region combat
 	// The player's weapons, the police waves, the helicopter.
+	// Set on the prefab.
+	public bool doDebug;					// NPC's debug cube and path figures
+	public GameObject[] enemyBullets;		// the police guns' bullets, by GunControl.gunType
+	public GameObject enemyDamage;			// where a police laser hits
+	public float waveTime = 30f;			// seconds of chase a wave
+	public float npcFireRate = 1f;			// seconds between a police gun's shots at wave 0
+	public float npcFireRateStep = 0.03f;	// and this much less each wave
+	public float helicopterFireRate = 0.3f;
+	public float helicopterDuration = 40f;	// seconds a helicopter flies before it goes home
+
+	bool raiders;
+
+	// The chase's wave: 1 when it starts, one more each waveTime seconds; 0 before the chase.
+	public int getCurrentWave() {
+		return chase ? 1 + (int)((Time.time - chaseStart) / waveTime) : 0;
+	}
+
+	// The raiders wake (Breakable's alarm) and stay awake for the round.
+	public void AlertRaiders() {
+		raiders = true;
+	}
+
+	public bool getRaidersStatus() {
+		return raiders;
+	}
+
+	// The police guns shoot faster each wave (GunControl keeps its own fastest rate).
+	public float getNPCFireRate() {
+		return npcFireRate - getCurrentWave() * npcFireRateStep;
+	}
+
+	public float getHelicopterFireRate() {
+		return helicopterFireRate;
+	}
+
+	public GameObject getEnemyBullet(int gunType) {
+		return enemyBullets[gunType];
+	}
+
+	public GameObject getEnemyDamage() {
+		return enemyDamage;
+	}
+
+	public float getHelicopterDuration() {
+		return helicopterDuration;
+	}
+
+	// The helicopters go home (their flight time is up, or one was shot down).
+	public void RetreatHelicopters() {
+		helicopterAlerted = false;
+		helicopterOnSight = false;
+	}
 	#endregion
 
 	#region traffic and skins
