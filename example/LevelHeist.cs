@@ -72,7 +72,8 @@ public static partial class Scenes
     }
 
     /// <summary>A spot (tagged ScoreSpawnpoint) robbed by driving into its lot; its building is
-    /// highlighted while the spot is in use.</summary>
+    /// highlighted while the spot is in use. A cash machine before the lot breaks at the first hit
+    /// and drops its money.</summary>
     static void RobberySpot(string name, Vector3 position, GameObject goal)
     {
         GameObject spot = Obj(name, position);
@@ -88,6 +89,9 @@ public static partial class Scenes
         Highlight highlight = building.AddComponent<Highlight>();
         highlight.mySpawn = robbery;
         highlight.highlightmat = new Material((Shader)null) { name = "highlight" };
+        GameObject atm = Obj("ATM", position + new Vector3(1f, 0.5f, -8f));
+        atm.AddComponent<BoxCollider>();
+        atm.AddComponent<Breakable>().hitpoints = 1;
     }
 
     /// <summary>A getaway goal: HeistGoal's trigger, the robber it lets out and the robberies left.</summary>

@@ -31,6 +31,9 @@ public class HeistTests
         Assert.Contains(Spots[lane] + "\n", Play.Screen());
         Assert.Equal(Color.red, Arrow(car));
         Play.Keys("hold W 75");
+        // The cash machine before the lot broke: its five $1 pickups were collected.
+        Assert.Equal("$5", gm.strMoney());
+        Assert.Equal(5, Host.Texts().Count(t => t.text == "$1"));
         Assert.Equal(2, gm.getCrewCount());
         Assert.Contains("CREW ON BOARD", Play.Screen());
         Assert.Equal(Goals[lane], gm.heistGoal.name);
@@ -38,6 +41,7 @@ public class HeistTests
         Play.Keys("hold D 22", "hold W 80");
         Assert.Equal(1, gm.getCurrentMoneyBags());
         Assert.False(gm.playerCarPopulated);
+        Assert.Equal(5, gm.getStashMoney());
         Assert.Equal("x1.5", gm.strMultiplier());
         Robber[] robbers = Object.FindObjectsOfType<Robber>();
         Assert.Equal(2, robbers.Length);
