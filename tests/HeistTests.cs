@@ -52,6 +52,7 @@ public class HeistTests
         Assert.Empty(Object.FindObjectsOfType<Robber>());
         // The river on the way (z = -70) was crossed.
         Assert.True(PlayerPrefsX.GetBool("desert_task1"));
+        Assert.Empty(Host.errors);
     }
 
     [Fact]
