@@ -40,13 +40,13 @@ public static partial class Scenes
         Props();
     }
 
-    /// <summary>A road east of the start, with a bend: PathController1 fills it with civilian cars
+    /// <summary>A road north-east of the start, with a bend: PathController1 fills it with civilian cars
     /// and brings them back near the player once they leave it.</summary>
     static void Traffic()
     {
         PathController1 traffic = Obj("Traffic", Vector3.zero).AddComponent<PathController1>();
-        traffic.controlPath = Path(new Vector3(25f, 2f, -240f), new Vector3(25f, 2f, -120f), new Vector3(40f, 2f, -40f),
-            new Vector3(25f, 2f, 40f), new Vector3(25f, 2f, 240f));
+        traffic.controlPath = Path(new Vector3(25f, 2f, -40f), new Vector3(25f, 2f, 60f), new Vector3(40f, 2f, 140f),
+            new Vector3(25f, 2f, 220f), new Vector3(25f, 2f, 440f));
         traffic.common = new[] { CivilianCar() };
         traffic.groundLayer = 1 << 15;
         traffic.spawnCount = 4;

@@ -597,6 +597,7 @@ public partial class GameManager : MonoBehaviour {
 		currentPhase = GamePhase.Playing;
 		robberySpots = new List<GameObject>(GameObject.FindGameObjectsWithTag("ScoreSpawnpoint"));
 		robberyScripts = robberySpots.ConvertAll(spot => spot.GetComponent<MoneySpawnpoint>());
+		HeistStart();
 		// The perks of the last round end; the deck is shuffled again.
 		UpgradeManager.Instance.ResetRound();
 		UpgradeManager.Instance.ResetItems();
@@ -887,9 +888,9 @@ public partial class GameManager : MonoBehaviour {
 		return robberyScripts.Count;
 	}
 
-	// The spots robbed so far.
+	// The robberies whose crew reached the goal.
 	public int getCurrentMoneyBags() {
-		return robberyScripts.FindAll(spot => !spot.inUse()).Count;
+		return moneyBags;
 	}
 
 	public bool AllBagsCollected() {
@@ -1014,10 +1015,147 @@ public partial class GameManager : MonoBehaviour {
 
 	#region heist
 	// The robbery spots, the crew, the money and the getaway goal.
+	int crew;			// the robbers in the player's car
+	int moneyBags;		// the robberies delivered to their goal
+
+	// The player's car, from which the robbers flee at the goal.
+	public Transform player {
+		get { return playerTransform; }
+	}
+
+	// A new round: no crew, no goal, nothing delivered.
+	void HeistStart() {
+		crew = 0;
+		moneyBags = 0;
+		playerCarPopulated = false;
+		heistGoal = null;
+	}
+
+	/// <summary>
+	/// A robbery spot is robbed (MoneySpawnpoint): its crew boards, and its goal is where the
+	/// getaway ends. The healing of the last getaway's end stops.
+	/// </summary>
+	public void Robbery(MoneySpawnpoint spot) {
+		crew = spot.crew;
+		playerCarPopulated = true;
+		heistGoal = spot.goal;
+		heistEnd = false;
+		if (SoundManager.Instance != null) {
+			SoundManager.Instance.RobbedMoney();
+			SoundManager.Instance.GetawaySpeech(0);
+		}
+	}
+
+	public int getCrewCount() {
+		return crew;
+	}
+
+	// A money pickup reached the car (MoneyReceiver): the loot grows.
+	public void GotMoney(int amount) {
+		currentMoney += amount;
+		if (SoundManager.Instance != null) {
+			SoundManager.Instance.CollectedMoney();
+		}
+	}
+
+	// A civilian died (CivilianDeath): the loot shrinks, down to nothing.
+	public void MoneyLoss(int amount) {
+		currentMoney = Mathf.Max(0, currentMoney - amount);
+	}
+
+	/// <summary>
+	/// With true the crew has reached the goal (HeistGoal): the loot times the multiplier goes to
+	/// the stash and into the round's reward, the robbery counts as delivered, the multiplier grows
+	/// by a half for the next one and the crew leaves the car. The car heals while the end lasts,
+	/// until the next robbery.
+	/// </summary>
+	public void GetawayEnd(bool status) {
+		heistEnd = status;
+		if (!status) {
+			return;
+		}
+		RewardPlayer(Mathf.RoundToInt(currentMoney * multiplier));
+		currentMoney = 0;
+		moneyBags++;
+		multiplier += 0.5f;
+		crew = 0;
+		playerCarPopulated = false;
+		if (SoundManager.Instance != null) {
+			SoundManager.Instance.GetawaySpeech(2);
+		}
+	}
+
+	public string strUnfinishedRobberies() {
+		return (getCurrentMoneyBagLocations() - getCurrentMoneyBags()) + " ROBBERIES LEFT";
+	}
+
+	// The compass shown or not (CompassHome), as the compass setting.
+	public void Compass(bool status) {
+		PlayerPrefsX.SetBool("CompassToggle", status);
+	}
+
+	// A map's special task is done (HotelBall, JumpOverRiver): it is saved as "<map>_task<id>" and
+	// told on screen.
+	public void SpecialTaskDone(string mapName, int taskID) {
+		PlayerPrefsX.SetBool(mapName + "_task" + taskID, true);
+		myGUIString(0, "TASK DONE!", new Vector3(-9999, 2f, 0f), false, true);
+	}
 	#endregion
 
 	#region combat
 	// The player's weapons, the police waves, the helicopter.
+	// Set on the prefab.
+	public bool doDebug;					// NPC's debug cube and path figures
+	public GameObject[] enemyBullets;		// the police guns' bullets, by GunControl.gunType
+	public GameObject enemyDamage;			// where a police laser hits
+	public float waveTime = 30f;			// seconds of chase a wave
+	public float npcFireRate = 1f;			// seconds between a police gun's shots at wave 0
+	public float npcFireRateStep = 0.03f;	// and this much less each wave
+	public float helicopterFireRate = 0.3f;
+	public float helicopterDuration = 40f;	// seconds a helicopter flies before it goes home
+
+	bool raiders;
+
+	// The chase's wave: 1 when it starts, one more each waveTime seconds; 0 before the chase.
+	public int getCurrentWave() {
+		return chase ? 1 + (int)((Time.time - chaseStart) / waveTime) : 0;
+	}
+
+	// The raiders wake (Breakable's alarm) and stay awake for the round.
+	public void AlertRaiders() {
+		raiders = true;
+	}
+
+	public bool getRaidersStatus() {
+		return raiders;
+	}
+
+	// The police guns shoot faster each wave (GunControl keeps its own fastest rate).
+	public float getNPCFireRate() {
+		return npcFireRate - getCurrentWave() * npcFireRateStep;
+	}
+
+	public float getHelicopterFireRate() {
+		return helicopterFireRate;
+	}
+
+	public GameObject getEnemyBullet(int gunType) {
+		return enemyBullets[gunType];
+	}
+
+	public GameObject getEnemyDamage() {
+		return enemyDamage;
+	}
+
+	public float getHelicopterDuration() {
+		return helicopterDuration;
+	}
+
+	// The helicopters go home (their flight time is up, or one was shot down).
+	public void RetreatHelicopters() {
+		helicopterAlerted = false;
+		helicopterOnSight = false;
+	}
 	#endregion
 
 	#region traffic and skins
