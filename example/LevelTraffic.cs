@@ -1,5 +1,6 @@
-// The level's traffic and props: civilian cars on a road, a train on its track, parked cars,
-// moving platforms, a bird and the small props; and the paints on the GameManager prefab.
+// The level's traffic and props: civilian cars on their roads east of the start, people on a
+// pavement, a train on its track, parked cars, moving platforms, a bird and the small props; and
+// the paints on the GameManager prefab.
 using UnityEngine;
 
 public static partial class Scenes
@@ -34,46 +35,143 @@ public static partial class Scenes
     static partial void LevelTraffic()
     {
         Traffic();
+        LoopTraffic();
+        Block();
         Train();
         ParkedCars();
         Platforms();
         Props();
     }
 
-    /// <summary>A road north-east of the start, with a bend: PathController1 fills it with civilian cars
-    /// and brings them back near the player once they leave it.</summary>
+    /// <summary>A road east of the start, with a bend: PathController1 keeps civilian cars on it
+    /// near the player, placing again those that leave it.</summary>
     static void Traffic()
     {
-        PathController1 traffic = Obj("Traffic", Vector3.zero).AddComponent<PathController1>();
-        traffic.controlPath = Path(new Vector3(25f, 2f, -40f), new Vector3(25f, 2f, 60f), new Vector3(40f, 2f, 140f),
-            new Vector3(25f, 2f, 220f), new Vector3(25f, 2f, 440f));
-        traffic.common = new[] { CivilianCar() };
-        traffic.groundLayer = 1 << 15;
-        traffic.spawnCount = 4;
-        traffic.speed = 6f;
+        PathController1 road = Obj("Traffic", Vector3.zero).AddComponent<PathController1>();
+        road.controlPath = Path(new Vector3(100f, 2f, -40f), new Vector3(100f, 2f, 60f), new Vector3(115f, 2f, 140f),
+            new Vector3(100f, 2f, 220f), new Vector3(100f, 2f, 440f));
+        CarControl car = Car("CivilianCar");
+        PathAgent1 agent = car.gameObject.AddComponent<PathAgent1>();
+        agent.carCtrl = car;
+        agent.groundLayer = 1 << 15;
+        road.common = new[] { car.gameObject };
+        road.groundLayer = 1 << 15;
+        road.spawnCount = 4;
+        road.speed = 6f;
+        GameObject lampPost = Obj("LampPost", new Vector3(94f, 3f, 0f));
+        lampPost.AddComponent<BoxCollider>().size = new Vector3(0.3f, 6f, 0.3f);
+        Breakable post = lampPost.AddComponent<Breakable>();
+        post.hitpoints = 1;
+        Obj("Lamp", new Vector3(0f, 3f, 0f), lampPost.transform).AddComponent<StreetLight>().myRoot = post;
     }
 
-    /// <summary>A civilian car (layer 18) driven along its path by PathAgent1 through CarControl.</summary>
-    static GameObject CivilianCar()
+    /// <summary>A loop further east: PathController2 puts waypoints along it and brings its cars in
+    /// at a waypoint out of sight near the player.</summary>
+    static void LoopTraffic()
     {
-        GameObject car = Host.Prefab("CivilianCar");
+        GameObject seen = Marker("SeenWaypoint");
+        seen.AddComponent<MeshRenderer>();
+        seen.AddComponent<CurrentVisibility>();
+        PathController2 loop = Obj("LoopTraffic", Vector3.zero).AddComponent<PathController2>();
+        loop.controlPath = Loop(130f, 210f, -20f, 300f);
+        loop.common = new[] { NpcCivilian(Car("LoopCar")) };
+        loop.groundLayer = 1 << 15;
+        loop.waypointti = seen;
+        loop.waypointDist = 40f;
+        loop.spawnCount = 2;
+    }
+
+    /// <summary>A block beyond the loop: CivilianPathCreator sends cars round its street and people
+    /// round its pavement, from waypoint to waypoint.</summary>
+    static void Block()
+    {
+        GameObject marker = Marker("Waypoint");
+        CivilianPathCreator street = Obj("Street", Vector3.zero).AddComponent<CivilianPathCreator>();
+        street.ID = 2;
+        street.controlPath = Loop(240f, 340f, -20f, 220f);
+        street.vehicles = new[] { NpcCivilian(Car("StreetCar")) };
+        street.markeri = marker;
+        street.groundLayer = 1 << 15;
+        street.segmentLength = 40f;
+        street.everyNth = 8;
+        street.teleportAfterLast = false;
+
+        CarControl walker = CivilianBody("Pedestrian", 80f, new Vector3(0.6f, 1.8f, 0.6f), new Vector2(0.2f, 0.3f), RandomTexture.PaintType.humanCivilian);
+        walker.topSpeedKMH = 5f;
+        walker.maxMotorTorque = 100f;
+        walker.gameObject.AddComponent<Walker>();
+        walker.gameObject.AddComponent<Osuma>().myModule = Osuma.DamageModule.Walker;
+        CivilianPathCreator pavement = Obj("Pavement", Vector3.zero).AddComponent<CivilianPathCreator>();
+        pavement.ID = 1;
+        pavement.controlPath = Loop(270f, 300f, 60f, 120f);
+        pavement.vehicles = new[] { NpcCivilian(walker) };
+        pavement.markeri = marker;
+        pavement.groundLayer = 1 << 15;
+        pavement.segmentLength = 10f;
+        pavement.everyNth = 9;
+        pavement.teleportAfterLast = false;
+    }
+
+    /// <summary>A waypoint: a trigger that sends the car heading for it on to the next one.</summary>
+    static GameObject Marker(string name)
+    {
+        GameObject marker = Host.Prefab(name);
+        marker.tag = "WaypointCar";
+        marker.layer = 2;
+        SphereCollider trigger = marker.AddComponent<SphereCollider>();
+        trigger.isTrigger = true;
+        trigger.radius = 3f;
+        marker.AddComponent<Waypoint>();
+        return marker;
+    }
+
+    // A rectangle round the block, closed on its first corner.
+    static Transform[] Loop(float west, float east, float south, float north)
+    {
+        Transform[] corners = Path(new Vector3(west, 2f, south), new Vector3(east, 2f, south), new Vector3(east, 2f, north), new Vector3(west, 2f, north));
+        return new[] { corners[0], corners[1], corners[2], corners[3], corners[0] };
+    }
+
+    /// <summary>A car of two hitpoints, hit through Osuma.</summary>
+    static CarControl Car(string name)
+    {
+        CarControl car = CivilianBody(name, 1000f, new Vector3(1.8f, 1f, 4f), new Vector2(0.8f, 1.3f), RandomTexture.PaintType.random);
+        car.gameObject.AddComponent<Hitpoints>().hp = 2;
+        car.gameObject.AddComponent<Osuma>();
+        return car;
+    }
+
+    /// <summary>A body on layer 18, tagged Civilian, with a steering front axle and a driven rear
+    /// axle, painted by its paint type.</summary>
+    static CarControl CivilianBody(string name, float mass, Vector3 size, Vector2 wheels, RandomTexture.PaintType paint)
+    {
+        GameObject car = Host.Prefab(name);
         car.tag = "Civilian";
         car.layer = 18;
         Rigidbody rb = car.AddComponent<Rigidbody>();
-        rb.mass = 1000f;
+        rb.mass = mass;
         rb.drag = 0.5f;
         BoxCollider body = car.AddComponent<BoxCollider>();
-        body.size = new Vector3(1.8f, 1f, 4f);
-        body.center = new Vector3(0f, 1f, 0f);
+        body.size = size;
+        body.center = new Vector3(0f, 0.5f + size.y / 2f, 0f);
         car.AddComponent<MeshRenderer>();
         CarControl control = car.AddComponent<CarControl>();
-        control.axleInfos.Add(new AxleInfo { leftWheel = Wheel(car, -0.8f, 1.3f), rightWheel = Wheel(car, 0.8f, 1.3f), steering = true });
-        control.axleInfos.Add(new AxleInfo { leftWheel = Wheel(car, -0.8f, -1.3f), rightWheel = Wheel(car, 0.8f, -1.3f), motorized = true });
-        car.AddComponent<Hitpoints>().hp = 2;
-        PathAgent1 agent = car.AddComponent<PathAgent1>();
-        agent.carCtrl = control;
-        agent.groundLayer = 1 << 15;
-        car.AddComponent<RandomTexture>();
+        control.axleInfos.Add(new AxleInfo { leftWheel = Wheel(car, -wheels.x, wheels.y), rightWheel = Wheel(car, wheels.x, wheels.y), steering = true });
+        control.axleInfos.Add(new AxleInfo { leftWheel = Wheel(car, -wheels.x, -wheels.y), rightWheel = Wheel(car, wheels.x, -wheels.y), motorized = true });
+        car.AddComponent<RandomTexture>().myType = paint;
+        return control;
+    }
+
+    /// <summary>NPC drives the body from waypoint to waypoint; it does not shoot.</summary>
+    static GameObject NpcCivilian(CarControl control)
+    {
+        GameObject car = control.gameObject;
+        NPC npc = car.AddComponent<NPC>();
+        npc.npcType = NPC.NPCType.Civilian;
+        npc.carCtrl = control;
+        npc.myHitpoints = car.GetComponent<Hitpoints>();
+        npc.currentVisibility = car.AddComponent<CurrentVisibility>();
+        npc.nonShooter = true;
         return car;
     }
 
@@ -124,7 +222,7 @@ public static partial class Scenes
         // The last spot was left without its rare car: ParkedCar cancels it, and it stays empty.
         for (int i = 0; i < 5; i++)
         {
-            ParkedCar spot = Obj("ParkingSpot" + i, new Vector3(-25f, 0f, -80f + 10f * i)).AddComponent<ParkedCar>();
+            ParkedCar spot = Obj("ParkingSpot" + i, new Vector3(-30f, 0f, -20f + 10f * i)).AddComponent<ParkedCar>();
             spot.randomRarity = true;
             spot.common = new[] { sedan };
             spot.uncommon = new[] { van };
@@ -132,7 +230,7 @@ public static partial class Scenes
         }
 
         // A car of three models: Y shows the next one in a new paint.
-        GameObject random = Obj("RandomCar", new Vector3(-25f, 0f, -30f));
+        GameObject random = Obj("RandomCar", new Vector3(-30f, 0f, 30f));
         RandomCarObject models = random.AddComponent<RandomCarObject>();
         models.carObject = new GameObject[3];
         for (int i = 0; i < 3; i++) (models.carObject[i] = Obj("Model" + i, Vector3.zero, random.transform)).AddComponent<MeshRenderer>();
@@ -164,7 +262,8 @@ public static partial class Scenes
         ferry.AddComponent<PlatformMover>().xSiirtyma = 20f;
     }
 
-    /// <summary>A bird beside the railway that the passing train startles, and the small props.</summary>
+    /// <summary>A bird beside the railway that the passing train startles, and the small props: a
+    /// windmill, a searchlight on the ferry, a flag facing the camera, a neon sign and a sign.</summary>
     static void Props()
     {
         GameObject bird = Obj("Bird", new Vector3(-92f, 0.5f, 0f));
@@ -173,21 +272,21 @@ public static partial class Scenes
         bird.GetComponent<SphereCollider>().radius = 3f;
         bird.AddComponent<BirdFlyer>();
 
-        Obj("Windmill", new Vector3(-40f, 8f, 20f)).AddComponent<StartRotation>();
+        Obj("Windmill", new Vector3(-40f, 8f, 45f)).AddComponent<StartRotation>();
         GameObject searchlight = Obj("Searchlight", new Vector3(-60f, 6f, 80f));
         searchlight.AddComponent<LookAt>().target = GameObject.Find("Ferry").transform;
         GameObject flag = Obj("Flag", new Vector3(-50f, 4f, 80f));
         AxisLookAtCamera facing = flag.AddComponent<AxisLookAtCamera>();
         facing.target = searchlight.transform;
         facing.cameraToLookAt = Camera.main;
-        GameObject neon = Obj("Neon", new Vector3(-30f, 5f, 0f));
+        GameObject neon = Obj("Neon", new Vector3(-45f, 5f, -20f));
         TextureAnimator frames = neon.AddComponent<TextureAnimator>();
         neon.AddComponent<MeshRenderer>();
         frames.m_Textures = Textures("neon", 3);
         frames.animateXTranslation = true;
-        GameObject lamp = Obj("NeonLamp", new Vector3(-30f, 7f, 0f));
+        GameObject lamp = Obj("NeonLamp", new Vector3(-45f, 7f, -20f));
         lamp.AddComponent<SpriteRenderer>();
         lamp.AddComponent<SpriteColorAnimator>().m_Colors = new[] { Color.red, Color.yellow, Color.green };
-        Obj("Sign", new Vector3(-30f, 2f, 0f)).AddComponent<Heilunta>();
+        Obj("Sign", new Vector3(-45f, 2f, -20f)).AddComponent<Heilunta>();
     }
 }
