@@ -1,4 +1,5 @@
 // Job 16: traffic, the train, parked cars' skins, platforms and the bird in the level.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -60,9 +61,9 @@ public class TrafficTests
     }
 
     [Fact]
-    public void AHitCivilianStopsIsRemovedAtItsPathEndAndComesBackOnTheRoadNearThePlayer()
+    public void AHitCivilianStopsIsRemovedAtItsPathEndAndComesBackAtThePathPositionItsSpawnerGives()
     {
-        Transform player = DrivingTests.ToLevel();
+        DrivingTests.ToLevel();
         // The first car of the pool, the one placed again first.
         PathAgent1 car = Civilians()[0];
         car.GetComponent<Hitpoints>().GotHit(2);
@@ -79,7 +80,8 @@ public class TrafficTests
         Assert.True(car.gameObject.activeSelf);
         Assert.Equal(2, car.GetComponent<Hitpoints>().hp);
         Assert.False(car.carCtrl.isCrashed());
-        Assert.True(Vector3.Distance(car.transform.position, player.position) < 100f);
+        Vector3 onPath = iTween.PointOnPath(car.controlPath, car.pathPercent);
+        Assert.True(new Vector2(onPath.x - car.transform.position.x, onPath.z - car.transform.position.z).magnitude < 25f);
         Assert.True(OffRoad(car) < 2f);
         Play.Keys("wait 60");
         Assert.True(car.carCtrl.velMag > 2f);
@@ -119,8 +121,9 @@ public class TrafficTests
             if (skin.myType == RandomTexture.PaintType.manualPick) Assert.Equal(gm.textures[3], paint);
             if (skin.myType == RandomTexture.PaintType.police) Assert.Contains(paint, gm.copTextures);
             if (skin.myType == RandomTexture.PaintType.random) Assert.Contains(paint, gm.textures);
+            if (skin.myType == RandomTexture.PaintType.humanCivilian) Assert.Contains(paint, gm.humanTextures);
         }
-        Assert.Equal(4, Object.FindObjectsOfType<RandomTexture>().Count(s => s.transform.position.x == -25f));
+        Assert.Equal(4, Object.FindObjectsOfType<RandomTexture>().Count(s => s.transform.position.x == -30f));
         GameObject[] models = GameObject.Find("RandomCar").GetComponent<RandomCarObject>().carObject;
         int shown = System.Array.FindIndex(models, m => m.activeSelf);
         Play.Keys("Y");
@@ -158,5 +161,58 @@ public class TrafficTests
         GameManager.Instance.ExitPhotoMode();
         Play.Keys("wait 30");
         Assert.NotEqual(ferryX, ferry.position.x);
+    }
+    static Waypoint[] Route(string prefix)
+    {
+        return Object.FindObjectsOfType<Waypoint>().Where(w => System.Text.RegularExpressions.Regex.IsMatch(w.gameObject.name, "^" + prefix + "[0-9]+$"))
+            .OrderBy(w => int.Parse(w.gameObject.name.Substring(prefix.Length))).ToArray();
+    }
+
+    [Fact]
+    public void LoopCarsComeInAtTheLoopsWaypointsAndDriveFromOneToTheNext()
+    {
+        DrivingTests.ToLevel();
+        Waypoint[] loop = Route("waypoint_");
+        PathController2 controller = Object.FindObjectOfType<PathController2>();
+        Assert.Equal(Mathf.Round(iTween.PathLength(controller.controlPath) / 40f), loop.Length);
+        for (int i = 0; i < loop.Length; i++) Assert.Equal(loop[(i + 1) % loop.Length].transform, loop[i].nextTarget);
+        Assert.Equal(new[] { true }, loop.Where(w => w.teleport).Select(w => w == loop[loop.Length - 1]));
+        NPC[] cars = controller.pooledObjects.Select(c => c.GetComponent<NPC>()).ToArray();
+        Play.Keys("wait 90");
+        Assert.Equal(2, cars.Count(c => c.gameObject.activeSelf));
+        List<Transform> points = loop.Select(w => w.transform).ToList();
+        int[] heading = cars.Select(c => points.IndexOf(c.target)).ToArray();
+        Play.Keys("wait 150");
+        for (int i = 0; i < cars.Length; i++) Assert.InRange((points.IndexOf(cars[i].target) - heading[i] + loop.Length) % loop.Length, 1, 2);
+        Assert.DoesNotContain(Host.errors, e => e.Contains("Reset"));
+    }
+
+    [Fact]
+    public void TheBlocksRoutesAreLinkedInALoopWithACarOrAPersonOnEveryNthWaypointAndFreerideHasNone()
+    {
+        DrivingTests.ToLevel();
+        CivilianPathCreator street = GameObject.Find("Street").GetComponent<CivilianPathCreator>();
+        List<GameObject> markers = street.waypointList;
+        Assert.Equal(Mathf.Floor(iTween.PathLength(street.controlPath) / 40f) - 1, markers.Count);
+        for (int i = 0; i < markers.Count; i++)
+        {
+            Waypoint w = markers[i].GetComponent<Waypoint>();
+            Assert.Equal(markers[(i + 1) % markers.Count].transform, w.nextTarget);
+            Assert.Equal(2, w.getID());
+            Assert.False(w.teleport);
+        }
+        NPC[] people = Object.FindObjectsOfType<NPC>().Where(n => n.GetComponent<Walker>() != null).ToArray();
+        Assert.Equal(2, people.Length);
+        Assert.All(people, p => Assert.Equal(1, p.getID()));
+        NPC[] cars = Object.FindObjectsOfType<NPC>().Where(n => n.gameObject.name.StartsWith("civilian_ID2_")).ToArray();
+        Assert.Equal(2, cars.Length);
+        Assert.All(cars, c => Assert.Equal(2, c.getID()));
+
+        Play.ToTitle();
+        GameManager.Instance.ToggleOmegaMan();
+        Play.Keys("Return", "wait 10", "DownArrow", "Return", "wait 60", "Mouse0", "wait 30");
+        Assert.Null(GameObject.Find("Street"));
+        Assert.Empty(Object.FindObjectsOfType<NPC>());
+        Assert.Empty(Route("waypoint_siviili_"));
     }
 }
