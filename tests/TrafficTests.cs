@@ -109,7 +109,8 @@ public class TrafficTests
     [Fact]
     public void SkinsArePickedByPaintTypeAndTheSpotWithoutARareCarStaysEmpty()
     {
-        Play.Start("preload");
+        // With this seed the parking row holds police cars, a van and a sedan.
+        Play.Start("preload", 23);
         Play.Keys("wait 40", "Return", "wait 5");
         UpgradeManager.Instance.Paint(3);
         Play.Keys("Return", "wait 10", "DownArrow", "Return", "wait 60", "Mouse0", "wait 30");
@@ -123,6 +124,7 @@ public class TrafficTests
             if (skin.myType == RandomTexture.PaintType.random) Assert.Contains(paint, gm.textures);
             if (skin.myType == RandomTexture.PaintType.humanCivilian) Assert.Contains(paint, gm.humanTextures);
         }
+        // Five parking spots; the one without a rare car is cancelled.
         Assert.Equal(4, Object.FindObjectsOfType<RandomTexture>().Count(s => s.transform.position.x == -30f));
         GameObject[] models = GameObject.Find("RandomCar").GetComponent<RandomCarObject>().carObject;
         int shown = System.Array.FindIndex(models, m => m.activeSelf);
