@@ -1159,7 +1159,7 @@ public partial class GameManager : MonoBehaviour {
 	#endregion
 
 	#region traffic and skins
-	// The textures of the cars and people, set on the prefab: the paints are textures.
+	// The textures of the cars and people, set on the prefab; the car paints are textures.
 	public Texture2D[] copTextures;			// the police cars' paints
 	public Texture2D[] humanTextures;		// the pedestrians' clothes
 	public Texture2D[] humanRobberTextures;	// the robbers' clothes
