@@ -12,7 +12,7 @@ public class HudTests
 
     static int Markers()
     {
-        return GameObject.Find("HPMarkers").GetComponentsInChildren<Transform>().Count(t => t.name == "HPMarker");
+        return GameObject.Find("HPMarkers").GetComponentsInChildren<Transform>().Count(t => t.name == "HPMarker(Clone)");
     }
 
     [Fact]

@@ -267,10 +267,13 @@ namespace UnityEngine
     {
         [NonSerialized] GameObject owner;
 
-        internal void Attach(GameObject go)
+        internal void Attach(GameObject go) { owner = go; }
+
+        /// <summary>A component's name is its GameObject's.</summary>
+        public new string name
         {
-            owner = go;
-            name = go.name;
+            get { return owner.name; }
+            set { owner.name = value; }
         }
 
         public GameObject gameObject => owner;
