@@ -471,14 +471,34 @@ namespace UnityEngine
 
         // ---- the fixed step ----
 
-        internal static void Simulate(float dt)
+        /// <summary>A live collider as it stands at one moment of the step.</summary>
+        struct Shape
         {
-            foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>()) Wheels(body, dt);
-            foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>()) body.Integrate(dt);
-            Contacts();
+            public Collider c;
+            public Rigidbody body;
+            public Vector3 center;
+            public float radius;
         }
 
-        static void Wheels(Rigidbody body, float dt)
+        static List<Shape> Snapshot()
+        {
+            var shapes = new List<Shape>();
+            foreach (Collider c in colliders)
+                if (!c.destroyed && c.Queried)
+                    shapes.Add(new Shape { c = c, body = c.attachedRigidbody, center = c.Center(), radius = c.Extents().magnitude });
+            return shapes;
+        }
+
+        internal static void Simulate(float dt)
+        {
+            Rigidbody[] bodies = Object.FindObjectsOfType<Rigidbody>();
+            List<Shape> shapes = Snapshot();
+            foreach (Rigidbody body in bodies) Wheels(body, dt, shapes);
+            foreach (Rigidbody body in bodies) body.Integrate(dt);
+            Contacts(Snapshot());
+        }
+
+        static void Wheels(Rigidbody body, float dt, List<Shape> shapes)
         {
             WheelCollider[] wheels = body.GetComponentsInChildren<WheelCollider>().Where(w => w.enabled && w.attachedRigidbody == body).ToArray();
             if (wheels.Length == 0) return;
@@ -492,8 +512,10 @@ namespace UnityEngine
                 w.hitDistance = -1f;
                 Vector3 origin = w.transform.TransformPoint(w.center);
                 float reach = w.suspensionDistance + w.radius, best = float.PositiveInfinity;
-                foreach (Collider c in colliders)
+                foreach (Shape shape in shapes)
                 {
+                    Collider c = shape.c;
+                    if ((shape.center - origin).magnitude > shape.radius + reach) continue;
                     if (own.Contains(c) || c.isTrigger || !Passes(c, DefaultRaycastLayers, QueryTriggerInteraction.Ignore)) continue;
                     float t = c.RayDistance(origin, -w.transform.up, 0f, out _);
                     if (t >= 0f && t <= reach && t < best) best = t;
@@ -578,18 +600,19 @@ namespace UnityEngine
             return true;
         }
 
-        static void Contacts()
+        static void Contacts(List<Shape> live)
         {
-            var live = colliders.Where(c => c.Queried && !c.destroyed).ToList();
             var now = new Dictionary<(Collider, Collider), bool>();
-            foreach (Collider a in live)
+            foreach (Shape sa in live)
             {
-                Rigidbody ra = a.attachedRigidbody;
+                Collider a = sa.c;
+                Rigidbody ra = sa.body;
                 if (ra == null) continue;
-                foreach (Collider b in live)
+                foreach (Shape sb in live)
                 {
-                    if (a == b) continue;
-                    Rigidbody rb = b.attachedRigidbody;
+                    Collider b = sb.c;
+                    if (a == b || (sa.center - sb.center).magnitude > sa.radius + sb.radius) continue;
+                    Rigidbody rb = sb.body;
                     if (rb == ra) continue;
                     if (rb != null && now.ContainsKey((b, a))) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
