@@ -26,8 +26,10 @@ public static partial class Scenes
         LevelShop();
         LevelHeist();
         LevelPolice();
+        LevelWeapons();
         LevelTraffic();
         LevelProgression();
+        LevelAds();
 
         Obj("PlayerSpawn", Vector3.zero).AddComponent<PlayerSpawn2>();
     }
@@ -35,8 +37,10 @@ public static partial class Scenes
     static partial void LevelShop();
     static partial void LevelHeist();
     static partial void LevelPolice();
+    static partial void LevelWeapons();
     static partial void LevelTraffic();
     static partial void LevelProgression();
+    static partial void LevelAds();
 
     /// <summary>The player's cars for GameManager.vehicles, one for each car of the garage. A car
     /// is a body on layer 16 with a steering front axle and a driven rear axle.</summary>

@@ -37,16 +37,20 @@ public static partial class Scenes
         manager.vehicles = CarPrefabs();
         HeistFields(manager);
         CombatFields(manager);
+        WeaponsFields(manager);
         TrafficFields(manager);
         ProgressionFields(manager);
+        AdsFields(manager);
         return prefab;
     }
 
     // Each job's fields of the GameManager prefab, set by that job's file.
     static partial void HeistFields(GameManager manager);
     static partial void CombatFields(GameManager manager);
+    static partial void WeaponsFields(GameManager manager);
     static partial void TrafficFields(GameManager manager);
     static partial void ProgressionFields(GameManager manager);
+    static partial void AdsFields(GameManager manager);
 
     static GameObject SoundManagerPrefab()
     {

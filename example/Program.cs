@@ -4,6 +4,7 @@
 //              (Return, UpArrow, Escape, Space, A, Alpha1, ...)
 //   hold KEY N hold a key for N frames
 //   wait N     run N frames
+//   mouse X Y  move the pointer to screen pixel (X, Y), from the bottom left; Mouse0 clicks
 //   show       print the texts on screen
 //   quit       stop
 // At the end of input the game quits, which saves its PlayerPrefs.
@@ -47,6 +48,10 @@ public static class Program
                     Console.WriteLine((button != null && button.active ? "> " : "") + text.text.Replace("\n", " | "));
                 }
                 Console.WriteLine("---");
+                return true;
+            case "mouse":
+                Host.SetMouse(new Vector3(Count(words, 1), Count(words, 2), 0));
+                Host.Frame();
                 return true;
             case "hold":
                 if (words.Length > 1 && Key(words[1], out KeyCode held))

@@ -18,7 +18,13 @@ public static partial class Scenes
         Host.Scene("perks", Perks);
         foreach (string map in Maps) Host.Scene(map, Level);
         Host.Scene("level", Level);
+        ProgressionScenes();
+        AdsScenes();
     }
+
+    // The scenes of the progression and ads jobs, registered by their own files.
+    static partial void ProgressionScenes();
+    static partial void AdsScenes();
 
     // ---- building blocks ----
 
