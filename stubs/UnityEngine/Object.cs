@@ -80,7 +80,10 @@ namespace UnityEngine
                 foreach (Component c in go.components)
                     if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) found.Add(c);
             }
-            return found.ToArray();
+            // As in Unity, the array is of the asked type, so "as GameObject[]" holds it.
+            var typed = (Object[])Array.CreateInstance(type, found.Count);
+            found.CopyTo(typed);
+            return typed;
         }
     }
 
