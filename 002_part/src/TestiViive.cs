@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 public class TestiViive : MonoBehaviour
@@ -6,13 +7,14 @@ public class TestiViive : MonoBehaviour
     void Awake()
     {
         Debug.Log("Poista tama..." + gameObject.name);
-        // Freezes time for the first 2 seconds; Invoke uses scaled time.
+        // Freezes time for the first 2 seconds, counted in real time: scaled time stands still.
         Time.timeScale = 0;
-        Invoke("Aloita", 2);
+        StartCoroutine(Aloita());
     }
 
-    void Aloita()
+    IEnumerator Aloita()
     {
+        yield return new WaitForSecondsRealtime(2);
         Time.timeScale = 1;
     }
 }
