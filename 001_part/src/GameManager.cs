@@ -950,6 +950,7 @@ public partial class GameManager : MonoBehaviour {
 		TurboBoost(false);
 		thisRoundExperience = totalReward;
 		PlayerPrefs.SetInt("nExperience", PlayerPrefs.GetInt("nExperience") + thisRoundExperience);
+		ReportRoundScore();
 		if (SoundManager.Instance != null) {
 			SoundManager.Instance.GameOver();
 			SoundManager.Instance.StopMusic();
@@ -1187,6 +1188,55 @@ public partial class GameManager : MonoBehaviour {
 	// The paint chosen in the garage for the player's car.
 	public Texture2D getPlayerTexture() {
 		return textures[UpgradeManager.Instance.getCurrentVehiclePaint()];
+	}
+	#endregion
+
+	#region leaderboards, ads and debug
+	// The player's name on the boards (LeaderboardScore tints the player's own row).
+	public string getPlayerName() {
+		return Social.localUser.userName;
+	}
+
+	// Seconds as m:ss.ss (LeaderboardScore's time boards).
+	public string formattedTime(float seconds) {
+		return (int)(seconds / 60f) + ":" + (seconds % 60f).ToString("00.00", System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>
+	/// The round is over: its reward goes on the map's board, "reward_&lt;map&gt;", and GPManager
+	/// looks up the rank it got there ("reward_&lt;map&gt;_rank").
+	/// </summary>
+	void ReportRoundScore() {
+		if (GPManager.Instance == null) {
+			return;
+		}
+		string board = "reward_" + MySceneLoader.loadedLevelName();
+		GPManager.Instance.ReportScore(board, totalReward);
+		GPManager.Instance.LoadRank(board);
+	}
+
+	/// <summary>
+	/// A rewarded video was watched at game over (MainosManager): the wrecked car comes back where
+	/// it last drove and the round goes on. It is the round's extra life, so it comes once a round,
+	/// and the experience the game over gave is taken back until the round really ends.
+	/// </summary>
+	public void Revive() {
+		if (!gameOver || extraLifeUsed) {
+			return;
+		}
+		useExtraLife();
+		gameOver = false;
+		currentPhase = GamePhase.Playing;
+		PlayerPrefs.SetInt("nExperience", PlayerPrefs.GetInt("nExperience") - thisRoundExperience);
+		thisRoundExperience = 0;
+		// PlayerSpawn2 brings a new car above the wreck, which is first put back on the ground it
+		// last drove on (a car that fell is below the level).
+		playerTransform.position = getSpawnPos(0f);
+		FindObjectOfType<PlayerSpawn2>().SendMessage("ExtraLife");
+		if (SoundManager.Instance != null) {
+			SoundManager.Instance.PlaySingle(SoundManager.Instance.extraLifeSFX);
+			SoundManager.Instance.ContinueMusic();
+		}
 	}
 	#endregion
 

@@ -158,6 +158,14 @@ public class NaviManager : MonoBehaviour
             return;
         }
         GameManager.Instance.RetryPressed ();
+        // Every mainosLimit-th retry goes through the commercial break, which comes back here.
+        if (++mainosCounter >= mainosLimit)
+        {
+            mainosCounter = 0;
+            PlayerPrefs.SetString("commercialEnd", MySceneLoader.loadedLevelName());
+            MySceneLoader.LoadLevel("commercial");
+            return;
+        }
         MySceneLoader.Reload ();
     }
 

@@ -80,6 +80,7 @@ namespace UnityEngine
             PlayerPrefs.Forget();
             Social.Reset();
             InControl.InputManager.Reset();
+            GoogleMobileAds.Api.RewardBasedVideoAd.Reset();
             errors.Clear();
             quitRequested = false;
         }
