@@ -17,6 +17,7 @@ public static partial class Scenes
         loader.upgradeManager = Prefab<UpgradeManager>("UpgradeManager");
         Obj("GamepadManager", Vector3.zero).AddComponent<GamepadManager>();
         Obj("GPManager", Vector3.zero).AddComponent<GPManager>();
+        Obj("MainosManager", Vector3.zero).AddComponent<MainosManager>();
         Obj("LocalizationManager", Vector3.zero).AddComponent<LocalizationManager>();
         Obj("FirstBootSettings", Vector3.zero).AddComponent<FirstBootSettings>();
         Obj("GoTo", Vector3.zero).AddComponent<GoTo>().whereTo = "language";
@@ -114,7 +115,10 @@ public static partial class Scenes
             ("Controls", T.RemapKeys, "lang_controls", "controls"),
             ("Language", T.Language, "lang_language", "language"),
             ("Quit", T.ExitToSystem, "lang_quit", null));
+        TitleAds();
     }
+
+    static partial void TitleAds();
 
     /// <summary>The camera effects object: kept across scenes, switched by the settings.</summary>
     static void FxCamera()

@@ -47,6 +47,8 @@ public static class Program
                     ButtonScriptCS button = text.GetComponent<ButtonScriptCS>();
                     Console.WriteLine((button != null && button.active ? "> " : "") + text.text.Replace("\n", " | "));
                 }
+                foreach (GUIText text in UnityEngine.Object.FindObjectsOfType<GUIText>())
+                    if (text.enabled && text.text != "") Console.WriteLine(text.text);
                 Console.WriteLine("---");
                 return true;
             case "mouse":
