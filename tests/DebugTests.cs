@@ -19,6 +19,12 @@ public class DebugTests
         Assert.True(Cursor.visible);
         Play.Keys("wait 70");
         Assert.False(Cursor.visible);
+        // Without one pad, a held mouse button hides the tap hint; the pad hint stays.
+        Host.SetKey(KeyCode.Mouse0, true);
+        Play.Keys("wait 1");
+        Assert.False(GameObject.Find("TapHint").GetComponent<Renderer>().enabled);
+        Assert.True(GameObject.Find("PadHint").GetComponent<Renderer>().enabled);
+        Host.SetKey(KeyCode.Mouse0, false);
         Click(1200, 660);
         Assert.Equal("debug", Host.activeScene);
         Play.Keys("wait 20");
