@@ -135,6 +135,7 @@ public static partial class Scenes
             factory.lowerAxisPoints[i] = Obj("Lower" + i, Vector3.zero, factory.car).transform;
             factory.upperAxisPoints[i] = Obj("Upper" + i, Vector3.zero, factory.car).transform;
             factory.lineRenderer[i] = Obj("Line" + i, Vector3.zero).AddComponent<LineRenderer>();
+            factory.lineRenderer[i].positionCount = 4;
         }
         factory.wheelMesh = new[] { new Mesh { bounds = new Bounds(Vector3.zero, new Vector3(0.3f, 0.8f, 0.8f)) }, new Mesh() };
     }

@@ -47,5 +47,6 @@ public class AdsTests
         Assert.True(GameManager.Instance.isGameOver());
         Assert.DoesNotContain("复活", Play.Screen());
         Assert.Equal(500, PlayerPrefs.GetInt("nExperience"));
+        Assert.Empty(Host.errors);
     }
 }

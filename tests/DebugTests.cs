@@ -46,6 +46,7 @@ public class DebugTests
         Assert.False(GameManager.Instance.isExtraLifeUsed());
         Click(1200, 660);
         Assert.Equal("title", Host.activeScene);
+        Assert.Empty(Host.errors);
     }
 
     [Fact]
@@ -70,6 +71,7 @@ public class DebugTests
         Assert.True(car.position.z < wreck.z - 10f);
         Play.Keys("wait 320");
         Assert.True((car.position - wreck).magnitude < 3f);
+        Assert.Empty(Host.errors);
     }
 
     [Fact]
@@ -98,5 +100,6 @@ public class DebugTests
         Assert.False(GameObject.Find("Unit"));
         Assert.True(Object.FindObjectsOfType<Rigidbody>().Length > 20);
         Assert.Equal(11, GameObject.FindObjectsOfType<Transform>().Count(t => t.name.StartsWith("Drawable")));
+        Assert.Empty(Host.errors);
     }
 }

@@ -120,6 +120,12 @@ namespace UnityEngine
         public float startWidth = 1f, endWidth = 1f;
         public Vector3[] positions = new Vector3[2];
 
+        public int positionCount
+        {
+            get { return positions.Length; }
+            set { System.Array.Resize(ref positions, value); }
+        }
+
         public void SetPosition(int index, Vector3 position) { positions[index] = position; }
         public Vector3 GetPosition(int index) { return positions[index]; }
 
