@@ -113,7 +113,9 @@ public static partial class Scenes
             ("Settings", T.GoTo, "lang_settings", "settings"),
             ("Controls", T.RemapKeys, "lang_controls", "controls"),
             ("Language", T.Language, "lang_language", "language"),
-            ("Quit", T.ExitToSystem, "lang_quit", null));
+            ("Quit", T.ExitToSystem, "lang_quit", null),
+            ("Stats", T.GoTo, "lang_stats", "stats"),
+            ("Trophies", T.GoTo, "lang_trophies", "trophies"));
     }
 
     /// <summary>The camera effects object: kept across scenes, switched by the settings.</summary>

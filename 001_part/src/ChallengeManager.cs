@@ -31,6 +31,19 @@ public class ChallengeManager : MonoBehaviour {
 		return PlayerPrefs.GetInt(mapName + "_score");
 	}
 
+	// A faster getaway or a bigger round than the map's record is the new record.
+	public void NewTime(string mapName, float time) {
+		if (TimeRecord(mapName) == 0 || time < TimeRecord(mapName)) {
+			PlayerPrefs.SetFloat(mapName + "_time", time);
+		}
+	}
+
+	public void NewScore(string mapName, int score) {
+		if (score > ScoreRecord(mapName)) {
+			PlayerPrefs.SetInt(mapName + "_score", score);
+		}
+	}
+
 	// Hard reset: the records go with PlayerPrefs, this copy goes too, and the preload scene's
 	// Loader makes a fresh one.
 	public void Delete() {

@@ -942,7 +942,8 @@ public partial class GameManager : MonoBehaviour {
 
 	/// <summary>
 	/// The player's car is wrecked (PC): the game is over. The round's reward counts as its
-	/// experience; the game-over sound and the busted music play while the music fades.
+	/// experience and may be the map's record. The game-over sound and the busted music play while
+	/// the music fades.
 	/// </summary>
 	public void CarCrash() {
 		gameOver = true;
@@ -950,6 +951,7 @@ public partial class GameManager : MonoBehaviour {
 		TurboBoost(false);
 		thisRoundExperience = totalReward;
 		PlayerPrefs.SetInt("nExperience", PlayerPrefs.GetInt("nExperience") + thisRoundExperience);
+		ChallengeManager.Instance.NewScore(MySceneLoader.loadedLevelName(), totalReward);
 		if (SoundManager.Instance != null) {
 			SoundManager.Instance.GameOver();
 			SoundManager.Instance.StopMusic();
@@ -1040,6 +1042,7 @@ public partial class GameManager : MonoBehaviour {
 		playerCarPopulated = true;
 		heistGoal = spot.goal;
 		heistEnd = false;
+		JourneyStart(spot.name);
 		if (SoundManager.Instance != null) {
 			SoundManager.Instance.RobbedMoney();
 			SoundManager.Instance.GetawaySpeech(0);
@@ -1077,6 +1080,7 @@ public partial class GameManager : MonoBehaviour {
 		RewardPlayer(Mathf.RoundToInt(currentMoney * multiplier));
 		currentMoney = 0;
 		moneyBags++;
+		RecordJourney(heistGoal.name);
 		multiplier += 0.5f;
 		crew = 0;
 		playerCarPopulated = false;
@@ -1190,7 +1194,58 @@ public partial class GameManager : MonoBehaviour {
 	}
 	#endregion
 
-	#region progression, photo mode, leaderboards and ads
-	// XP and trophies, the journey book, map stats, the tutorial, photo mode.
+	#region progression, tutorial and photo mode
+	// The journey book of this run of the game: a Journey for each route driven (map, robbery spot
+	// and goal), its time from the robbery to the goal.
+	JourneyBook journeyBook = new JourneyBook();
+	string journeyStart;
+	float journeyStartTime;
+
+	public string getJourneyData() {
+		return journeyBook.getData();
+	}
+
+	void JourneyStart(string spot) {
+		journeyStart = spot;
+		journeyStartTime = Time.time;
+	}
+
+	/// <summary>
+	/// A getaway reached its goal: the route is driven once more, and a faster time replaces its
+	/// entry. The map's time record is its fastest getaway; with every robbery delivered the map
+	/// is complete.
+	/// </summary>
+	void RecordJourney(string goal) {
+		string map = MySceneLoader.loadedLevelName();
+		Journey journey = new Journey(map, UpgradeManager.Instance.getCarName(getVehicle(0)), journeyStart, goal, Time.time - journeyStartTime);
+		int i = journeyBook.findEntryKey(journey.getKey());
+		if (journeyBook.getEntry(i) == null) {
+			journeyBook.AddEntry(journey);
+		} else if (journey.getTime() < journeyBook.getTime(i)) {
+			journeyBook.UpdateEntry(i, journey);
+		} else {
+			journeyBook.getEntry(i).setDriveCount(journeyBook.getEntry(i).getDriveCount() + 1);
+		}
+		ChallengeManager.Instance.NewTime(map, journey.getTime());
+		if (AllBagsCollected()) {
+			PlayerPrefsX.SetBool(map + "_complete", true);
+		}
+	}
+
+	// StatsBrowse's page of a map.
+	public string getMapStats(string mapName) {
+		int drives = 0;
+		foreach (Journey journey in journeyBook.myJourneyBook.FindAll(j => j.mapName == mapName.ToUpper())) {
+			drives += journey.getDriveCount();
+		}
+		return "getaways: " + drives + "\nfastest: " + ChallengeManager.Instance.TimeRecord(mapName) + "s\nbest round: $" +
+			ChallengeManager.Instance.ScoreRecord(mapName) + "\n" + (getCompleteStatus(mapName) ? "all robbed" : "robberies left");
+	}
+
+	// The stages in order, the last one round to the first; a map that is no stage goes to the first.
+	public string getNextMapName(string mapName, bool next) {
+		int i = System.Array.IndexOf(mapNames, mapName);
+		return i < 0 ? mapNames[0] : mapNames[(i + (next ? 1 : mapNames.Length - 1)) % mapNames.Length];
+	}
 	#endregion
 }

@@ -79,6 +79,7 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { Values[key] = value; }
         public static void SetString(string key, string value) { Values[key] = value ?? ""; }
+        public static void SetFloat(string key, float value) { Values[key] = value; }
 
         public static int GetInt(string key, int defaultValue = 0)
         {

@@ -1,0 +1,37 @@
+// Progression: the stats and trophies menus of the title.
+using UnityEngine;
+using T = ButtonScriptCS.ButtonType;
+
+public static partial class Scenes
+{
+    static partial void ProgressionScenes()
+    {
+        Host.Scene("stats", Stats);
+        Host.Scene("trophies", Trophies);
+    }
+
+    /// <summary>A map's stats, shown by up or down and paged by left and right (StatsBrowse), and
+    /// the journey book.</summary>
+    static void Stats()
+    {
+        MainCamera(new Vector3(0f, 0f, -10f));
+        StatsBrowse browse = Obj("StatsBrowse", Vector3.zero).AddComponent<StatsBrowse>();
+        browse.myTitle = Text("MapTitle", new Vector3(0f, 6f, 0f));
+        browse.myText = Text("MapStats", new Vector3(0f, 5f, 0f));
+        TextMesh journeys = Text("Journeys", Vector3.zero);
+        journeys.gameObject.AddComponent<TextJourneyData>().myText = journeys;
+        Column(0f, -6f, ("Back", T.GoBack, "lang_back", null));
+    }
+
+    /// <summary>The crib: the trophy level of the experience, and the experience itself.</summary>
+    static void Trophies()
+    {
+        MainCamera(new Vector3(0f, 0f, -10f));
+        TextMesh level = Text("CribLevel", new Vector3(0f, 4f, 0f));
+        level.gameObject.AddComponent<TextTrophyLevel>().myText = level;
+        PlayerPrefTextString xp = Text("Experience", new Vector3(0f, 2f, 0f)).gameObject.AddComponent<PlayerPrefTextString>();
+        xp.playerPref = "nExperience";
+        xp.suffix = " XP";
+        Column(0f, -6f, ("Back", T.GoBack, "lang_back", null));
+    }
+}
