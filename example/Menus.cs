@@ -115,7 +115,9 @@ public static partial class Scenes
             ("Language", T.Language, "lang_language", "language"),
             ("Quit", T.ExitToSystem, "lang_quit", null),
             ("Stats", T.GoTo, "lang_stats", "stats"),
-            ("Trophies", T.GoTo, "lang_trophies", "trophies"));
+            ("Trophies", T.GoTo, "lang_trophies", "trophies"),
+            ("Tutorial", T.GoTo, "lang_tutorial", "tutorialLoading"));
+        Text("TutorialSign", new Vector3(5f, -12.5f, 0f), "NEW? PLAY THE TUTORIAL").gameObject.AddComponent<FirstRunOnly>();
     }
 
     /// <summary>The camera effects object: kept across scenes, switched by the settings.</summary>

@@ -1,4 +1,5 @@
-// Progression: the stats and trophies menus of the title.
+// Progression and the tutorial: the stats and trophies menus of the title, the tutorial map
+// (the level with the tutorial's hint texts) and its loading scene.
 using UnityEngine;
 using T = ButtonScriptCS.ButtonType;
 
@@ -8,6 +9,14 @@ public static partial class Scenes
     {
         Host.Scene("stats", Stats);
         Host.Scene("trophies", Trophies);
+        Host.Scene("tutorial", Level);
+        Host.Scene("tutorialLoading", () =>
+        {
+            Loading();
+            LevelLoader loader = Object.FindObjectOfType<LevelLoader>();
+            loader.manualSelection = true;
+            loader.manualLevel = "tutorial";
+        });
     }
 
     /// <summary>A map's stats, shown by up or down and paged by left and right (StatsBrowse), and
@@ -33,5 +42,19 @@ public static partial class Scenes
         xp.playerPref = "nExperience";
         xp.suffix = " XP";
         Column(0f, -6f, ("Back", T.GoBack, "lang_back", null));
+    }
+
+    /// <summary>The tutorial map has the tutorial's hint texts and continue sign over the HUD.</summary>
+    static partial void LevelProgression()
+    {
+        GUIManagerCS gui = GameObject.Find("GUI_Camera").GetComponent<GUIManagerCS>();
+        if (MySceneLoader.loadedLevelName() != "tutorial") return;
+        Tutoriaali tutorial = Obj("Tutorial", Vector3.zero, gui.transform).AddComponent<Tutoriaali>();
+        tutorial.maintitle = Text("HintTitle", new Vector3(0f, 1f, 0f), "", tutorial.transform);
+        tutorial.subtitle = Text("Hint", Vector3.zero, "", tutorial.transform);
+        tutorial.bg = Obj("HintBG", Vector3.zero, tutorial.transform).AddComponent<MeshRenderer>();
+        tutorial.napinTeksti = Text("Continue", new Vector3(0f, -1f, 0f), "", tutorial.transform);
+        tutorial.nappi = tutorial.napinTeksti.gameObject;
+        tutorial.nappi.SetActive(false);
     }
 }

@@ -594,6 +594,7 @@ public partial class GameManager : MonoBehaviour {
 		currentMoney = 0;
 		multiplier = 1f;
 		thisRoundExperience = 0;
+		tutorialHints = 0;
 		currentPhase = GamePhase.Playing;
 		robberySpots = new List<GameObject>(GameObject.FindGameObjectsWithTag("ScoreSpawnpoint"));
 		robberyScripts = robberySpots.ConvertAll(spot => spot.GetComponent<MoneySpawnpoint>());
@@ -609,6 +610,10 @@ public partial class GameManager : MonoBehaviour {
 	void Update() {
 		if (!gameStarted || gameOver) {
 			return;
+		}
+		// The tutorial's first three hints, on driving and robbing, follow each other from the start.
+		if (tutorialHints < 3 && Tutoriaali.Instance != null && !Tutoriaali.Instance.getPauseStatus()) {
+			TutorialHint();
 		}
 		if (GamepadManager.Instance != null && GamepadManager.Instance.TurboBoostWasPressed()) {
 			TurboBoost(true);
@@ -942,8 +947,8 @@ public partial class GameManager : MonoBehaviour {
 
 	/// <summary>
 	/// The player's car is wrecked (PC): the game is over. The round's reward counts as its
-	/// experience and may be the map's record. The game-over sound and the busted music play while
-	/// the music fades.
+	/// experience and may be the map's record; a tutorial hint still showing ends. The game-over
+	/// sound and the busted music play while the music fades.
 	/// </summary>
 	public void CarCrash() {
 		gameOver = true;
@@ -952,6 +957,9 @@ public partial class GameManager : MonoBehaviour {
 		thisRoundExperience = totalReward;
 		PlayerPrefs.SetInt("nExperience", PlayerPrefs.GetInt("nExperience") + thisRoundExperience);
 		ChallengeManager.Instance.NewScore(MySceneLoader.loadedLevelName(), totalReward);
+		if (Tutoriaali.Instance != null) {
+			Tutoriaali.Instance.EndPhase();
+		}
 		if (SoundManager.Instance != null) {
 			SoundManager.Instance.GameOver();
 			SoundManager.Instance.StopMusic();
@@ -1043,6 +1051,7 @@ public partial class GameManager : MonoBehaviour {
 		heistGoal = spot.goal;
 		heistEnd = false;
 		JourneyStart(spot.name);
+		TutorialHint();
 		if (SoundManager.Instance != null) {
 			SoundManager.Instance.RobbedMoney();
 			SoundManager.Instance.GetawaySpeech(0);
@@ -1082,6 +1091,7 @@ public partial class GameManager : MonoBehaviour {
 		moneyBags++;
 		RecordJourney(heistGoal.name);
 		multiplier += 0.5f;
+		TutorialHint();
 		crew = 0;
 		playerCarPopulated = false;
 		if (SoundManager.Instance != null) {
@@ -1200,6 +1210,7 @@ public partial class GameManager : MonoBehaviour {
 	JourneyBook journeyBook = new JourneyBook();
 	string journeyStart;
 	float journeyStartTime;
+	int tutorialHints;	// the tutorial's hints given this round
 
 	public string getJourneyData() {
 		return journeyBook.getData();
@@ -1246,6 +1257,21 @@ public partial class GameManager : MonoBehaviour {
 	public string getNextMapName(string mapName, bool next) {
 		int i = System.Array.IndexOf(mapNames, mapName);
 		return i < 0 ? mapNames[0] : mapNames[(i + (next ? 1 : mapNames.Length - 1)) % mapNames.Length];
+	}
+
+	// The first run lasts until the tutorial map is complete (FirstRunOnly).
+	public bool isFirstRunDone() {
+		return getCompleteStatus("tutorial");
+	}
+
+	// The tutorial map's Tutoriaali gives its next hint, seven in a round: the driving, the robbery,
+	// the goal, the second robbery and goal. Where the player opted out (freeride) once the tutorial
+	// was complete, it ends itself at its start and gives none (it goes at the frame's end).
+	void TutorialHint() {
+		if (Tutoriaali.Instance != null && tutorialHints < 7 && !(isFirstRunDone() && isOmegaMan())) {
+			tutorialHints++;
+			Tutoriaali.Instance.NextPhase();
+		}
 	}
 	#endregion
 }
