@@ -1,5 +1,7 @@
-// Progression and the tutorial: the stats and trophies menus of the title, the tutorial map
-// (the level with the tutorial's hint texts) and its loading scene.
+// Progression, the tutorial and photo mode: the stats and trophies menus of the title, the
+// tutorial map (the level with the tutorial's hint texts) and its loading scene, and the pause
+// menu's photo mode with the HUD that hides in it.
+using System.Linq;
 using UnityEngine;
 using T = ButtonScriptCS.ButtonType;
 
@@ -44,10 +46,24 @@ public static partial class Scenes
         Column(0f, -6f, ("Back", T.GoBack, "lang_back", null));
     }
 
-    /// <summary>The tutorial map has the tutorial's hint texts and continue sign over the HUD.</summary>
+    /// <summary>The pause menu's photo mode button; Escape leaves photo mode (a button without a
+    /// label); the HUD's parts hide in it (Backspace hides them too) and the cameras go off. The
+    /// tutorial map has the tutorial's hint texts and continue sign over the HUD.</summary>
     static partial void LevelProgression()
     {
         GUIManagerCS gui = GameObject.Find("GUI_Camera").GetComponent<GUIManagerCS>();
+        Button("PhotoMode", T.PhotoMode, new Vector3(0f, -3.5f, 0f), "lang_photoMode", parent: gui.pauseMenu.transform).disableIfNotPaused = true;
+        ButtonScriptCS exit = Button("ExitPhotoMode", T.ExitPhotoMode, new Vector3(40f, 0f, 0f), "", parent: gui.transform);
+        exit.disableIfNotPaused = true;
+        GamepadButton escape = exit.gameObject.AddComponent<GamepadButton>();
+        escape.myButtonType = GamepadButton.MyButtonType.Cancel;
+        escape.myButton = exit;
+        gui.gameObject.AddComponent<ToggleComponent>().targetGO = gui.hud.transform.Cast<Transform>()
+            .Where(t => t.GetComponent<Remover>() == null).Select(t => t.gameObject).ToArray();
+        CameraDirector director = gui.gameObject.AddComponent<CameraDirector>();
+        director.main = Camera.main;
+        director.UI = gui.GetComponent<Camera>();
+
         if (MySceneLoader.loadedLevelName() != "tutorial") return;
         Tutoriaali tutorial = Obj("Tutorial", Vector3.zero, gui.transform).AddComponent<Tutoriaali>();
         tutorial.maintitle = Text("HintTitle", new Vector3(0f, 1f, 0f), "", tutorial.transform);

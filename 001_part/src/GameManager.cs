@@ -107,12 +107,24 @@ public partial class GameManager : MonoBehaviour {
 		return photoMode;
 	}
 
+	// Photo mode, from the pause menu: play stays frozen while the HUD hides (ToggleComponent,
+	// CameraDirector, GUIManagerCS); leaving photo mode unpauses.
 	public void EnterPhotoMode() {
 		photoMode = true;
+		if (!isPaused) {
+			Pause();
+		}
 	}
 
 	public void ExitPhotoMode() {
+		if (photoMode && isPaused) {
+			Pause();
+		}
 		photoMode = false;
+	}
+
+	public bool takingPhoto() {
+		return photoMode;
 	}
 	#endregion
 
