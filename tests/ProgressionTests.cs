@@ -57,6 +57,10 @@ public class ProgressionTests
         Assert.Matches("^DESERT: from .*GAS STATION.* to .*FARM.* Route driven 1 times", book[1]);
         Assert.Equal("", book[2]);
         Assert.Contains("GETAWAYS: 4", gm.getMapStats("desert").ToUpper());
+        // The book is saved: the program started again reads it back.
+        string data = gm.getJourneyData();
+        Play.Restart();
+        Assert.Equal(data, GameManager.Instance.getJourneyData());
         int[] xp = { 99, 100, 749, 750, 19999, 20000 }, level = { 1, 2, 6, 7, 29, 30 };
         for (int i = 0; i < xp.Length; i++)
         {

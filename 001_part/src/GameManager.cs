@@ -49,6 +49,9 @@ public partial class GameManager : MonoBehaviour {
 	public void Load() {
 		stashMoney = PlayerPrefs.GetInt("StashMoney");
 		currentLevelSelection = PlayerPrefs.GetString("CurrentLevel", mapNames[0]);
+		if (PlayerPrefs.HasKey("JourneyBook")) {
+			journeyBook = JsonUtility.FromJson<JourneyBook>(PlayerPrefs.GetString("JourneyBook"));
+		}
 	}
 
 	// Hard reset: this copy goes, and the preload scene's Loader makes a fresh one.
@@ -1217,7 +1220,7 @@ public partial class GameManager : MonoBehaviour {
 	#endregion
 
 	#region progression, tutorial and photo mode
-	// The journey book of this run of the game: a Journey for each route driven (map, robbery spot
+	// The journey book, saved as "JourneyBook": a Journey for each route driven (map, robbery spot
 	// and goal), its time from the robbery to the goal.
 	JourneyBook journeyBook = new JourneyBook();
 	string journeyStart;
@@ -1249,6 +1252,7 @@ public partial class GameManager : MonoBehaviour {
 		} else {
 			journeyBook.getEntry(i).setDriveCount(journeyBook.getEntry(i).getDriveCount() + 1);
 		}
+		PlayerPrefs.SetString("JourneyBook", JsonUtility.ToJson(journeyBook));
 		ChallengeManager.Instance.NewTime(map, journey.getTime());
 		if (AllBagsCollected()) {
 			PlayerPrefsX.SetBool(map + "_complete", true);
