@@ -18,10 +18,10 @@ public static partial class Scenes
     /// debug jump in the top right corner.</summary>
     static partial void TitleAds()
     {
-        Button("Leaderboards", T.GameCenter, new Vector3(0f, -5f, 0f), "lang_leaderboards", null);
+        Button("Leaderboards", T.GameCenter, new Vector3(0f, -9.5f, 0f), "lang_leaderboards", null);
         GoogleSignCheck check = Obj("SignCheck", Vector3.zero).AddComponent<GoogleSignCheck>();
-        check.signIn = Button("SignIn", T.SignIn, new Vector3(0f, -6.5f, 0f), "lang_signIn", null).gameObject;
-        check.signOut = Button("SignOut", T.SignOut, new Vector3(0f, -6.5f, 0f), "lang_signOut", null).gameObject;
+        check.signIn = Button("SignIn", T.SignIn, new Vector3(0f, -11f, 0f), "lang_signIn", null).gameObject;
+        check.signOut = Button("SignOut", T.SignOut, new Vector3(0f, -11f, 0f), "lang_signOut", null).gameObject;
         DebugJump("DEBUG", "debug", -1);
         Obj("BetaInfo", Vector3.zero).AddComponent<BetaInfo>().doRender = true;
         Obj("MouseCursor", Vector3.zero).AddComponent<MouseCursor>();

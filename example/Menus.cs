@@ -114,8 +114,12 @@ public static partial class Scenes
             ("Settings", T.GoTo, "lang_settings", "settings"),
             ("Controls", T.RemapKeys, "lang_controls", "controls"),
             ("Language", T.Language, "lang_language", "language"),
-            ("Quit", T.ExitToSystem, "lang_quit", null));
+            ("Quit", T.ExitToSystem, "lang_quit", null),
+            ("Stats", T.GoTo, "lang_stats", "stats"),
+            ("Trophies", T.GoTo, "lang_trophies", "trophies"),
+            ("Tutorial", T.GoTo, "lang_tutorial", "tutorialLoading"));
         TitleAds();
+        Text("TutorialSign", new Vector3(5f, -12.5f, 0f), "NEW? PLAY THE TUTORIAL").gameObject.AddComponent<FirstRunOnly>();
     }
 
     static partial void TitleAds();

@@ -24,7 +24,7 @@ public class LeaderboardTests
         Assert.Contains("RANK #2", Play.Screen());
         Assert.Equal(-1, PlayerPrefs.GetInt("RankMovement"));
         Play.Keys("DownArrow", "Return", "wait 10");
-        for (int i = 0; i < 7; i++) Play.Keys("DownArrow");
+        for (int i = 0; i < 10; i++) Play.Keys("DownArrow");
         Assert.Contains("SIGN OUT", Play.Screen());
         Play.Keys("Return", "wait 3");
         Assert.False(Social.localUser.authenticated);

@@ -49,6 +49,9 @@ public partial class GameManager : MonoBehaviour {
 	public void Load() {
 		stashMoney = PlayerPrefs.GetInt("StashMoney");
 		currentLevelSelection = PlayerPrefs.GetString("CurrentLevel", mapNames[0]);
+		if (PlayerPrefs.HasKey("JourneyBook")) {
+			journeyBook = JsonUtility.FromJson<JourneyBook>(PlayerPrefs.GetString("JourneyBook"));
+		}
 	}
 
 	// Hard reset: this copy goes, and the preload scene's Loader makes a fresh one.
@@ -107,12 +110,24 @@ public partial class GameManager : MonoBehaviour {
 		return photoMode;
 	}
 
+	// Photo mode, from the pause menu: play stays frozen while the HUD hides (ToggleComponent,
+	// CameraDirector, GUIManagerCS); leaving photo mode unpauses.
 	public void EnterPhotoMode() {
 		photoMode = true;
+		if (!isPaused) {
+			Pause();
+		}
 	}
 
 	public void ExitPhotoMode() {
+		if (photoMode && isPaused) {
+			Pause();
+		}
 		photoMode = false;
+	}
+
+	public bool takingPhoto() {
+		return photoMode;
 	}
 	#endregion
 
@@ -594,6 +609,7 @@ public partial class GameManager : MonoBehaviour {
 		currentMoney = 0;
 		multiplier = 1f;
 		thisRoundExperience = 0;
+		tutorialHints = 0;
 		currentPhase = GamePhase.Playing;
 		robberySpots = new List<GameObject>(GameObject.FindGameObjectsWithTag("ScoreSpawnpoint"));
 		robberyScripts = robberySpots.ConvertAll(spot => spot.GetComponent<MoneySpawnpoint>());
@@ -609,6 +625,10 @@ public partial class GameManager : MonoBehaviour {
 	void Update() {
 		if (!gameStarted || gameOver) {
 			return;
+		}
+		// The tutorial's first three hints, on driving and robbing, follow each other from the start.
+		if (tutorialHints < 3 && Tutoriaali.Instance != null && !Tutoriaali.Instance.getPauseStatus()) {
+			TutorialHint();
 		}
 		if (GamepadManager.Instance != null && GamepadManager.Instance.TurboBoostWasPressed()) {
 			TurboBoost(true);
@@ -942,7 +962,8 @@ public partial class GameManager : MonoBehaviour {
 
 	/// <summary>
 	/// The player's car is wrecked (PC): the game is over. The round's reward counts as its
-	/// experience; the game-over sound and the busted music play while the music fades.
+	/// experience and may be the map's record; a tutorial hint still showing ends. The game-over
+	/// sound and the busted music play while the music fades.
 	/// </summary>
 	public void CarCrash() {
 		gameOver = true;
@@ -951,6 +972,10 @@ public partial class GameManager : MonoBehaviour {
 		thisRoundExperience = totalReward;
 		PlayerPrefs.SetInt("nExperience", PlayerPrefs.GetInt("nExperience") + thisRoundExperience);
 		ReportRoundScore();
+		ChallengeManager.Instance.NewScore(MySceneLoader.loadedLevelName(), totalReward);
+		if (Tutoriaali.Instance != null) {
+			Tutoriaali.Instance.EndPhase();
+		}
 		if (SoundManager.Instance != null) {
 			SoundManager.Instance.GameOver();
 			SoundManager.Instance.StopMusic();
@@ -1041,6 +1066,8 @@ public partial class GameManager : MonoBehaviour {
 		playerCarPopulated = true;
 		heistGoal = spot.goal;
 		heistEnd = false;
+		JourneyStart(spot.name);
+		TutorialHint();
 		if (SoundManager.Instance != null) {
 			SoundManager.Instance.RobbedMoney();
 			SoundManager.Instance.GetawaySpeech(0);
@@ -1078,7 +1105,9 @@ public partial class GameManager : MonoBehaviour {
 		RewardPlayer(Mathf.RoundToInt(currentMoney * multiplier));
 		currentMoney = 0;
 		moneyBags++;
+		RecordJourney(heistGoal.name);
 		multiplier += 0.5f;
+		TutorialHint();
 		crew = 0;
 		playerCarPopulated = false;
 		if (SoundManager.Instance != null) {
@@ -1240,7 +1269,75 @@ public partial class GameManager : MonoBehaviour {
 	}
 	#endregion
 
-	#region progression, photo mode, leaderboards and ads
-	// XP and trophies, the journey book, map stats, the tutorial, photo mode.
+	#region progression, tutorial and photo mode
+	// The journey book, saved as "JourneyBook": a Journey for each route driven (map, robbery spot
+	// and goal), its time from the robbery to the goal.
+	JourneyBook journeyBook = new JourneyBook();
+	string journeyStart;
+	float journeyStartTime;
+	int tutorialHints;	// the tutorial's hints given this round
+
+	public string getJourneyData() {
+		return journeyBook.getData();
+	}
+
+	void JourneyStart(string spot) {
+		journeyStart = spot;
+		journeyStartTime = Time.time;
+	}
+
+	/// <summary>
+	/// A getaway reached its goal: the route is driven once more, and a faster time replaces its
+	/// entry. The map's time record is its fastest getaway; with every robbery delivered the map
+	/// is complete.
+	/// </summary>
+	void RecordJourney(string goal) {
+		string map = MySceneLoader.loadedLevelName();
+		Journey journey = new Journey(map, UpgradeManager.Instance.getCarName(getVehicle(0)), journeyStart, goal, Time.time - journeyStartTime);
+		int i = journeyBook.findEntryKey(journey.getKey());
+		if (journeyBook.getEntry(i) == null) {
+			journeyBook.AddEntry(journey);
+		} else if (journey.getTime() < journeyBook.getTime(i)) {
+			journeyBook.UpdateEntry(i, journey);
+		} else {
+			journeyBook.getEntry(i).setDriveCount(journeyBook.getEntry(i).getDriveCount() + 1);
+		}
+		PlayerPrefs.SetString("JourneyBook", JsonUtility.ToJson(journeyBook));
+		ChallengeManager.Instance.NewTime(map, journey.getTime());
+		if (AllBagsCollected()) {
+			PlayerPrefsX.SetBool(map + "_complete", true);
+		}
+	}
+
+	// StatsBrowse's page of a map.
+	public string getMapStats(string mapName) {
+		int drives = 0;
+		foreach (Journey journey in journeyBook.myJourneyBook.FindAll(j => j.mapName == mapName.ToUpper())) {
+			drives += journey.getDriveCount();
+		}
+		return "getaways: " + drives + "\nfastest: " + ChallengeManager.Instance.TimeRecord(mapName) + "s\nbest round: $" +
+			ChallengeManager.Instance.ScoreRecord(mapName) + "\n" + (getCompleteStatus(mapName) ? "all robbed" : "robberies left");
+	}
+
+	// The stages in order, the last one round to the first; a map that is no stage goes to the first.
+	public string getNextMapName(string mapName, bool next) {
+		int i = System.Array.IndexOf(mapNames, mapName);
+		return i < 0 ? mapNames[0] : mapNames[(i + (next ? 1 : mapNames.Length - 1)) % mapNames.Length];
+	}
+
+	// The first run lasts until the tutorial map is complete (FirstRunOnly).
+	public bool isFirstRunDone() {
+		return getCompleteStatus("tutorial");
+	}
+
+	// The tutorial map's Tutoriaali gives its next hint, seven in a round: the driving, the robbery,
+	// the goal, the second robbery and goal. Where the player opted out (freeride) once the tutorial
+	// was complete, it ends itself at its start and gives none (it goes at the frame's end).
+	void TutorialHint() {
+		if (Tutoriaali.Instance != null && tutorialHints < 7 && !(isFirstRunDone() && isOmegaMan())) {
+			tutorialHints++;
+			Tutoriaali.Instance.NextPhase();
+		}
+	}
 	#endregion
 }
