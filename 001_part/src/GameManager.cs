@@ -598,6 +598,7 @@ public partial class GameManager : MonoBehaviour {
 		robberySpots = new List<GameObject>(GameObject.FindGameObjectsWithTag("ScoreSpawnpoint"));
 		robberyScripts = robberySpots.ConvertAll(spot => spot.GetComponent<MoneySpawnpoint>());
 		HeistStart();
+		CombatStart();
 		// The perks of the last round end; the deck is shuffled again.
 		UpgradeManager.Instance.ResetRound();
 		UpgradeManager.Instance.ResetItems();
@@ -624,6 +625,7 @@ public partial class GameManager : MonoBehaviour {
 		} else {
 			turboCharge = Mathf.Clamp01(turboCharge + Time.deltaTime / turboRechargeTime);
 		}
+		Arrest();
 	}
 
 	public void RegisterSpawnspots(GameObject[] spots) {
@@ -1128,6 +1130,50 @@ public partial class GameManager : MonoBehaviour {
 
 	public bool getRaidersStatus() {
 		return raiders;
+	}
+
+	// Set on the prefab.
+	public int enemiesPerWave = 3;		// the police cars a wave may have on the map: this many more each wave
+	public int maxEnemies = 20;			// and never more than this
+	public float arrestDistance = 8f;	// the cops this near the stopped player arrest it
+	public float arrestSpeed = 2f;		// m/s: a slower player is stopped
+	public float arrestTime = 4f;		// seconds one cop takes to arrest; more cops take less
+
+	// A new round: the raiders sleep, the helicopters are home, nobody is being arrested.
+	void CombatStart() {
+		raiders = false;
+		policeArrestPercent = 0f;
+		RetreatHelicopters();
+	}
+
+	// SpawnerCS spawns no more police while the wave's cars are on the map.
+	public bool maxEnemyCountReached() {
+		return CopsNear(Mathf.Infinity) >= Mathf.Clamp(getCurrentWave() * enemiesPerWave, 0, maxEnemies);
+	}
+
+	// The police cars awake on the map, not wrecked, within the distance of the player.
+	int CopsNear(float distance) {
+		int count = 0;
+		foreach (NPC npc in FindObjectsOfType<NPC>()) {
+			if (npc.npcType == NPC.NPCType.Cop && !npc.sleeping && !npc.carCtrl.isCrashed() && Vector3.Distance(npc.transform.position, getPlayerCurrentPos()) < distance) {
+				count++;
+			}
+		}
+		return count;
+	}
+
+	// In a chase the cops near the stopped player arrest it, the quicker the more they are; driving
+	// on lets the arrest fall back. A full arrest is busted: the game is over.
+	void Arrest() {
+		if (!chase || playerRB == null) {
+			return;
+		}
+		int cops = playerRB.velocity.magnitude < arrestSpeed ? CopsNear(arrestDistance) : 0;
+		policeArrestPercent = Mathf.Clamp01(policeArrestPercent + (cops > 0 ? cops : -1) * Time.deltaTime / arrestTime);
+		if (policeArrestPercent >= 1f) {
+			myGUIString(0, "BUSTED!", new Vector3(-9999, 2f, 0f), false, true);
+			CarCrash();
+		}
 	}
 
 	// The police guns shoot faster each wave (GunControl keeps its own fastest rate).
