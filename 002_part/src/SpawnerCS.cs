@@ -192,9 +192,8 @@ public class SpawnerCS : MonoBehaviour
                 return;
             }
 
-            // checkedPos already carries heightOffset from CheckNavmesh, so the car ends up 2 x
-            // heightOffset above the mesh, 1.2 with the default 0.6.
-            newEnemy.transform.position = checkedPos + Vector3.up * heightOffset;
+            // checkedPos already carries heightOffset from CheckNavmesh.
+            newEnemy.transform.position = checkedPos;
             if (lookAtPlayer)
             {
                 newEnemy.transform.rotation = Quaternion.LookRotation(dir, transform.up);
