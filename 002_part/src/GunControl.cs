@@ -77,7 +77,7 @@ public class GunControl : MonoBehaviour {
         NPCSettings();
 
         // Without a license, the gun is hidden and only cools; it never aims or fires.
-        if (!GameManager.Instance.isGameOver() && licenseToKill) {
+        if (!GameManager.Instance.isGameOver() && (licenseToKill || aimX > treshold)) {
 
             if (shooterMeshes.Length > 0) {
                 foreach (Renderer shooter in shooterMeshes) {
