@@ -21,7 +21,7 @@ public class Waypoint : MonoBehaviour {
 		teleport = teleportToNext;
 	}
 
-	void OnTriggerEnter(Collider other) {
+	void OnTriggerStay(Collider other) {
 		NPC npc = other.transform.root.GetComponent<NPC>();
 		if (npc == null || npc.target != transform) {
 			return;
