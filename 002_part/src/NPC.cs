@@ -204,6 +204,8 @@ public class NPC : MonoBehaviour
         if (GameManager.Instance.isOmegaMan())
         {
             MyDebug.Log("Remove NPC because of the freeride mode");
+            // The object goes at the end of the frame; its LateUpdate must not run without a navigator.
+            enabled = false;
             Destroy(gameObject);
             return;
         }
