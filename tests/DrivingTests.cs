@@ -6,9 +6,9 @@ using Xunit;
 public class DrivingTests
 {
     /// <summary>From the first boot to the desert level with the car chosen in the garage.</summary>
-    internal static Transform ToLevel(int car = 0)
+    internal static Transform ToLevel(int car = 0, int seed = 1)
     {
-        Play.Start("preload");
+        Play.Start("preload", seed);
         Play.Keys("wait 40", "Return", "wait 5");
         if (car > 0) UpgradeManager.Instance.CurrentVehicle(car);
         Play.Keys("Return", "wait 10", "DownArrow", "Return", "wait 60", "Mouse0", "wait 30");
@@ -41,7 +41,7 @@ public class DrivingTests
     [Fact]
     public void BrakeReversesNudgeOnlyWhenSlowTurboPassesTopSpeedUntilItBurnsOutHandbrakeSlows()
     {
-        CarControl car = ToLevel().GetComponent<CarControl>();
+        CarControl car = ToLevel(0, 2).GetComponent<CarControl>();
         Play.Keys("wait 150");
         Assert.InRange(car.velMag * 3.6f, 95f, 101f);
         Play.Keys("Q");

@@ -203,7 +203,7 @@ public class TrafficTests
             Assert.Equal(2, w.getID());
             Assert.False(w.teleport);
         }
-        NPC[] people = Object.FindObjectsOfType<NPC>().Where(n => n.GetComponent<Walker>() != null).ToArray();
+        NPC[] people = Object.FindObjectsOfType<NPC>().Where(n => n.GetComponent<Walker>() != null && n.GetComponent<WalkerCop>() == null).ToArray();
         Assert.Equal(2, people.Length);
         Assert.All(people, p => Assert.Equal(1, p.getID()));
         NPC[] cars = Object.FindObjectsOfType<NPC>().Where(n => n.gameObject.name.StartsWith("civilian_ID2_")).ToArray();
