@@ -120,11 +120,11 @@ public static partial class Scenes
         return control;
     }
 
-    /// <summary>Home far north: alerted, it flies over the player, its minigun fires in range and
+    /// <summary>Home far north at its flying height: alerted, it flies over the player, its minigun fires in range and
     /// from a later wave its missiles; hit through Osuma.</summary>
     static void Helicopter()
     {
-        GameObject heli = Obj("Helicopter", new Vector3(0f, 40f, 450f));
+        GameObject heli = Obj("Helicopter", new Vector3(0f, 7f, 450f));
         heli.tag = "Enemy";
         heli.AddComponent<BoxCollider>().size = new Vector3(3f, 2f, 6f);
         heli.AddComponent<Osuma>().myModule = Osuma.DamageModule.Helicopter;
