@@ -84,6 +84,15 @@ public static partial class Scenes
         guard.gunCtrl = Gun(post.transform, 0f);
         guard.shootDistance = 25f;
 
+        // Between the west lanes a roadblock that stands from wave 3; between the east lanes a
+        // spike strip that hurts a car on it from wave 15.
+        GameObject block = Obj("Roadblock", new Vector3(-30f, 1f, 150f));
+        block.AddComponent<BoxCollider>().size = new Vector3(8f, 2f, 1f);
+        block.AddComponent<MeshRenderer>();
+        block.AddComponent<UnityEngine.AI.NavMeshObstacle>();
+        block.AddComponent<LevelDependentObstacle>();
+        Obj("SpikeStrip", new Vector3(30f, 0.5f, 150f)).AddComponent<DamageDealer>().mask = 1 << 16;
+
         Helicopter();
     }
 

@@ -56,12 +56,14 @@ public class PoliceTests
     }
 
     [Fact]
-    public void SpawnStopsAtTheCapAndFromWaveElevenCopsFireFasterAndHitHarder()
+    public void SpawnStopsAtTheCapGunsFireFasterAndHitHarderFromWaveElevenRoadblockAndSpikesComeLater()
     {
         Transform car = ToChase(1000f);
         GameManager gm = GameManager.Instance;
         gm.waveTime = 1f;
         gm.maxEnemies = 6;
+        Collider roadblock = GameObject.Find("Roadblock").GetComponent<Collider>();
+        Assert.False(roadblock.enabled);
         Hitpoints hp = car.GetComponent<Hitpoints>();
         hp.hp = 1000;
         int[] damage = gm.enemyDamage.GetComponent<ExplosionDamage>().enemyDamagePerWave;
@@ -83,6 +85,13 @@ public class PoliceTests
         Assert.Equal(1f - 0.03f * gm.getCurrentWave(), gm.getNPCFireRate(), 3);
         NPC shooter = Cops().First(c => c.gunCtrl.shooterMeshes[0].enabled);
         Assert.Equal(System.Math.Max(gm.getNPCFireRate(), 0.1f), shooter.gunCtrl.fireRate, 3);
+        // From wave 3 the roadblock stands; from wave 15 the spike strip takes a hitpoint.
+        Assert.True(roadblock.enabled);
+        for (int i = 0; i < 10 && gm.getCurrentWave() < 15; i++) Play.Keys("hold A 15");
+        int left = hp.hp;
+        car.position = new Vector3(30f, 0.15f, 150f);
+        Play.Keys("wait 2");
+        Assert.Equal(left - 1, hp.hp);
     }
 
     [Fact]
