@@ -1158,6 +1158,79 @@ public partial class GameManager : MonoBehaviour {
 	}
 	#endregion
 
+	#region weapons and damage
+	// The player's gun: the weapon of the car chosen in the garage fires toward the aim.
+	// Set on the prefab.
+	public float[] weaponFireRates;			// seconds between shots, by UpgradeManager's weapon index
+	public float aimDeadZone = 0.15f;		// the right stick's dead zone
+	public float maxGunTemperature = 1.7f;	// the gun stops at this heat and cools down to nothing
+	public float gunOverheatingSpeed = 1.15f;
+	public float gunCoolingSpeed = 0.95f;
+
+	float nextShot;
+	float gunTemperature;
+	bool gunCoolingDown;
+
+	// The mouse button is held on something (PC): a thrown grenade does not aim by itself then.
+	public bool getMouseHit() {
+		return mouseHitting;
+	}
+
+	// The helicopter that the missiles follow (Grenade), null while there is none.
+	public Transform getHelicopter() {
+		Helicopter helicopter = FindObjectOfType<Helicopter>();
+		return helicopter != null ? helicopter.transform : null;
+	}
+
+	/// <summary>
+	/// After PC has read the aim this frame: while the player aims (the right stick, or the mouse
+	/// held on the ground, PlayerAim(1, 1)) the gun heats and fires the chosen weapon's bullet from
+	/// BulletPooler, from above the car toward the mouse's point or the stick's direction, once
+	/// its rate (the fast fire perk shortens it) allows. At its highest heat it cools down to
+	/// nothing before it fires again.
+	/// </summary>
+	void LateUpdate() {
+		if (!gameStarted || gameOver || isPaused || photoMode || playerTransform == null) {
+			return;
+		}
+		bool aiming = aim.magnitude > aimDeadZone;
+		GunHeating(aiming);
+		if (!aiming || gunCoolingDown || Time.time < nextShot || BulletPooler.current == null) {
+			return;
+		}
+		int weapon = UpgradeManager.Instance.getCurrentWeapon();
+		GameObject bullet = BulletPooler.current.getBullet(weapon);
+		if (bullet == null) {
+			return;
+		}
+		Vector3 direction = mouseHitting ? mouseAim : new Vector3(aim.x, 0f, aim.y);
+		bullet.transform.position = playerTransform.position + Vector3.up;
+		bullet.transform.rotation = Quaternion.LookRotation(direction);
+		IgnoreMaster ignore = bullet.GetComponent<IgnoreMaster>();
+		if (ignore != null) {
+			ignore.SetMaster(playerTransform);
+		}
+		bullet.SetActive(true);
+		nextShot = Time.time + weaponFireRates[weapon] * UpgradeManager.Instance.getRateOfFire();
+	}
+
+	void GunHeating(bool firing) {
+		if (firing && !gunCoolingDown) {
+			gunTemperature += Time.deltaTime * gunOverheatingSpeed;
+		} else {
+			gunTemperature -= Time.deltaTime * gunCoolingSpeed;
+		}
+		if (gunTemperature > maxGunTemperature) {
+			gunTemperature = maxGunTemperature;
+			gunCoolingDown = true;
+		}
+		if (gunTemperature <= 0f) {
+			gunTemperature = 0f;
+			gunCoolingDown = false;
+		}
+	}
+	#endregion
+
 	#region traffic and skins
 	// The textures of the cars and people, set on the prefab; the car paints are textures.
 	public Texture2D[] copTextures;			// the police cars' paints

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The health of a car, the player's or an NPC's. Hits lower hp; at 0 the car is killed. A silent
 /// kill only empties hp: the player's PC then decides between an extra life and the crash. An NPC
-/// car's kill tells its components it crashed.
+/// car's kill tells its components it crashed, blows it up and takes it off the map.
 /// </summary>
 public class Hitpoints : MonoBehaviour {
 
@@ -42,7 +42,20 @@ public class Hitpoints : MonoBehaviour {
 		hp = 0;
 		if (!silentKill) {
 			BroadcastMessage("CarCrash", null, SendMessageOptions.DontRequireReceiver);
+			Explode();
 		}
+	}
+
+	// A wrecked NPC car blows up (ExplosionPooler's medium fiery blast) and leaves the map.
+	void Explode() {
+		if (ExplosionPooler.current != null) {
+			GameObject blast = ExplosionPooler.current.getFiery(1);
+			if (blast != null) {
+				blast.transform.position = transform.position;
+				blast.SetActive(true);
+			}
+		}
+		RemoveEnemy();
 	}
 
 	// Taken off the map without a crash; a pooled car waits for its next use.
