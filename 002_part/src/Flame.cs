@@ -74,7 +74,7 @@ public class Flame : MonoBehaviour  {
 	{
 		Scale ();
 
-		colorTime = birthTime + Time.time;
+		colorTime = Time.time - birthTime;
 		// PingPong over colorTime*2 swings from flameFrom to flameTo in 0.5 s and back in the next
 		// 0.5 s.
 		lerpedColor = Color.Lerp(flameFrom, flameTo, Mathf.PingPong(colorTime * 2.0f, 1.0f));

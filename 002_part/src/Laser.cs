@@ -88,7 +88,7 @@ public class Laser : MonoBehaviour
         }
         if (doColorize)
         {
-            colorTime = birthTime + Time.time;//pingpong depends on time
+            colorTime = Time.time - birthTime;//pingpong depends on time
             // PingPong with time doubled goes from flameFrom to flameTo in 0.5 s and back in the
             // next 0.5 s.
             lerpedColor = Color.Lerp(flameFrom, flameTo, Mathf.PingPong(colorTime * 2f, 1f));
