@@ -1,0 +1,106 @@
+// Job 13: the player's weapons fire toward the aim; the fire rate and the gun's heat.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class WeaponsTests
+{
+    /// <summary>The screen pixel of a world point.</summary>
+    internal static Vector3 Pointer(Vector3 world)
+    {
+        Transform cam = Camera.main.transform;
+        Vector3 p = Quaternion.Inverse(cam.rotation) * (world - cam.position);
+        float h = (float)System.Math.Tan(Camera.main.fieldOfView * 0.5f * Mathf.Deg2Rad), aspect = (float)Screen.width / Screen.height;
+        return new Vector3((p.x / p.z / (h * aspect) + 1f) / 2f * Screen.width, (p.y / p.z / h + 1f) / 2f * Screen.height, 0f);
+    }
+
+    /// <summary>Holds the mouse button on a target for the frames, aiming again each frame; the shots
+    /// fired (bullets taken from the pool) are counted.</summary>
+    internal static int Fire(GameObject target, int frames)
+    {
+        return Fire(() => target.activeInHierarchy ? target.transform.position + Vector3.up : (Vector3?)null, frames);
+    }
+
+    internal static int Fire(System.Func<Vector3?> aim, int frames)
+    {
+        int shots = 0;
+        var seen = new System.Collections.Generic.HashSet<BulletCS>();
+        for (int i = 0; i < frames && aim() != null; i++)
+        {
+            Host.SetMouse(Pointer(aim().Value));
+            Host.SetKey(KeyCode.Mouse0, true);
+            Host.Frame();
+            var active = Object.FindObjectsOfType<BulletCS>();
+            shots += active.Count(b => !seen.Contains(b));
+            seen = new System.Collections.Generic.HashSet<BulletCS>(active);
+        }
+        Host.SetKey(KeyCode.Mouse0, false);
+        return shots;
+    }
+
+    internal static GameObject Nearest(string name, Transform car)
+    {
+        return Object.FindObjectsOfType<Transform>().Where(t => t.name == name).OrderBy(t => (t.position - car.position).magnitude).First().gameObject;
+    }
+
+    /// <summary>From the garage, where a firepower step makes the sedan's gun the shotgun, to the level:
+    /// the shotgun's hits wreck a parked police car, which explodes and is gone.</summary>
+    [Fact]
+    public void GarageFirepowerStepGivesTheShotgunWhoseHitsWreckAPoliceCarThatExplodes()
+    {
+        Play.Start("preload");
+        Play.Keys("wait 40", "Return", "wait 5", "DownArrow", "Return", "wait 20");
+        GameManager.Instance.RewardPlayer(1440);
+        Play.Keys("DownArrow", "DownArrow", "DownArrow", "DownArrow", "Return", "DownArrow", "DownArrow", "DownArrow", "Return",
+            "wait 40", "DownArrow", "Return", "wait 60", "Mouse0", "wait 30");
+        Transform car = GameManager.Instance.getPlayerTransform();
+        GameObject police = Nearest("ParkedPoliceCar", car);
+        Vector3 at = police.transform.position;
+        Assert.Equal(1, Fire(police, 10));
+        Assert.Equal(3 - 2, police.GetComponent<Hitpoints>().hp);
+        Assert.True(Object.FindObjectsOfType<BulletCS>().All(b => b.name == "Bullet1(Clone)"));
+        Fire(police, 30);
+        Assert.False(police.activeSelf);
+        Assert.Contains(Object.FindObjectsOfType<ExplosionDamage>(), b => b.name == "FieryMedium(Clone)" && (b.transform.position - at).magnitude < 0.2f);
+    }
+
+    static void Weapon(int index)
+    {
+        UpgradeManager.Instance.vehicles[UpgradeManager.Instance.currentVehicleName].firepower = index;
+    }
+
+    [Fact]
+    public void GunFiresAtItsWeaponsRateOverheatsCoolsDownAndTheFastFirePerkQuickensIt()
+    {
+        Transform car = DrivingTests.ToLevel();
+        System.Func<Vector3?> ahead = () => car.position + car.forward * 12f + car.right * 5f;
+        Assert.Equal(4, Fire(ahead, 45));
+        Play.Keys("wait 60");
+        Weapon(2);
+        Assert.Equal(new[] { 15, 0 }, new[] { Fire(ahead, 45), Fire(ahead, 50) });
+        Assert.True(Fire(ahead, 30) > 0);
+        Play.Keys("wait 60");
+        Weapon(0);
+        UpgradeManager.Instance.setRateOfFire(0.75f);
+        Assert.Equal(5, Fire(ahead, 45));
+    }
+
+    /// <summary>A flame's and a laser's colour swing from red at their start toward yellow (there in
+    /// half a second), whenever they are fired.</summary>
+    [Fact]
+    public void FlameAndLaserShotsStartRedAndTurnTowardYellow()
+    {
+        Transform car = DrivingTests.ToLevel();
+        foreach (int weapon in new[] { 11, 8 })
+        {
+            Weapon(weapon);
+            Fire(() => car.position - car.right * 12f, 1);
+            Renderer shot = weapon == 8 ? Object.FindObjectOfType<Flame>().myRend : Object.FindObjectOfType<Laser>().myRend;
+            Host.Frame();
+            Assert.InRange(shot.material.color.g, 0f, 0.1f);
+            Host.Frames(3);
+            Assert.InRange(shot.material.color.g, 0.2f, 0.3f);
+            Play.Keys("wait 25");
+        }
+    }
+}
