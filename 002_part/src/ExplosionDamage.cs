@@ -106,7 +106,7 @@ public class ExplosionDamage : MonoBehaviour {
         // Half of the explosions deal nothing; they skip both damage and force.
         if (randomDamage) {
             if (UnityEngine.Random.value < 0.5f)
-                damage = 0;
+                return;
         }
 
         if (damage <= 0)

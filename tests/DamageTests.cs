@@ -1,0 +1,72 @@
+// Job 15: shots and blasts damage what is in range through Osuma; what breaks explodes.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class DamageTests
+{
+    [Fact]
+    public void ShotFuelDrumBlowsUpAndDamagesTheCrateBesideItNotThePoliceCarBeyond()
+    {
+        Transform car = DrivingTests.ToLevel();
+        GameObject drum = WeaponsTests.Nearest("FuelDrum", car), crate = WeaponsTests.Nearest("Crate", car);
+        Hitpoints police = WeaponsTests.Nearest("ParkedPoliceCar", car).GetComponent<Hitpoints>();
+        WeaponsTests.Fire(drum, 30);
+        Assert.False(drum.activeSelf);
+        Assert.Contains(Object.FindObjectsOfType<ExplosionDamage>(), b => b.name == "FierySmall(Clone)" && b.transform.position.x == drum.transform.position.x);
+        Assert.Equal(3 - 2, crate.GetComponent<Breakable>().hitpoints);
+        Assert.Equal(3, police.hp);
+    }
+
+    // A pooled hit at a point, as a bullet leaves it.
+    static void Hit(int type, Vector3 at)
+    {
+        GameObject hit = BulletPooler.current.getPDamage(type);
+        hit.transform.position = at;
+        hit.SetActive(true);
+    }
+
+    [Fact]
+    public void HitDamageIsTheWeaponsPlusTheGunsUpPerksWithinItsRadiusAndSparesThePlayersCar()
+    {
+        Transform car = DrivingTests.ToLevel();
+        Hitpoints police = WeaponsTests.Nearest("ParkedPoliceCar", car).GetComponent<Hitpoints>();
+        police.hp = 20;
+        Vector3 side = police.transform.position + new Vector3(-0.9f, 1f, 0f);
+        Hit(0, side);
+        Hit(2, side);
+        Assert.Equal(20 - 1 - 3, police.hp);
+        Hit(2, side - Vector3.right * 2.1f);
+        Assert.Equal(16, police.hp);
+        UpgradeManager upgrades = UpgradeManager.Instance;
+        for (int i = 0; i < upgrades.getDeckCount(); i++) upgrades.ActivateNextItem();
+        Hit(0, side);
+        Assert.Equal(16 - 1 - 3, police.hp);
+        int hp = car.GetComponent<Hitpoints>().hp;
+        Hit(4, car.position);
+        Assert.Equal(hp, car.GetComponent<Hitpoints>().hp);
+
+        GameObject walker = Object.FindObjectsOfType<Walker>().First().gameObject;
+        Hit(0, walker.transform.position);
+        Assert.False(walker.activeSelf);
+    }
+
+    [Fact]
+    public void PooledHitWithRandomDamageMissesAboutHalfItsUsesNotAllAfterItsFirstMiss()
+    {
+        Transform car = DrivingTests.ToLevel();
+        Hitpoints police = WeaponsTests.Nearest("ParkedPoliceCar", car).GetComponent<Hitpoints>();
+        police.hp = 100;
+        GameObject hit = BulletPooler.current.getPDamage(1);
+        ExplosionDamage blast = hit.GetComponent<ExplosionDamage>();
+        blast.randomDamage = true;
+        blast.firepowerSkilled = false;
+        for (int i = 0; i < 20; i++)
+        {
+            hit.transform.position = police.transform.position;
+            hit.SetActive(true);
+            hit.SetActive(false);
+        }
+        Assert.InRange(police.hp, 100 - 2 * 15, 100 - 2 * 5);
+    }
+}
