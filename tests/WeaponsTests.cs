@@ -43,14 +43,13 @@ public class WeaponsTests
         return Object.FindObjectsOfType<Transform>().Where(t => t.name == name).OrderBy(t => (t.position - car.position).magnitude).First().gameObject;
     }
 
-    /// <summary>From the garage, where a firepower step makes the sedan's gun the shotgun, to the level:
-    /// the shotgun's hits wreck a parked police car, which explodes and is gone.</summary>
+    /// <summary>From the garage, where the sedan's first firepower step (free) makes its gun the
+    /// shotgun, to the level: the shotgun's hits wreck a parked police car, which explodes and is gone.</summary>
     [Fact]
     public void GarageFirepowerStepGivesTheShotgunWhoseHitsWreckAPoliceCarThatExplodes()
     {
         Play.Start("preload");
         Play.Keys("wait 40", "Return", "wait 5", "DownArrow", "Return", "wait 20");
-        GameManager.Instance.RewardPlayer(1440);
         Play.Keys("DownArrow", "DownArrow", "DownArrow", "DownArrow", "Return", "DownArrow", "DownArrow", "DownArrow", "Return",
             "wait 40", "DownArrow", "Return", "wait 60", "Mouse0", "wait 30");
         Transform car = GameManager.Instance.getPlayerTransform();
