@@ -30,13 +30,11 @@ public static partial class Scenes
     {
         GameObject holder = GameObject.Find("BulletPooler");
         if (holder == null) holder = Obj("BulletPooler", Vector3.zero);
-        BulletPooler pooler = holder.GetComponent<BulletPooler>();
-        if (pooler == null)
-        {
-            pooler = holder.AddComponent<BulletPooler>();
-            pooler.vehicleBullets = pooler.enemyDamage = new GameObject[0];
-            pooler.count = 20;
-        }
+        BulletPooler pooler = holder.GetComponent<BulletPooler>() ?? holder.AddComponent<BulletPooler>();
+        // The police's side, as Unity holds an array left empty.
+        pooler.vehicleBullets = pooler.vehicleBullets ?? new GameObject[0];
+        pooler.enemyDamage = pooler.enemyDamage ?? new GameObject[0];
+        pooler.count = 20;
         // Guns by reach and the hit they leave; the grenade, the crawling rocket, the flame, the lasers.
         pooler.weaponBullets = new[] { Gun(0, 40f, 0), Gun(1, 25f, 1), Gun(2, 40f, 0), Gun(3, 80f, 2), Thrown(),
             Crawler(), Gun(6, 30f, 0), Gun(7, 15f, 1), FlameShot(), Gun(9, 45f, 1), Gun(10, 50f, 0), LaserShot(11), LaserShot(12) };
