@@ -171,6 +171,8 @@ public static partial class Scenes
         Grenade missile = Arm(root.AddComponent<Grenade>(), 6);
         missile.targetHelicopter = true;
         missile.force = 0f;
+        missile.rotSpeed = 8f;
+        missile.delay = 4f;
         missile.mask = NotPlayer & ~(1 << 15);
         return root;
     }

@@ -102,4 +102,20 @@ public class WeaponsTests
             Play.Keys("wait 25");
         }
     }
+
+    /// <summary>With the chopper defense perk, missiles rise from the stopped car at the helicopter
+    /// that has it in sight: two bring it down where it leaves police debris, and it goes home.</summary>
+    [Fact]
+    public void MissilesShootDownTheHelicopterThatHasThePlayerInSight()
+    {
+        Transform car = DrivingTests.ToLevel();
+        UpgradeManager upgrades = UpgradeManager.Instance;
+        for (int i = 0; i < upgrades.getDeckCount() && !upgrades.isItemActive(2); i++) upgrades.ActivateNextItem();
+        car.GetComponent<Hitpoints>().hp = 99;
+        GameManager.Instance.AlertHelicopters(true);
+        for (int i = 0; i < 30 && GameManager.Instance.isHelicopterAlerted(); i++) Play.Keys("hold Space 10");
+        Assert.False(GameManager.Instance.isHelicopterAlerted());
+        Assert.True((GameObject.Find("Helicopter").transform.position - new Vector3(0f, 40f, 450f)).magnitude < 1f);
+        Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "PoliceDebris0(Clone)" && (t.position - car.position).magnitude < 20f);
+    }
 }
