@@ -1,7 +1,7 @@
 // The level's weapons and damage: a bullet for each weapon of the garage and the hits they leave
 // (BulletPooler; the police part may have made its object first), the effects' pools
 // (ExplosionPooler), the crosshair on the player's cars, the fire and shockwave prefabs, and beside
-// each spawn spot a fuel drum, a crate and a parked police car to shoot.
+// each spawn spot a fuel drum, a crate and a parked police car to shoot, and a shed ahead to ram.
 using UnityEngine;
 
 public static partial class Scenes
@@ -76,6 +76,25 @@ public static partial class Scenes
             body.center = new Vector3(0f, 1f, 0f);
             car.AddComponent<Hitpoints>().hp = 3;
             car.AddComponent<Osuma>();
+            Shed(at + new Vector3(0f, 0f, 40f));
+        }
+    }
+
+    // A shed on the road ahead, whose walls and roof fall when the player's car rams it.
+    static void Shed(Vector3 position)
+    {
+        GameObject shed = Obj("Shed", position);
+        BoxCollider outer = shed.AddComponent<BoxCollider>();
+        outer.size = new Vector3(4f, 3f, 2f);
+        outer.center = new Vector3(0f, 1.5f, 0f);
+        BreakableBuilding building = shed.AddComponent<BreakableBuilding>();
+        building.colli = outer;
+        building.myParts = new Rigidbody[2];
+        for (int i = 0; i < 2; i++)
+        {
+            GameObject part = Obj(i == 0 ? "Walls" : "Roof", new Vector3(0f, 1f + 2f * i, 0f), shed.transform);
+            part.AddComponent<BoxCollider>().size = new Vector3(4f, 2f - 1.6f * i, 2f);
+            building.myParts[i] = part.AddComponent<Rigidbody>();
         }
     }
 

@@ -69,4 +69,15 @@ public class DamageTests
         }
         Assert.InRange(police.hp, 100 - 2 * 15, 100 - 2 * 5);
     }
+
+    [Fact]
+    public void RammedShedsWallsAndRoofFall()
+    {
+        Transform car = DrivingTests.ToLevel();
+        BreakableBuilding shed = WeaponsTests.Nearest("Shed", car).GetComponent<BreakableBuilding>();
+        Assert.True(shed.myParts.All(p => p.isKinematic));
+        Play.Keys("wait 150");
+        Assert.True(shed.broken);
+        Assert.True(shed.myParts.All(p => !p.isKinematic && p.transform.position.y < 0f));
+    }
 }
