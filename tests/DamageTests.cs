@@ -27,7 +27,7 @@ public class DamageTests
     }
 
     [Fact]
-    public void HitDamageIsTheWeaponsPlusTheGunsUpPerksWithinItsRadiusAndSparesThePlayersCar()
+    public void HitsDamageByWeaponAndGunsUpPerksWithinTheirRadiusSpareThePlayerAndFellWalkersAndGunmen()
     {
         Transform car = DrivingTests.ToLevel();
         Hitpoints police = WeaponsTests.Nearest("ParkedPoliceCar", car).GetComponent<Hitpoints>();
@@ -46,9 +46,11 @@ public class DamageTests
         Hit(4, car.position);
         Assert.Equal(hp, car.GetComponent<Hitpoints>().hp);
 
-        GameObject walker = Object.FindObjectsOfType<Walker>().First().gameObject;
-        Hit(0, walker.transform.position);
-        Assert.False(walker.activeSelf);
+        foreach (Walker walker in new[] { Object.FindObjectsOfType<Walker>().First(w => !(w is WalkerCop)), Object.FindObjectOfType<WalkerCop>() })
+        {
+            Hit(0, walker.transform.position);
+            Assert.False(walker.gameObject.activeSelf);
+        }
     }
 
     [Fact]
