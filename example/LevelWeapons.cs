@@ -11,7 +11,7 @@ public static partial class Scenes
 
     /// <summary>Seconds between shots by UpgradeManager's weapon index: pistol, shotgun, machine gun,
     /// sniper, grenade, rocket launcher, SMG, short shotgun, flamethrower, heavy pistol, assault
-    /// rifle, laser gun, laser. The cars carry the fire and shockwave prefabs and the crosshair.</summary>
+    /// rifle, laser gun, laser; the fire and shockwave prefabs; the cars' crosshair.</summary>
     static partial void WeaponsFields(GameManager manager)
     {
         manager.weaponFireRates = new[] { 0.4f, 0.6f, 0.1f, 1f, 1f, 1.2f, 0.08f, 0.5f, 0.1f, 0.5f, 0.12f, 0.2f, 0.1f };
