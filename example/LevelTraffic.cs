@@ -99,7 +99,7 @@ public static partial class Scenes
         CarControl walker = CivilianBody("Pedestrian", 80f, new Vector3(0.6f, 1.8f, 0.6f), new Vector2(0.2f, 0.3f), RandomTexture.PaintType.humanCivilian);
         walker.topSpeedKMH = 5f;
         walker.maxMotorTorque = 100f;
-        walker.gameObject.AddComponent<Walker>();
+        walker.gameObject.AddComponent<Walker>().civilianDeath = Prefab<CivilianDeath>("CivilianDeath");
         walker.gameObject.AddComponent<Osuma>().myModule = Osuma.DamageModule.Walker;
         CivilianPathCreator pavement = Obj("Pavement", Vector3.zero).AddComponent<CivilianPathCreator>();
         pavement.ID = 1;

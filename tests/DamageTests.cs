@@ -46,11 +46,14 @@ public class DamageTests
         Hit(4, car.position);
         Assert.Equal(hp, car.GetComponent<Hitpoints>().hp);
 
+        GameManager.Instance.GotMoney(60);
         foreach (Walker walker in new[] { Object.FindObjectsOfType<Walker>().First(w => !(w is WalkerCop)), Object.FindObjectOfType<WalkerCop>() })
         {
             Hit(0, walker.transform.position);
             Assert.False(walker.gameObject.activeSelf);
         }
+        // The civilian's death cost 50 of the loot (CivilianDeath), the gunman's nothing.
+        Assert.Equal("$10", GameManager.Instance.strMoney());
     }
 
     [Fact]

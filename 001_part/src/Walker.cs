@@ -2,11 +2,13 @@ using UnityEngine;
 
 /// <summary>
 /// A person on foot. Shots and blasts come through Osuma; when the hitpoints run out the walker
-/// leaves ExplosionPooler's walker debris where it stood and is gone.
+/// leaves ExplosionPooler's walker debris where it stood and is gone. A civilian's death also
+/// leaves its civilianDeath prefab, whose CivilianDeath costs the loot.
 /// </summary>
 public class Walker : MonoBehaviour {
 
 	public int hitpoints = 1;
+	public GameObject civilianDeath;
 
 	public void GotShot(int damage) {
 		GotHit(damage);
@@ -26,6 +28,9 @@ public class Walker : MonoBehaviour {
 				debris.transform.position = transform.position;
 				debris.SetActive(true);
 			}
+		}
+		if (civilianDeath != null) {
+			Instantiate(civilianDeath, transform.position, Quaternion.identity);
 		}
 		gameObject.SetActive(false);
 	}
