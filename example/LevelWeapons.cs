@@ -120,6 +120,7 @@ public static partial class Scenes
         {
             prefabs[i] = Host.Prefab(name + i);
             prefabs[i].SetActive(false);
+            OneShot(prefabs[i], 3f);
         }
         return prefabs;
     }
@@ -136,7 +137,17 @@ public static partial class Scenes
         damager.firepowerSkilled = pooled;
         damager.mask = NotPlayer;
         blast.SetActive(!pooled);
+        if (pooled) OneShot(blast, 1f);
         return blast;
+    }
+
+    // A pooled effect's particles play once and then turn it off, freeing it for the pool.
+    static void OneShot(GameObject effect, float seconds)
+    {
+        ParticleSystem particles = effect.AddComponent<ParticleSystem>();
+        particles.duration = seconds;
+        particles.loop = false;
+        particles.stopAction = ParticleSystemStopAction.Disable;
     }
 
     // A gun's bullet: boxcast up to its reach, then the hit of its size where it lands.

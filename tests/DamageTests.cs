@@ -57,6 +57,20 @@ public class DamageTests
     }
 
     [Fact]
+    public void UsedHitsGoBackToThePoolSoALongFightKeepsDamaging()
+    {
+        Transform car = DrivingTests.ToLevel();
+        Hitpoints police = WeaponsTests.Nearest("ParkedPoliceCar", car).GetComponent<Hitpoints>();
+        police.hp = 100;
+        for (int i = 0; i < 25; i++)
+        {
+            Hit(0, police.transform.position + new Vector3(-0.9f, 1f, 0f));
+            Play.Keys("wait 31");
+        }
+        Assert.Equal(100 - 25, police.hp);
+    }
+
+    [Fact]
     public void PooledHitWithRandomDamageMissesAboutHalfItsUsesNotAllAfterItsFirstMiss()
     {
         Transform car = DrivingTests.ToLevel();

@@ -15,6 +15,7 @@ namespace UnityEngine
         static int serialCounter;
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+        static readonly List<ParticleSystem> particles = new List<ParticleSystem>();
         static readonly Stack<List<MonoBehaviour>> deferred = new Stack<List<MonoBehaviour>>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
@@ -49,6 +50,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in behaviours) mb.destroyed = true;
             objects.Clear();
             behaviours.Clear();
+            particles.Clear();
             deferred.Clear();
             coroutines.Clear();
             invokes.Clear();
@@ -64,6 +66,7 @@ namespace UnityEngine
         internal static void ComponentAdded(Component c)
         {
             if (c is Collider col) Physics.Register(col);
+            if (c is ParticleSystem ps) particles.Add(ps);
             if (!(c is MonoBehaviour mb)) return;
             behaviours.Add(mb);
             if (deferred.Count > 0) deferred.Peek().Add(mb);
@@ -465,6 +468,21 @@ namespace UnityEngine
 
         // ---- the frame ----
 
+        // A particle system plays from when its object turns active; a non-looping one whose stop
+        // action is Disable turns its object off when its duration has run (a pooled effect is free).
+        static void Particles()
+        {
+            particles.RemoveAll(p => p == null);
+            foreach (ParticleSystem p in particles.ToArray())
+            {
+                bool active = p.gameObject.activeInHierarchy;
+                if (active && !p.wasActive) p.startTime = Time.time;
+                p.wasActive = active;
+                if (active && !p.loop && p.stopAction == ParticleSystemStopAction.Disable && Time.time - p.startTime >= p.duration)
+                    p.gameObject.SetActive(false);
+            }
+        }
+
         internal static void Frame(float step)
         {
             frame++;
@@ -486,6 +504,7 @@ namespace UnityEngine
             RunInvokes();
             onUpdate?.Invoke();
             Broadcast("LateUpdate");
+            Particles();
             Visibility();
             Broadcast("OnGUI");
             StepCoroutines(w => w is WaitForEndOfFrame);

@@ -242,12 +242,16 @@ namespace UnityEngine
     }
 
     public enum ParticleSystemStopBehavior { StopEmittingAndClear, StopEmitting }
+    public enum ParticleSystemStopAction { None, Disable }
 
     public class ParticleSystem : Component
     {
         public float duration = 5f;
         public float emissionRate = 10f;
-        [NonSerialized] internal bool playing;
+        public bool loop = true;
+        public ParticleSystemStopAction stopAction;
+        [NonSerialized] internal bool playing, wasActive;
+        [NonSerialized] internal float startTime;
 
         public struct MinMaxCurve
         {
