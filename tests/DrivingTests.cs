@@ -100,7 +100,8 @@ public class DrivingTests
         Play.Keys("wait 2");
         Assert.False(GameManager.Instance.isGameOver());
         Assert.True(GameManager.Instance.isExtraLifeUsed());
-        Assert.Equal(GameManager.Instance.getCurrentMaxHP(), hp.hp);
+        // Repaired before the perks are reset: full with the perks' extra HP.
+        Assert.True(hp.hp >= GameManager.Instance.getCurrentMaxHP());
         Assert.True(car.position.y > 3f);
         hp.GotHit(hp.hp);
         Play.Keys("wait 2");

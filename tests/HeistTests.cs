@@ -77,6 +77,19 @@ public class HeistTests
         Assert.Equal("HIGHWAY", gm.getTargetPlaceName());
         Assert.Equal(Color.blue, Arrow(car));
         Assert.Contains("0 ROBBERIES LEFT", Play.Screen());
+        // The getaway's end heals the car up to the perks' extra HP, and no longer: past the extra
+        // life it can still be wrecked.
+        UpgradeManager upgrades = UpgradeManager.Instance;
+        for (int i = 0; i < upgrades.getDeckCount(); i++) upgrades.ActivateNextItem();
+        Play.Keys("wait 3");
+        Assert.Equal(gm.getCurrentMaxHP(), car.GetComponent<Hitpoints>().hp);
+        for (int life = 0; life < 2; life++)
+        {
+            Assert.False(gm.isGameOver());
+            car.GetComponent<Hitpoints>().GotHit(99);
+            Play.Keys("wait 3");
+        }
+        Assert.True(gm.isGameOver());
     }
 
     [Fact]

@@ -12,19 +12,21 @@ public class Hitpoints : MonoBehaviour {
 	public bool curVisibility = true;	// seen by a camera (Osuma plays the shot sound only then)
 
 	int maxHP;
+	bool player;
 
 	void Awake() {
 		maxHP = hp;
 	}
 
-	// The player's car: the chosen car's hitpoints with the perks' extra.
+	// The player's car: the chosen car's hitpoints with the perks' extra, which can grow in a round.
 	public void SetupHP() {
 		hp = UpgradeManager.Instance.getMaxHP();
 		maxHP = hp;
+		player = true;
 	}
 
 	public void GainHP(int amount) {
-		hp = Mathf.Clamp(hp + amount, 0, maxHP);
+		hp = Mathf.Clamp(hp + amount, 0, player ? UpgradeManager.Instance.getMaxHP() : maxHP);
 	}
 
 	public void GotHit(int damage) {
