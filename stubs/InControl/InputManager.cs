@@ -30,9 +30,6 @@ namespace InControl
             if (device != null && !devices.Contains(device)) devices.Add(device);
         }
 
-        /// <summary>The host's side: unplugs a pad.</summary>
-        public static void DetachDevice(InputDevice device) { devices.Remove(device); }
-
         internal static void Reset() { devices.Clear(); }
     }
 }

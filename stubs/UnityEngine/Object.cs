@@ -247,7 +247,6 @@ namespace UnityEngine
             return Engine.LiveObjects().FirstOrDefault(go => go.activeInHierarchy && go.tag == tag);
         }
 
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
