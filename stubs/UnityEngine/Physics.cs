@@ -317,7 +317,14 @@ namespace UnityEngine
         public float mass = 1f;
         public float drag;
         public float angularDrag = 0.05f;
-        public bool useGravity = true;
+        bool gravity = true;
+
+        /// <summary>Setting it wakes a sleeping body, as changing a body's property does in the engine.</summary>
+        public bool useGravity
+        {
+            get { return gravity; }
+            set { gravity = value; sleeping = false; }
+        }
         public bool isKinematic;
         public RigidbodyConstraints constraints;
         public Vector3 centerOfMass;
