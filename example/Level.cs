@@ -20,6 +20,11 @@ public static partial class Scenes
         foreach (Vector3 spot in new[] { new Vector3(0f, 0f, -100f), new Vector3(-60f, 0f, -100f), new Vector3(60f, 0f, -100f) })
             Obj("Respawn", spot).tag = "Respawn";
         Obj("KillPlane", new Vector3(0f, -20f, 0f)).AddComponent<KillPlayerBelowThis>();
+        Borders();
+        GameObject weather = Obj("Weather", Vector3.zero);
+        weather.AddComponent<FollowPlayer>();
+        Obj("Rain", new Vector3(0f, 20f, 0f), weather.transform).AddComponent<ParticleSystem>();
+        weather.AddComponent<ParticleControl>();
         ChaseCamera();
         GuiCamera();
 
@@ -41,6 +46,20 @@ public static partial class Scenes
     static partial void LevelTraffic();
     static partial void LevelProgression();
     static partial void LevelAds();
+
+    /// <summary>The map's border on three sides (the far end is a drop): a trigger that bounces the
+    /// player's car back, with the dust that goes along with the car while it is inside.</summary>
+    static void Borders()
+    {
+        foreach (Vector3 side in new[] { new Vector3(-490f, 0f, 0f), new Vector3(490f, 0f, 0f), new Vector3(0f, 0f, -490f) })
+        {
+            GameObject border = Obj("Border", side);
+            BoxCollider zone = border.AddComponent<BoxCollider>();
+            zone.isTrigger = true;
+            zone.size = side.x == 0f ? new Vector3(1000f, 10f, 20f) : new Vector3(20f, 10f, 1000f);
+            border.AddComponent<BorderObstacle>().snowdust = Obj("SnowDust", Vector3.zero, border.transform).transform;
+        }
+    }
 
     /// <summary>The player's cars for GameManager.vehicles, one for each car of the garage. A car
     /// is a body on layer 16 with a steering front axle and a driven rear axle.</summary>
@@ -90,7 +109,8 @@ public static partial class Scenes
         follower.cameraTiltRoot = tilt.transform;
     }
 
-    /// <summary>GUIManagerCS shows the HUD, the pause menu and the two game-over screens by the phase.
+    /// <summary>GUIManagerCS shows the HUD, the pause menu and the two game-over screens by the phase,
+    /// over the VHS noise background while paused or on the results.
     /// The pause menu and the results' choices start inactive, so that their first button takes
     /// the focus when they show.</summary>
     static void GuiCamera()
@@ -107,11 +127,14 @@ public static partial class Scenes
         manager.gameOverPhaseOne = GameOver(gui.transform);
         manager.gameOverPhaseTwo = Results(gui.transform);
         manager.VHSBg = Obj("VHSBg", Vector3.zero, gui.transform);
+        manager.VHSBg.AddComponent<MeshRenderer>();
+        manager.VHSBg.AddComponent<Kohina>();
         manager.varoitusmerkki = Obj("Warning", Vector3.zero, gui.transform);
         manager.kieltomerkki = Obj("Prohibited", Vector3.zero, gui.transform);
     }
 
-    /// <summary>Speed, HP, turbo, money and the chase time; the HP markers are built by GUITester.</summary>
+    /// <summary>Speed, HP, turbo, money and the chase time; the HP markers are built by GUITester;
+    /// the controls' hints and the news ticker.</summary>
     static GameObject Hud(Transform gui)
     {
         GameObject hud = Obj("HUD", Vector3.zero, gui);
@@ -133,6 +156,11 @@ public static partial class Scenes
         TextMesh pause = Text("PauseHint", new Vector3(0f, -5f, 0f), "ESC: PAUSE", hud.transform);
         pause.gameObject.AddComponent<HideWhilePaused>().rendi = pause.GetComponent<Renderer>();
         Text("TurboHint", new Vector3(0f, -6f, 0f), "SHIFT: TURBO  SPACE: HANDBRAKE  S: BRAKE", hud.transform).gameObject.AddComponent<Remover>();
+        TextMesh keyboard = Text("KeyboardInfo", new Vector3(0f, -7f, 0f), "", hud.transform);
+        KeyboardInfo info = keyboard.gameObject.AddComponent<KeyboardInfo>();
+        info.myRend = keyboard.GetComponent<Renderer>();
+        info.myText = keyboard;
+        Text("News", new Vector3(0f, -4f, 0f), "", hud.transform).gameObject.AddComponent<NewsText>();
         return hud;
     }
 

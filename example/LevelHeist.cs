@@ -1,6 +1,7 @@
 // The level's heist: a robbery spot on the road ahead of each spawn spot, each with its
 // getaway goal, the exit, the money pickups' pool, the compass on the player's cars and the
-// special task of the maps that have one (the hotel ball in vegas, the river jump in desert).
+// special task of the maps that have one (the hotel ball in vegas, the river jump in desert, with
+// a breakable bridge in each lane), and the bank's guide text.
 using UnityEngine;
 using UnityEngine.AI;
 
@@ -68,6 +69,31 @@ public static partial class Scenes
             water.isTrigger = true;
             water.size = new Vector3(200f, 4f, 6f);
             river.AddComponent<JumpOverRiver>();
+            for (int i = 0; i < 3; i++) Bridge(new Vector3(60f * i - 60f, 0f, -70f));
+        }
+        TextMesh guide = Text("BankGuide", new Vector3(0f, 6f, 0f), "ROB THE BANK", GameObject.Find("BANK").transform);
+        guide.gameObject.AddComponent<BankGuide>().myText = guide;
+    }
+
+    /// <summary>A lane's bridge over the river: it holds until the player's car stays on it for 2 s,
+    /// then falls (no faster than LimitVelocity's cap) with its railings, which are held until a
+    /// car hits them.</summary>
+    static void Bridge(Vector3 position)
+    {
+        GameObject bridge = Obj("Bridge", position);
+        BoxCollider deck = bridge.AddComponent<BoxCollider>();
+        deck.isTrigger = true;
+        deck.size = new Vector3(8f, 3f, 12f);
+        deck.center = new Vector3(0f, 1.5f, 0f);
+        Rigidbody rb = bridge.AddComponent<Rigidbody>();
+        rb.drag = 1f;
+        bridge.AddComponent<BreakableBridge>().rb = rb;
+        bridge.AddComponent<LimitVelocity>().rb = rb;
+        foreach (float x in new[] { -4.5f, 4.5f })
+        {
+            GameObject railing = Obj("Railing", new Vector3(x, 0.5f, 0f), bridge.transform);
+            railing.AddComponent<BoxCollider>().size = new Vector3(0.3f, 1f, 12f);
+            railing.AddComponent<LinkedCollision>().linkedRB = railing.AddComponent<Rigidbody>();
         }
     }
 

@@ -53,12 +53,14 @@ public static partial class Scenes
         effects.fiery = new[] { Blast("FierySmall", 2, 4f), Blast("FieryMedium", 2, 6f), Blast("FieryLarge", 3, 8f) };
         foreach (GameObject fiery in effects.fiery) fiery.GetComponent<ExplosionDamage>().mask = -1;
         effects.dusty = Effects("Dusty", 3);
+        foreach (GameObject dust in effects.dusty) dust.AddComponent<ParticleTree>().psParent = dust.GetComponent<ParticleSystem>();
         effects.sparkle = Effects("Sparkle", 1);
         effects.electroShock = Effects("ElectroShock", 1);
         effects.flash = Effects("Flash", 1);
         effects.concreteDebris = Effects("ConcreteDebris", 3);
         effects.stoneDebris = Effects("StoneDebris", 3);
         effects.woodDebris = Effects("WoodDebris", 3);
+        foreach (GameObject piece in effects.woodDebris) Debris(piece);
         effects.glassDebris = Effects("GlassDebris", 3);
         effects.vehicleDebris = Effects("VehicleDebris", 3);
         effects.policeDebris = Effects("PoliceDebris", 1);
@@ -123,6 +125,18 @@ public static partial class Scenes
             OneShot(prefabs[i], 3f);
         }
         return prefabs;
+    }
+
+    // Debris thrown up and spun as it first shows, its collider off until it falls; it raises dust.
+    static void Debris(GameObject piece)
+    {
+        Forcing forcing = piece.AddComponent<Forcing>();
+        forcing.rb = piece.AddComponent<Rigidbody>();
+        forcing.colli = piece.AddComponent<BoxCollider>();
+        forcing.dir = new Vector3(2f, 6f, 2f);
+        forcing.randomize = true;
+        forcing.controlCollider = true;
+        piece.AddComponent<GetParticle>();
     }
 
     // A blast that hurts what is in its radius and not the player's car: pooled ones blow when taken

@@ -21,6 +21,8 @@ public static partial class Scenes
         Obj("LocalizationManager", Vector3.zero).AddComponent<LocalizationManager>();
         Obj("FirstBootSettings", Vector3.zero).AddComponent<FirstBootSettings>();
         Obj("GoTo", Vector3.zero).AddComponent<GoTo>().whereTo = "language";
+        GameObject black = Obj("CameraBlack", Vector3.zero);
+        black.AddComponent<CameraBlack>().myCam = Obj("BlackCamera", Vector3.zero, black.transform).AddComponent<Camera>();
     }
 
     static GameObject Prefab<TComponent>(string name) where TComponent : Component
@@ -101,7 +103,13 @@ public static partial class Scenes
         cameras.kuvakulmat = new[] { Obj("Angle1", new Vector3(0f, 0f, -10f)).transform, Obj("Angle2", new Vector3(5f, 3f, -12f)).transform };
         Obj("TitleMenuSettings", Vector3.zero).AddComponent<TitleMenuSettings>();
         FxCamera();
+        FixCameraAndroid fix = cameras.gameObject.AddComponent<FixCameraAndroid>();
+        fix.mainKamera = cam.gameObject;
+        fix.kamera = cam;
         TextMesh logo = Text("Logo", new Vector3(0f, 6f, 0f), "CAR HEIST");
+        ColorizeText colours = logo.gameObject.AddComponent<ColorizeText>();
+        colours.myText = logo;
+        colours.useFade = true;
         MyAudioSource jingle = logo.gameObject.AddComponent<MyAudioSource>();
         jingle.audioClip = Clip("titleJingle");
         GameObject tapHint = Obj("TapHint", new Vector3(0f, -6f, 0f));
@@ -256,7 +264,8 @@ public static partial class Scenes
         buttons[0].horizontalList = true;
     }
 
-    /// <summary>The loading scene: LevelLoader loads the chosen map and waits for a tap.</summary>
+    /// <summary>The loading scene: LevelLoader loads the chosen map and waits for a tap. The slide
+    /// show steps through its blank slides; its skip hint is the focused button that goes on to the map.</summary>
     static void Loading()
     {
         Camera cam = MainCamera(new Vector3(0f, 0f, -10f));
@@ -272,5 +281,11 @@ public static partial class Scenes
         RandomTips tips = Obj("Tips", new Vector3(0f, -5f, 0f)).AddComponent<RandomTips>();
         tips.myText = Text("TipText", new Vector3(0f, -5f, 0f));
         tips.tips = new[] { "Rob the marked spots, then drive to the goal", "Shoot back with the weapon bought in the garage", "Turbo burns out: use it on the straights" };
+        LoadingSlideShow show = Obj("SlideShow", Vector3.zero).AddComponent<LoadingSlideShow>();
+        show.myText = Text("SlideNumber", new Vector3(0f, 6f, 0f));
+        show.slides = new GameObject[3];
+        for (int i = 0; i < 3; i++) (show.slides[i] = Obj("Slide" + i, new Vector3(0f, 1f, 1f))).AddComponent<MeshRenderer>();
+        show.nappi = Button("Skip", T.GoTo, new Vector3(0f, -6f, 0f), "", PlayerPrefs.GetString("CurrentLevel"), true);
+        show.guideText = show.nappi.myText;
     }
 }

@@ -5,6 +5,7 @@
 //   hold KEY N hold a key for N frames
 //   wait N     run N frames
 //   mouse X Y  move the pointer to screen pixel (X, Y), from the bottom left; Mouse0 clicks
+//   pad        plug a game pad in
 //   show       print the texts on screen
 //   quit       stop
 // At the end of input the game quits, which saves its PlayerPrefs.
@@ -50,6 +51,9 @@ public static class Program
                 foreach (GUIText text in UnityEngine.Object.FindObjectsOfType<GUIText>())
                     if (text.enabled && text.text != "") Console.WriteLine(text.text);
                 Console.WriteLine("---");
+                return true;
+            case "pad":
+                InControl.InputManager.AttachDevice(new InControl.InputDevice("Pad"));
                 return true;
             case "mouse":
                 Host.SetMouse(new Vector3(Count(words, 1), Count(words, 2), 0));

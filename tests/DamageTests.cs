@@ -99,4 +99,24 @@ public class DamageTests
         Assert.True(shed.broken);
         Assert.True(shed.myParts.All(p => !p.isKinematic && p.transform.position.y < 0f));
     }
+
+    /// <summary>A desert bridge holds a car that leaves it within 2 s, and the count starts again;
+    /// a car that stays on it for 2 s drops it, the railings going down with it.</summary>
+    [Fact]
+    public void BridgeFallsWithItsRailingsOnlyUnderACarThatStaysOnItFor2Seconds()
+    {
+        Transform car = DrivingTests.ToLevel();
+        Transform bridge = WeaponsTests.Nearest("Bridge", car).transform, railing = bridge.Find("Railing");
+        System.Action onto = () => { car.position = bridge.position - Vector3.forward * 4f; car.GetComponent<Rigidbody>().velocity = Vector3.zero; };
+        onto();
+        Play.Keys("hold Space 45");
+        car.position = bridge.position - Vector3.forward * 20f;
+        Play.Keys("wait 2");
+        onto();
+        Play.Keys("hold Space 45");
+        Assert.Equal(0.5f, railing.position.y, 3);
+        Play.Keys("hold Space 45");
+        Assert.True(bridge.position.y < -1f);
+        Assert.Equal(bridge.position.y + 0.5f, railing.position.y, 3);
+    }
 }

@@ -41,7 +41,7 @@ public class DrivingTests
     [Fact]
     public void BrakeReversesNudgeOnlyWhenSlowTurboPassesTopSpeedUntilItBurnsOutHandbrakeSlows()
     {
-        CarControl car = ToLevel(0, 2).GetComponent<CarControl>();
+        CarControl car = ToLevel(0, 4).GetComponent<CarControl>();
         Play.Keys("wait 150");
         Assert.InRange(car.velMag * 3.6f, 95f, 101f);
         Play.Keys("Q");

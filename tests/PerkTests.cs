@@ -16,7 +16,7 @@ public class PerkTests
     [Fact]
     public void ItemBoxInTheLevelActivatesTheNextPerk()
     {
-        ToLevel(35);
+        ToLevel(38);
         GameObject box = GameObject.Find("ItemBox");
         Assert.Empty(UpgradeManager.Instance.strItemList());
         // The box drops on the player after 2.6 s.
@@ -31,7 +31,7 @@ public class PerkTests
     [Fact]
     public void OnlyTheCarsLayerPicksTheBoxUpBeforeItDrops()
     {
-        ToLevel(35);
+        ToLevel(38);
         // The box hovers 6 m above the player until it drops.
         foreach (int layer in new[] { 15, 16 })
         {

@@ -13,7 +13,7 @@ public class ProgressionTests
     [Fact]
     public void AGetawayGoesInTheJourneyBookItsRoundRaisesTheTrophyLevelAndTheStatsPageThroughTheMaps()
     {
-        Transform car = DrivingTests.ToLevel();
+        Transform car = DrivingTests.ToLevel(0, 10);
         PlayerPrefs.SetInt("nExperience", 95);
         // The heist test's getaway: the cash machine's $5 to the lane's goal.
         Play.Keys("hold W 90", "hold W 75", "hold D 22", "hold W 80");
