@@ -957,7 +957,9 @@ public partial class GameManager : MonoBehaviour {
 	}
 
 	// Below the level's kill height (KillPlayerBelowThis): the car's hitpoints go, and PC decides.
+	// After ExitMap there is no car, and the map's last checks do nothing.
 	public void KillPlayer() {
+		if (playerTransform == null) { return; }
 		drowned = true;
 		playerTransform.GetComponent<Hitpoints>().Kill();
 	}
