@@ -210,7 +210,7 @@ public class SoundManager : MonoBehaviour {
     public void PlayAmbient(AudioClip clip)
     {
         ambientSource.clip = clip;
-        ambientSource.volume = volSteps[setSfxVolume];
+        ambientSource.volume = volSteps[setAmbientVolume];
         ambientSource.ignoreListenerVolume = true;
         MyDebug.Log("Ambient music activated. Vol:"+setAmbientVolume);
         if (ambientSource.isPlaying)
@@ -373,7 +373,7 @@ public class SoundManager : MonoBehaviour {
         // Reset restores the volumes lowered by a fade or by MuteAll, and undoes the zeroing done
         // by PitchAll.
         musicSource.volume = volSteps[setMusicVolume];
-        ambientSource.volume = volSteps[setSfxVolume];
+        ambientSource.volume = volSteps[setAmbientVolume];
         AudioListener.volume = volSteps[setSfxVolume];
         fadeOut = false;
         fadeOutDone = false;
@@ -611,9 +611,7 @@ public class SoundManager : MonoBehaviour {
                 }
             }
         }
-        // The loudness follows the SFX step, as in PlayAmbient; the ambient step turns the loop on
-        // and off.
-        ambientSource.volume = volSteps[setSfxVolume];
+        ambientSource.volume = volSteps[setAmbientVolume];
         Save();
     }
 
