@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Aims and fires for NPC gunners, helpers and the helicopter turret; it is idle until
-/// LicenseToKill(true).
+/// Aims and fires for NPC gunners, helpers and the helicopter turret: with LicenseToKill(true),
+/// or while Shooting or NPCStatic aim it (aimX over the threshold). Otherwise it is idle.
 /// </summary>
 public class GunControl : MonoBehaviour {
 
@@ -76,7 +76,8 @@ public class GunControl : MonoBehaviour {
 	void Update () {
         NPCSettings();
 
-        // Without a license, the gun is hidden and only cools; it never aims or fires.
+        // With a license, or while Shooting or NPCStatic aim it (aimX over treshold), the gun aims
+        // and fires; otherwise, and once the game is over, it is hidden and only cools.
         if (!GameManager.Instance.isGameOver() && (licenseToKill || aimX > treshold)) {
 
             if (shooterMeshes.Length > 0) {
