@@ -44,7 +44,6 @@ namespace UnityEngine
 
         public static void SetKey(KeyCode key, bool pressed) { Input.SetKey(key, pressed); }
         public static void SetMouse(Vector3 position) { Input.mousePosition = position; }
-        public static void SetTouches(params Touch[] touches) { Input.touches = touches; }
 
         public static void Frame() { Engine.Frame(frameStep); }
 
