@@ -7,7 +7,7 @@ using UnityEngine;
 /// selection and unlocks, the player's money, and the state of the level being played. Loader
 /// creates it once from its prefab; a later copy destroys itself.
 /// </summary>
-public partial class GameManager : MonoBehaviour {
+public class GameManager : MonoBehaviour {
 
 	public static GameManager Instance = null;
 
