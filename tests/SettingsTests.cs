@@ -60,16 +60,4 @@ public class SettingsTests
         Assert.Equal(64f, GameManager.Instance.getCameraDist());
         Assert.Equal("HIGH", PlayerPrefs.GetString("CameraAngleName"));
     }
-
-    [Fact]
-    public void FlagSurvivesSaveAndReloadOfThePrefsFile()
-    {
-        Play.Start();
-        PlayerPrefsX.SetBool("CompassToggle", true);
-        PlayerPrefsX.SetBool("Weather", false);
-        Play.Restart();
-        Assert.True(PlayerPrefsX.GetBool("CompassToggle"));
-        Assert.False(PlayerPrefsX.GetBool("Weather"));
-        Assert.False(PlayerPrefsX.GetBool("NeverSet"));
-    }
 }

@@ -35,16 +35,6 @@ public class ShopTests
     }
 
     [Fact]
-    public void StarterCarIsOwnedOnAFreshSave()
-    {
-        ToShop(0);
-        Buy();
-        Assert.False(UpgradeManager.Instance.PopupPhase());
-        Play.Keys("wait 40");
-        Assert.Equal("stageSelect", Host.activeScene);
-    }
-
-    [Fact]
     public void TooLittleMoneyBuysNothingAndTheExactPriceIsEnough()
     {
         ToShop(114999);

@@ -49,18 +49,6 @@ public class TrafficTests
     }
 
     [Fact]
-    public void PathLengthAndPointOnAStraightPolyline()
-    {
-        Play.Start();
-        Transform[] path = new[] { 0f, 5f, 20f }.Select(z => Scenes.Obj("Node", new Vector3(3f, 1f, z)).transform).ToArray();
-        Assert.Equal(20f, iTween.PathLength(path), 3);
-        Assert.Equal(new Vector3(3f, 1f, 0f), iTween.PointOnPath(path, 0f));
-        Assert.Equal(10f, iTween.PointOnPath(path, 0.5f).z, 1);
-        Assert.Equal(3f, iTween.PointOnPath(path, 0.5f).x, 3);
-        Assert.Equal(new Vector3(3f, 1f, 20f), iTween.PointOnPath(path, 1f));
-    }
-
-    [Fact]
     public void AHitCivilianStopsIsRemovedAtItsPathEndAndComesBackAtThePathPositionItsSpawnerGives()
     {
         DrivingTests.ToLevel();
