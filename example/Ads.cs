@@ -1,4 +1,4 @@
-// Jobs 22, 23 and 25 and the revive of job 18: the title's sign-in and leaderboard buttons, the
+// Sign-in, ads, the revive and the debug tools: the title's sign-in and leaderboard buttons, the
 // commercial break, the game-over screen's revive button, the rank on the results, and the debug
 // tools: a debug scene (ads panel, FPS, cheat money), the sign-in test panel and a samples scene.
 using UnityEngine;

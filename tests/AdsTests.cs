@@ -1,4 +1,4 @@
-// Job 23 and the revive of job 18: the commercial break and the rewarded video at game over.
+// Ads and the revive: the commercial break and the rewarded video at game over.
 using UnityEngine;
 using Xunit;
 

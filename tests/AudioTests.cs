@@ -1,4 +1,4 @@
-// Job 24: the music, ambient and effect channels through the level's flow.
+// Audio: the music, ambient and effect channels through the level's flow.
 using UnityEngine;
 using Xunit;
 

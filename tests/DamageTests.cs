@@ -1,4 +1,4 @@
-// Job 15: shots and blasts damage what is in range through Osuma; what breaks explodes.
+// Damage: shots and blasts damage what is in range through Osuma; what breaks explodes.
 using System.Linq;
 using UnityEngine;
 using Xunit;

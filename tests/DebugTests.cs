@@ -1,4 +1,4 @@
-// Job 25: the debug tools, through the title's debug jump and in the level.
+// Debug: the debug tools, through the title's debug jump and in the level.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 11: the chosen car spawns and drives; the car's and the hitpoints' rules.
+// Driving: the chosen car spawns and drives; the car's and the hitpoints' rules.
 using System.Linq;
 using UnityEngine;
 using Xunit;

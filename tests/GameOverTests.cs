@@ -1,4 +1,4 @@
-// Job 18: pause and resume, game over, the results, retry and quit.
+// Game over: pause and resume, game over, the results, retry and quit.
 using System.Linq;
 using UnityEngine;
 using Xunit;

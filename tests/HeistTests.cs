@@ -1,4 +1,4 @@
-// Job 12: robbery spots, the crew, the compass, the getaway goal, the money and the special tasks.
+// Heists: robbery spots, the crew, the compass, the getaway goal, the money and the special tasks.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 17: the HUD follows the player's health, the turbo and the chase.
+// HUD: the HUD follows the player's health, the turbo and the chase.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 22: sign-in, the round's score on the map's board with its rank, achievements, sign-out.
+// Leaderboards: sign-in, the round's score on the map's board with its rank, achievements, sign-out.
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using Xunit;

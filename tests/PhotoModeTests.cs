@@ -1,4 +1,4 @@
-// Job 21: photo mode from the pause menu freezes play and hides the HUD; Escape leaves it.
+// Photo mode: photo mode from the pause menu freezes play and hides the HUD; Escape leaves it.
 using UnityEngine;
 using Xunit;
 

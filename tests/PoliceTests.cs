@@ -1,4 +1,4 @@
-// Job 14: the chase, the police waves, their guns, the helicopter, the gunmen and the arrest.
+// Police: the chase, the police waves, their guns, the helicopter, the gunmen and the arrest.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 19: the round's experience and the trophy level, the journey book, the maps' records and stats.
+// Progression: the round's experience and the trophy level, the journey book, the maps' records and stats.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Job 16: traffic, the train, parked cars' skins, platforms and the bird in the level.
+// Traffic: traffic, the train, parked cars' skins, platforms and the bird in the level.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

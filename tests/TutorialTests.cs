@@ -1,4 +1,4 @@
-// Job 20: the tutorial map's hints, bullet time while each shows, the first run's sign, the opt-out.
+// Tutorial: the tutorial map's hints, bullet time while each shows, the first run's sign, the opt-out.
 using UnityEngine;
 using Xunit;
 

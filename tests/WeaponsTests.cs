@@ -1,4 +1,4 @@
-// Job 13: the player's weapons fire toward the aim; the fire rate and the gun's heat.
+// Weapons: the player's weapons fire toward the aim; the fire rate and the gun's heat.
 using System.Linq;
 using UnityEngine;
 using Xunit;
