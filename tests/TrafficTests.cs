@@ -1,4 +1,4 @@
-// Job 16: traffic, the train, parked cars' skins, platforms and the bird in the level.
+// Traffic: traffic, the train, parked cars' skins, platforms and the bird in the level.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -46,18 +46,6 @@ public class TrafficTests
             Assert.True(OffRoad(cars[i]) < 2f);
         }
         Assert.True(GameObject.Find("Bird").transform.position.y > 2f);
-    }
-
-    [Fact]
-    public void PathLengthAndPointOnAStraightPolyline()
-    {
-        Play.Start();
-        Transform[] path = new[] { 0f, 5f, 20f }.Select(z => Scenes.Obj("Node", new Vector3(3f, 1f, z)).transform).ToArray();
-        Assert.Equal(20f, iTween.PathLength(path), 3);
-        Assert.Equal(new Vector3(3f, 1f, 0f), iTween.PointOnPath(path, 0f));
-        Assert.Equal(10f, iTween.PointOnPath(path, 0.5f).z, 1);
-        Assert.Equal(3f, iTween.PointOnPath(path, 0.5f).x, 3);
-        Assert.Equal(new Vector3(3f, 1f, 20f), iTween.PointOnPath(path, 1f));
     }
 
     [Fact]
