@@ -199,11 +199,11 @@ namespace DG.Tweening
     /// </summary>
     internal sealed class PathCurve
     {
-        readonly Vector3[] points;
+        internal readonly Vector3[] points;
         readonly Vector3[] controls;
         readonly float[] lengthAt;
         readonly int steps;
-        readonly float length;
+        internal readonly float length;
 
         internal PathCurve(Vector3[] points, int steps)
         {

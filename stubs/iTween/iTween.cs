@@ -15,7 +15,8 @@ public static class iTween
     // Used when the arguments name no "time".
     const float DefaultTime = 1f;
 
-    static readonly ConditionalWeakTable<Transform[], SmoothPath> pathCache = new ConditionalWeakTable<Transform[], SmoothPath>();
+    // The curve is the DOTween stand-in's: the same Catmull-Rom path walked by arc length.
+    static readonly ConditionalWeakTable<Transform[], DG.Tweening.PathCurve> pathCache = new ConditionalWeakTable<Transform[], DG.Tweening.PathCurve>();
     static readonly List<ByTween> running = new List<ByTween>();
 
     // ---- arguments ----
@@ -58,11 +59,11 @@ public static class iTween
     {
     }
 
-    static SmoothPath CurveFor(Transform[] path)
+    static DG.Tweening.PathCurve CurveFor(Transform[] path)
     {
         if (path == null)
         {
-            return SmoothPath.Empty;
+            return new DG.Tweening.PathCurve(new Vector3[0], 1);
         }
         Vector3[] points = new Vector3[path.Length];
         for (int i = 0; i < path.Length; i++)
@@ -70,12 +71,12 @@ public static class iTween
             points[i] = path[i].position;
         }
         // The curve is rebuilt only when a point of the array has moved.
-        SmoothPath cached;
-        if (pathCache.TryGetValue(path, out cached) && cached.Matches(points))
+        DG.Tweening.PathCurve cached;
+        if (pathCache.TryGetValue(path, out cached) && System.Linq.Enumerable.SequenceEqual(cached.points, points))
         {
             return cached;
         }
-        SmoothPath built = new SmoothPath(points, StepsPerSpan);
+        DG.Tweening.PathCurve built = new DG.Tweening.PathCurve(points, StepsPerSpan);
         pathCache.AddOrUpdate(path, built);
         return built;
     }
@@ -252,115 +253,6 @@ public static class iTween
                 target.transform.Translate(amount * change, Space.Self);
             }
             return done;
-        }
-    }
-
-    /// <summary>
-    /// A Catmull-Rom curve through every point, with a length table so that a share of the length
-    /// maps to the point that far along the curve. The ends continue the first and last spans; a
-    /// path whose last point is its first closes smoothly.
-    /// </summary>
-    sealed class SmoothPath
-    {
-        public static readonly SmoothPath Empty = new SmoothPath(new Vector3[0], 1);
-
-        readonly Vector3[] points;
-        readonly Vector3[] controls;
-        readonly float[] lengthAt;
-        readonly int steps;
-        public readonly float length;
-
-        public SmoothPath(Vector3[] points, int steps)
-        {
-            this.points = points;
-            this.steps = steps;
-            int n = points.Length;
-            if (n < 2)
-            {
-                return;
-            }
-            controls = new Vector3[n + 2];
-            Array.Copy(points, 0, controls, 1, n);
-            bool closed = n > 2 && points[0] == points[n - 1];
-            controls[0] = closed ? points[n - 2] : 2f * points[0] - points[1];
-            controls[n + 1] = closed ? points[1] : 2f * points[n - 1] - points[n - 2];
-
-            int samples = (n - 1) * steps;
-            lengthAt = new float[samples + 1];
-            Vector3 previous = points[0];
-            for (int k = 1; k <= samples; k++)
-            {
-                Vector3 p = Evaluate((float)k / steps);
-                lengthAt[k] = lengthAt[k - 1] + (p - previous).magnitude;
-                previous = p;
-            }
-            length = lengthAt[samples];
-        }
-
-        public bool Matches(Vector3[] other)
-        {
-            if (other.Length != points.Length)
-            {
-                return false;
-            }
-            for (int i = 0; i < other.Length; i++)
-            {
-                if (other[i].x != points[i].x || other[i].y != points[i].y || other[i].z != points[i].z)
-                {
-                    return false;
-                }
-            }
-            return true;
-        }
-
-        public Vector3 PointAt(float percent)
-        {
-            if (points.Length == 0)
-            {
-                return Vector3.zero;
-            }
-            if (points.Length == 1 || length <= 0f)
-            {
-                return points[0];
-            }
-            float wanted = Mathf.Clamp01(percent) * length;
-            // The last sample at or before the wanted length.
-            int lo = 0;
-            int hi = lengthAt.Length - 1;
-            while (hi - lo > 1)
-            {
-                int mid = (lo + hi) / 2;
-                if (lengthAt[mid] <= wanted)
-                {
-                    lo = mid;
-                }
-                else
-                {
-                    hi = mid;
-                }
-            }
-            float span = lengthAt[hi] - lengthAt[lo];
-            float f = span > 0f ? Mathf.Clamp01((wanted - lengthAt[lo]) / span) : 0f;
-            return Evaluate((lo + f) / steps);
-        }
-
-        // s runs from 0 at the first point to n-1 at the last, one unit per span.
-        Vector3 Evaluate(float s)
-        {
-            int spans = points.Length - 1;
-            int i = Math.Min((int)Math.Floor(s), spans - 1);
-            if (i < 0)
-            {
-                i = 0;
-            }
-            float u = s - i;
-            Vector3 p0 = controls[i];
-            Vector3 p1 = controls[i + 1];
-            Vector3 p2 = controls[i + 2];
-            Vector3 p3 = controls[i + 3];
-            float u2 = u * u;
-            float u3 = u2 * u;
-            return 0.5f * (2f * p1 + (p2 - p0) * u + (2f * p0 - 5f * p1 + 4f * p2 - p3) * u2 + (3f * p1 - p0 - 3f * p2 + p3) * u3);
         }
     }
 }
