@@ -461,12 +461,16 @@ namespace UnityEngine
             return Cast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask, QueryTriggerInteraction.UseGlobal, 0f);
         }
 
-        /// <summary>The box swept as a ray against colliders grown by the box's half size.</summary>
+        /// <summary>The box swept as a ray against colliders grown by the box's half size; the hit point lies on the hit collider,
+        /// within the engine's contact offset (1 cm) of its surface, so that a ray aimed at it does not graze past.</summary>
         public static bool BoxCast(Vector3 center, Vector3 halfExtents, Vector3 direction, out RaycastHit hitInfo, Quaternion orientation,
             float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
             float inflate = Math.Max(Math.Abs(halfExtents.x), Math.Max(Math.Abs(halfExtents.y), Math.Abs(halfExtents.z)));
-            return Cast(center, direction, out hitInfo, maxDistance, layerMask, queryTriggerInteraction, inflate);
+            if (!Cast(center, direction, out hitInfo, maxDistance, layerMask, queryTriggerInteraction, inflate)) return false;
+            Vector3 onSurface = hitInfo.collider.ClosestPoint(hitInfo.point);
+            hitInfo.point = Vector3.MoveTowards(onSurface, hitInfo.collider.Center(), 0.01f);
+            return true;
         }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers,
