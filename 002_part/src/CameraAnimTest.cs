@@ -27,8 +27,8 @@ public class CameraAnimTest : MonoBehaviour {
 			// The authored line count becomes the value Reset returns to.
 			screenLinesStartValue = myPostVHS.screenLinesNum;
 			myPostVHS.tapeNoiseOn = false;
+			myPostVHS.signalTweakOn = true;
 		}
-		myPostVHS.signalTweakOn = true;
 	}
 
 	

@@ -37,10 +37,10 @@ public class CameraTransition : MonoBehaviour {
 			screenLinesStartValue = myPostVHS.screenLinesNum;
 			myPostVHS.tapeNoiseOn = false;
 			myPostVHS.bleedOn = false;
+			myPostVHS.signalTweakOn = true;
 		}
 		Reset();
 		Activate(PlayerPrefsX.GetBool("VideoFX"));
-		myPostVHS.signalTweakOn = true;
 	}
 
 	

@@ -61,10 +61,9 @@ public class CompassTarget : MonoBehaviour
 	private bool allBagsCollected;
 
 	/// <summary>
-	/// The arrow and label are spawned without a parent in Awake, so they are destroyed here. Awake
-	/// does not run again when the component is re-enabled.
+	/// The arrow and label are spawned without a parent in Awake, so they are destroyed here.
 	/// </summary>
-	private void OnDisable()
+	private void OnDestroy()
 	{
 		if (pointMeTarget != null)
 		{
@@ -333,6 +332,7 @@ public class CompassTarget : MonoBehaviour
 		if (FindClosestExit() != null)
 		{
 			exitZone = FindClosestExit();
+			exitZoneName = exitZone.GetComponent<MyName>();
 		}
 		// If no exit was found, the previous exitZone remains the target.
 		if (!exitZone)
@@ -364,8 +364,6 @@ public class CompassTarget : MonoBehaviour
 				{
 					AllBagsCollected();
 					TargetIsExit();
-					// exitZoneName comes from the object found in Start, not from the exit chosen
-					// by TargetIsExit.
 					if ((bool)exitZone && (bool)exitZoneName)
 					{
 						GameManager.Instance.currentClosest = exitZoneName.getMyName();
@@ -385,11 +383,9 @@ public class CompassTarget : MonoBehaviour
 					{
 						TargetIsGoal();
 					}
-					// The reported name comes from moneyTarget in both the money branch and the
-					// goal branch.
-					if ((bool)moneyTarget && (bool)moneyTarget.GetComponent<MyName>())
+					if ((bool)currentTarget && (bool)currentTarget.GetComponent<MyName>())
 					{
-						GameManager.Instance.currentClosest = moneyTarget.GetComponent<MyName>().getMyName();
+						GameManager.Instance.currentClosest = currentTarget.GetComponent<MyName>().getMyName();
 					}
 					else
 					{

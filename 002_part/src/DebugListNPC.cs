@@ -16,7 +16,7 @@ public class DebugListNPC : MonoBehaviour
 			int num = 0;
 			int num2 = 0;
 			string text = string.Empty;
-			NPC[] array = UnityEngine.Object.FindObjectsOfType<NPC>();
+			NPC[] array = UnityEngine.Object.FindObjectsOfType<NPC>(true);
 			foreach (NPC nPC in array)
 			{
 				num++;

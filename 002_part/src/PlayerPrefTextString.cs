@@ -41,7 +41,7 @@ public class PlayerPrefTextString : MonoBehaviour
     {
         // With doUpdate set, the pref is read every frame; otherwise the text is set once in
         // Start.
-        if (!doUpdate) return;
+        if (!doUpdate || myText == null) return;
         UpdateText();
     }
 

@@ -50,7 +50,10 @@ public class TextAd : MonoBehaviour
             fadeColor = c2;
         }
 
-        myText.color = fadeColor;
+        if (myText != null)
+        {
+            myText.color = fadeColor;
+        }
     }
 
     void NextAd()

@@ -65,17 +65,17 @@ namespace UnityEngine
             return FindObjectsOfType(typeof(T)).OfType<T>().FirstOrDefault();
         }
 
-        public static T[] FindObjectsOfType<T>() where T : Object
+        public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Object
         {
-            return FindObjectsOfType(typeof(T)).OfType<T>().ToArray();
+            return FindObjectsOfType(typeof(T), includeInactive).OfType<T>().ToArray();
         }
 
-        public static Object[] FindObjectsOfType(Type type)
+        public static Object[] FindObjectsOfType(Type type, bool includeInactive = false)
         {
             var found = new List<Object>();
             foreach (GameObject go in Engine.LiveObjects())
             {
-                if (!go.activeInHierarchy) continue;
+                if (!includeInactive && !go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) found.Add(go);
                 foreach (Component c in go.components)
                     if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) found.Add(c);
