@@ -151,4 +151,21 @@ public class PoliceTests
         Assert.True(GameManager.Instance.isGameOver());
         Assert.Equal(0, GameManager.Instance.getPlayerHP());
     }
+
+    [Fact]
+    public void ACopAtSpeedWithThePlayerFarToItsSideBrakesAndEasesItsTopSpeedIntoTheTurn()
+    {
+        Transform car = ToChase(1000f);
+        Play.Keys("hold Space 60");
+        NPC cop = Cops()[0];
+        float top = cop.carCtrl.topSpeedKMH;
+        // 40 m off, the player 75 degrees to its right, the cop at 15 m/s: the target far to the
+        // side brakes it and its steering amplified eases its top speed, whatever its speed.
+        cop.transform.position = car.position - Quaternion.Euler(0f, 75f, 0f) * Vector3.forward * 40f;
+        cop.transform.rotation = Quaternion.identity;
+        cop.carCtrl.rb.velocity = Vector3.forward * 15f;
+        Play.Keys("hold Space 1");
+        Assert.True(cop.carCtrl.brake > 0.1f);
+        Assert.True(cop.carCtrl.topSpeedKMH < top);
+    }
 }

@@ -667,9 +667,8 @@ public class NPC : MonoBehaviour
 
         if (carCtrl.velMag > 1f)
         {
-            // Above 1 m/s the unnormalized velocity is used, so lookDot grows with speed; at 10
-            // m/s straight at the target it is about 10, far past targetAngleMax.
-            lookDot = Vector3.Dot(carCtrl.vel, dirToTarget);
+            // Above 1 m/s the direction of travel is used, so lookDot stays between -1 and 1.
+            lookDot = Vector3.Dot(carCtrl.vel.normalized, dirToTarget);
         }
         else
         {
