@@ -168,4 +168,20 @@ public class PoliceTests
         Assert.True(cop.carCtrl.brake > 0.1f);
         Assert.True(cop.carCtrl.topSpeedKMH < top);
     }
+
+    [Fact]
+    public void TheGuardAimsAtTheRevivedCar()
+    {
+        Transform car = DrivingTests.ToLevel();
+        car.GetComponent<Hitpoints>().GotHit(3);
+        Play.Keys("wait 5", "Q", "wait 10");
+        Transform revived = GameManager.Instance.getPlayerTransform();
+        Assert.True(car == null && !GameManager.Instance.isGameOver());
+        GameManager.Instance.AlertCops();
+        NPCStatic guard = Object.FindObjectOfType<NPCStatic>();
+        revived.position = guard.transform.position + Vector3.right * 8f;
+        Play.Keys("hold Space 20");
+        Assert.True(guard.onShootingRange);
+        Assert.Equal(1f, guard.gunCtrl.aimX);
+    }
 }

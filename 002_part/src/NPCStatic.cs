@@ -57,6 +57,10 @@ public class NPCStatic : MonoBehaviour
 
 	public void FixedUpdate()
 	{
+		if (!target)
+		{
+			target = GameManager.Instance.getPlayerTransform();
+		}
 		if (!GameManager.Instance.getChaseStatus() || !target || sleeping)
 		{
 			return;
@@ -64,10 +68,6 @@ public class NPCStatic : MonoBehaviour
 		if (GameManager.Instance.isGameOver())
 		{
 			return;
-		}
-		if (!target)
-		{
-			target = GameManager.Instance.getPlayerTransform();
 		}
 		Vector3 vector = target.position - base.transform.position;
 		float num = vector.sqrMagnitude;
