@@ -170,6 +170,23 @@ public class PoliceTests
     }
 
     [Fact]
+    public void TheSpikeStripTakesOneHitpointFromACarWithTwoCollidersOnIt()
+    {
+        Transform car = ToChase(1000f);
+        // An underbody collider besides the body, both on the strip.
+        BoxCollider under = car.gameObject.AddComponent<BoxCollider>();
+        under.center = new Vector3(0f, 0.8f, 0f);
+        under.size = new Vector3(1.6f, 0.3f, 3.6f);
+        Hitpoints hp = car.GetComponent<Hitpoints>();
+        hp.hp = 1000;
+        GameManager.Instance.waveTime = 0.01f;
+        car.position = new Vector3(30f, 0.15f, 150f);
+        Play.Keys("wait 2");
+        Assert.True(GameManager.Instance.getCurrentWave() >= 15);
+        Assert.Equal(999, hp.hp);
+    }
+
+    [Fact]
     public void TheGuardAimsAtTheRevivedCar()
     {
         Transform car = DrivingTests.ToLevel();

@@ -37,8 +37,8 @@ public class DamageDealer : MonoBehaviour
 				// matches the mask.
 				if (((1 << gameObject.layer) & (int)mask) != 0)
 				{
-					// Every matching collider in this frame is still processed, so a root with
-					// several colliders is hit once per collider.
+					// One hit per hitDelay: the first matching collider ends the search, so a root
+					// with several colliders is hit once.
 					lastHit = Time.time + hitDelay;
 					if ((bool)gameObject.GetComponent<CarControl>())
 					{
@@ -48,6 +48,7 @@ public class DamageDealer : MonoBehaviour
 					{
 						gameObject.GetComponent<Hitpoints>().GotShot(damage);
 					}
+					break;
 				}
 			}
 		}
