@@ -66,8 +66,8 @@ public class Shooting : MonoBehaviour
         }
 
         // The flag comes from the previous frame's Aim, so range changes take effect one frame
-        // late.
-        if (onShootingRange)
+        // late; a target destroyed since then is not aimed at.
+        if (onShootingRange && target)
         {
             gunCtrl.aimX = 1f;
             gunCtrl.aimY = 1f;
@@ -84,7 +84,7 @@ public class Shooting : MonoBehaviour
         {
             Aim();
         }
-        else
+        else if (GameObject.FindWithTag("Player") != null)
         {
             target = GameObject.FindWithTag("Player").transform;
         }
