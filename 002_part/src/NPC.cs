@@ -599,9 +599,9 @@ public class NPC : MonoBehaviour
         }
 
         // The "stoppedTime +=" inside the conditional already adds the step; the outer assignment
-        // stores that same sum, so the timer grows by one fixedDeltaTime per LateUpdate while
-        // slow, grounded and older than 8 s, and snaps to 0 otherwise.
-        stoppedTime = (carCtrl.velMag < 0.8f && myLifeTime > 8 && carCtrl.grounded) ? stoppedTime += Time.fixedDeltaTime : 0f;
+        // stores that same sum, so the timer grows by the frame time per LateUpdate while slow,
+        // grounded and older than 8 s, and snaps to 0 otherwise.
+        stoppedTime = (carCtrl.velMag < 0.8f && myLifeTime > 8 && carCtrl.grounded) ? stoppedTime += Time.deltaTime : 0f;
 
         /* Reverse from being stuck */
         if (!close)
@@ -626,9 +626,8 @@ public class NPC : MonoBehaviour
             // yield.
             StartCoroutine(ReverseReset());
         }
-        // Counts down with fixedDeltaTime even though this runs once per rendered frame, so the
-        // real reverse duration depends on frame rate.
-        reverseTime = Mathf.Max(0, reverseTime - Time.fixedDeltaTime);
+        // Counts down with the frame time, as this runs once per rendered frame.
+        reverseTime = Mathf.Max(0, reverseTime - Time.deltaTime);
 
         /* Perform braking maneuver */
         if (reverseTime > 0f)
