@@ -134,14 +134,14 @@ public class SpawnerCS : MonoBehaviour
     {
         // The player is looked up lazily on each tick until found, because it may not exist yet
         // when Start runs.
-        if (!player)
+        if (!player && GameObject.FindWithTag("Player") != null)
         {
             player = GameObject.FindWithTag("Player").transform;
         }
 
-        // Nothing spawns after game over, outside a chase, or once the GameManager's enemy cap is
-        // hit.
-        if (GameManager.Instance.isGameOver() || !GameManager.Instance.getChaseStatus() || GameManager.Instance.maxEnemyCountReached())
+        // Nothing spawns without a player, after game over, outside a chase, or once the
+        // GameManager's enemy cap is hit.
+        if (!player || GameManager.Instance.isGameOver() || !GameManager.Instance.getChaseStatus() || GameManager.Instance.maxEnemyCountReached())
         {
             return;
         }
