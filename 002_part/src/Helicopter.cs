@@ -237,9 +237,8 @@ public class Helicopter : MonoBehaviour {
 
     void Fire() {
 
-        // Missiles start only from missileWave on; missileCount is not checked, so firing
-        // continues at zero.
-        if (GameManager.Instance.getCurrentWave() < missileWave)
+        // Missiles start only from missileWave on, and stop once missileCount is spent.
+        if (GameManager.Instance.getCurrentWave() < missileWave || missileCount <= 0)
             return;
 
         if (Time.time > fireRate + lastShot) {
