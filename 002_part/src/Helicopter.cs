@@ -416,9 +416,7 @@ public class Helicopter : MonoBehaviour {
         float tilt = tilttaus * tiltAngle; 
         Quaternion newRot = Quaternion.Euler(tilt, 0f, 0f);
         if (myMesh != null) {
-            // Uses fixedDeltaTime although it is called from Update, so the tilt rate doesn't
-            // follow the frame time.
-            myMesh.localRotation = Quaternion.Slerp(myMesh.localRotation, newRot, Time.fixedDeltaTime * tiltSpeed);
+            myMesh.localRotation = Quaternion.Slerp(myMesh.localRotation, newRot, Time.deltaTime * tiltSpeed);
         }
 
     }
