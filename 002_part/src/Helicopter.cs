@@ -74,8 +74,7 @@ public class Helicopter : MonoBehaviour {
         }
         HeadLights(false);
 
-        // Flips the side offsets every 2 s, but Move resets their magnitudes and signs each
-        // physics step.
+        // Flips the side offsets every 2 s; Move sets their sizes by wave and keeps their signs.
         InvokeRepeating("ChangePos", 2, 2f);
     }
 
@@ -326,18 +325,19 @@ public class Helicopter : MonoBehaviour {
         }
 
         // Later waves follow closer and faster; a shorter SmoothDamp time means tighter tracking.
+        // The offsets keep the sides ChangePos picked.
         if (GameManager.Instance.getCurrentWave() >= 20) {
             followTime = followTimes[2];
-            xOffset = xzOffsets[2];
-            zOffset = xzOffsets[2];
+            xOffset = xzOffsets[2] * Mathf.Sign(xOffset);
+            zOffset = xzOffsets[2] * Mathf.Sign(zOffset);
         } else if (GameManager.Instance.getCurrentWave() >= 10) {
             followTime = followTimes[1];
-            xOffset = xzOffsets[1];
-            zOffset = xzOffsets[1];
+            xOffset = xzOffsets[1] * Mathf.Sign(xOffset);
+            zOffset = xzOffsets[1] * Mathf.Sign(zOffset);
         } else { 
             followTime = followTimes[0];
-            xOffset = xzOffsets[0];
-            zOffset = xzOffsets[0];
+            xOffset = xzOffsets[0] * Mathf.Sign(xOffset);
+            zOffset = xzOffsets[0] * Mathf.Sign(zOffset);
         }
 
         wantedPos = target.position + Vector3.up * height - target.transform.right * xOffset + target.transform.forward * zOffset;
