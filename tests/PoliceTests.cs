@@ -151,4 +151,54 @@ public class PoliceTests
         Assert.True(GameManager.Instance.isGameOver());
         Assert.Equal(0, GameManager.Instance.getPlayerHP());
     }
+
+    [Fact]
+    public void ACopAtSpeedWithThePlayerFarToItsSideBrakesAndEasesItsTopSpeedIntoTheTurn()
+    {
+        Transform car = ToChase(1000f);
+        Play.Keys("hold Space 60");
+        NPC cop = Cops()[0];
+        float top = cop.carCtrl.topSpeedKMH;
+        // 40 m off, the player 75 degrees to its right, the cop at 15 m/s: the target far to the
+        // side brakes it and its steering amplified eases its top speed, whatever its speed.
+        cop.transform.position = car.position - Quaternion.Euler(0f, 75f, 0f) * Vector3.forward * 40f;
+        cop.transform.rotation = Quaternion.identity;
+        cop.carCtrl.rb.velocity = Vector3.forward * 15f;
+        Play.Keys("hold Space 1");
+        Assert.True(cop.carCtrl.brake > 0.1f);
+        Assert.True(cop.carCtrl.topSpeedKMH < top);
+    }
+
+    [Fact]
+    public void TheSpikeStripTakesOneHitpointFromACarWithTwoCollidersOnIt()
+    {
+        Transform car = ToChase(1000f);
+        // An underbody collider besides the body, both on the strip.
+        BoxCollider under = car.gameObject.AddComponent<BoxCollider>();
+        under.center = new Vector3(0f, 0.8f, 0f);
+        under.size = new Vector3(1.6f, 0.3f, 3.6f);
+        Hitpoints hp = car.GetComponent<Hitpoints>();
+        hp.hp = 1000;
+        GameManager.Instance.waveTime = 0.01f;
+        car.position = new Vector3(30f, 0.15f, 150f);
+        Play.Keys("wait 2");
+        Assert.True(GameManager.Instance.getCurrentWave() >= 15);
+        Assert.Equal(999, hp.hp);
+    }
+
+    [Fact]
+    public void TheGuardAimsAtTheRevivedCar()
+    {
+        Transform car = DrivingTests.ToLevel();
+        car.GetComponent<Hitpoints>().GotHit(3);
+        Play.Keys("wait 5", "Q", "wait 10");
+        Transform revived = GameManager.Instance.getPlayerTransform();
+        Assert.True(car == null && !GameManager.Instance.isGameOver());
+        GameManager.Instance.AlertCops();
+        NPCStatic guard = Object.FindObjectOfType<NPCStatic>();
+        revived.position = guard.transform.position + Vector3.right * 8f;
+        Play.Keys("hold Space 20");
+        Assert.True(guard.onShootingRange);
+        Assert.Equal(1f, guard.gunCtrl.aimX);
+    }
 }
