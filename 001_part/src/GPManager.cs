@@ -223,7 +223,8 @@ public class GPManager : MonoBehaviour
 	private string strPrevRankCode = string.Empty;
 	/// <summary>
 	/// Results go to PlayerPrefs. "&lt;levelname&gt;_rank" holds display text: "..." when not
-	/// signed in, ".." while loading. "&lt;levelname&gt;_previousRank" holds the last rank seen.
+	/// signed in, ".." while loading, "." when the load failed. "&lt;levelname&gt;_previousRank"
+	/// holds the last rank seen.
 	/// </summary>
 	public void LoadRank(string levelname)
 	{
@@ -250,13 +251,19 @@ public class GPManager : MonoBehaviour
 	void DidLoadLeaderboard (bool result)
 	{
 		string strRank = ".";
+		// A failed load (no connection, for example) has no local user score to read.
+		if (!result)
+		{
+			PlayerPrefs.SetString(strRankCode, strRank);
+			return;
+		}
 
 		debugMsg = "Received " + leaderboardi.scores.Length + " scores\nplayer data: " + leaderboardi.localUserScore.formattedValue + " " + leaderboardi.localUserScore.rank;
 
 		int rank = leaderboardi.localUserScore.rank;
 
-		// With no stored earlier rank, movement is reported as 0.
-		if(previousRank>0)
+		// With no stored earlier rank, or no rank now, movement is reported as 0.
+		if(previousRank>0 && rank>0)
 		{
 			// Positive means the player moved up: previous 10 and now 7 gives 3.
 			int movement = previousRank-rank;
