@@ -60,7 +60,7 @@ public class GPTester : MonoBehaviour {
 			}
 		}
 		// Shows the text LoadRank stores under "<levelname>_rank" for the same id.
-		if (GUI.Button (new Rect (padding, Screen.height-padding-buttonHeight, buttonWidth, buttonHeight), "GET RANK\n#" +PlayerPrefs.GetString("YOUR_LEADERBOARD_ID_rank"))) //(left, bottom) aligned
+		if (GUI.Button (new Rect (padding, Screen.height-padding-buttonHeight, buttonWidth, buttonHeight), "GET RANK\n" +PlayerPrefs.GetString("YOUR_LEADERBOARD_ID_rank"))) //(left, bottom) aligned
 		{
 			if (GPManager.Instance != null)
 			{
