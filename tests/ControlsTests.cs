@@ -39,4 +39,23 @@ public class PadTests
         Play.Keys("wait 25");
         Assert.Equal((int)LanguageButton.Kieli.italy, PlayerPrefs.GetInt("Language"));
     }
+
+    [Fact]
+    public void WithFivePadsPluggedInTheFirstStillMovesTheMenu()
+    {
+        Play.ToTitle();
+        var pads = new InControl.InputDevice[5];
+        for (int i = 0; i < pads.Length; i++)
+        {
+            pads[i] = new InControl.InputDevice("Pad " + i);
+            InControl.InputManager.AttachDevice(pads[i]);
+        }
+        Play.Keys("wait 2");
+        pads[0].SetControl(InControl.InputControlType.DPadDown, 1f);
+        Play.Keys("wait 1");
+        pads[0].SetControl(InControl.InputControlType.DPadDown, 0f);
+        Play.Keys("wait 2");
+        Assert.Equal("Garage", Play.Focused());
+        Assert.Empty(Host.errors);
+    }
 }

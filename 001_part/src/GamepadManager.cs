@@ -152,11 +152,11 @@ public class GamepadManager : MonoBehaviour {
 
 	/// <summary>
 	/// Refreshed every frame so hot-plugged devices are picked up. A slot is never cleared when its
-	/// device count drops, and more than 4 devices would overflow the array.
+	/// device count drops, and devices past the array's 4 slots are not kept.
 	/// </summary>
 	void Update() {
 		int j = InControl.InputManager.Devices.Count;
-		for(int i=0; i<j; i++){
+		for(int i=0; i<j && i<devices.Length; i++){
 			devices[i] = InControl.InputManager.Devices[i];
 		}
 		inputDevice = devices[0];
