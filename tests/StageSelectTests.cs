@@ -22,4 +22,16 @@ public class StageSelectTests
         Assert.Equal("stageSelect", Host.activeScene);
         Assert.Contains("GOLDEN SANDS, $681000", Play.Screen());
     }
+
+    [Fact]
+    public void SavingKeepsTheBrowsedMap()
+    {
+        Play.ToTitle();
+        Play.Keys("Return", "wait 30", "LeftArrow");
+        Assert.Contains("MAP: GOLDEN SANDS", Play.Screen());
+        NaviManager.Instance.Save();
+        Assert.Equal(4, PlayerPrefs.GetInt("SelectedLevel"));
+        Play.Keys("RightArrow");
+        Assert.Contains("MAP: DEVIL'S PLAINS", Play.Screen());
+    }
 }

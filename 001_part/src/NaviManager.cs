@@ -253,8 +253,9 @@ public class NaviManager : MonoBehaviour
 			tmpInt = 0;
 		}
 
-        // The index is stored 1-based for display, so stage 0 is reported as 1 of 5.
-        currLevelIndex = tmpInt + 1;
+        // The index is kept 0-based, as Save stores it; getLevelIndex reports it 1-based for
+        // display, so stage 0 is reported as 1 of 5.
+        currLevelIndex = tmpInt;
         levelCount = levels.Length;
 
         challengeCount = challenges.Length;
@@ -276,7 +277,7 @@ public class NaviManager : MonoBehaviour
 			tmpInt = levels.Length - 1;
 		}
 
-        currLevelIndex = tmpInt + 1;
+        currLevelIndex = tmpInt;
         levelCount = levels.Length;
 
 		PlayerPrefs.SetInt ("SelectedLevel", tmpInt);
@@ -365,7 +366,7 @@ public class NaviManager : MonoBehaviour
 
     public int getLevelIndex()
     {
-        return currLevelIndex;
+        return currLevelIndex + 1;
     }
 
     public int getLevelCount()
