@@ -220,9 +220,9 @@ public class NaviManager : MonoBehaviour
         {
             GameManager.Instance.Abort();
             GameManager.Instance.ExitMap();
+            Time.timeScale = GameManager.Instance.getRegularTimeScale();
         }
 
-        Time.timeScale = GameManager.Instance.getRegularTimeScale();
         MySceneLoader.LoadLevel (levelname);		
 	}
 
