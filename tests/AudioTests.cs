@@ -26,4 +26,21 @@ public class AudioTests
         Assert.True(sound.fadeOut);
         Assert.NotNull(GameObject.Find("BustedMusic(Clone)"));
     }
+
+    [Fact]
+    public void MusicStartedAfterTheGameOverFadeKeepsPlaying()
+    {
+        Transform car = DrivingTests.ToLevel();
+        SoundManager sound = SoundManager.Instance;
+        car.GetComponent<Hitpoints>().GotHit(3);
+        Play.Keys("wait 120");
+        Assert.False(sound.musicSource.isPlaying);
+        // The revive continues the music and ambient, and the cops bring the next track.
+        Play.Keys("Q", "wait 10");
+        GameManager.Instance.AlertCops();
+        Play.Keys("wait 120");
+        Assert.StartsWith("musicTrack", sound.musicSource.clip.name);
+        Assert.True(sound.musicSource.isPlaying);
+        Assert.True(sound.ambientSource.isPlaying);
+    }
 }

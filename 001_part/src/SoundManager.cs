@@ -164,7 +164,7 @@ public class SoundManager : MonoBehaviour {
 
     public void Update()
     {
-        if (!fadeOut && !fadeOutDone)
+        if (!fadeOut)
             return;
 
         // Lerp toward zero never reaches it, so the fade ends once both sources drop to 0.1 or
@@ -178,8 +178,8 @@ public class SoundManager : MonoBehaviour {
         {
             ambientSource.Stop();
             musicSource.Stop();
-            // Setting fadeOutDone keeps the early return from firing, so the stop branch repeats
-            // every frame until Reset or Start clears both flags.
+            // The stop happens once: music started after it keeps playing. fadeOutDone stays set
+            // until Reset or Start clears both flags.
             fadeOutDone = true;
             fadeOut = false;
         }
