@@ -232,6 +232,10 @@ public class SoundManager : MonoBehaviour {
     public void ContinueMusic()
     {
         MyDebug.Log("Music continues");
+        // The revive comes during or after the game over's fade: it ends and the volumes return.
+        fadeOut = false;
+        musicSource.volume = volSteps[setMusicVolume];
+        ambientSource.volume = volSteps[setAmbientVolume];
         musicSource.ignoreListenerVolume = true;
         musicSource.Play();
         ambientSource.ignoreListenerVolume = true;
