@@ -562,6 +562,7 @@ public class SoundManager : MonoBehaviour {
         else if (suunta > 0)
         { suunta = 1; }
 
+        bool wasOff = setMusicVolume <= 0;
         setMusicVolume += suunta;
         if (setMusicVolume >= volSteps.Length)
         {
@@ -576,6 +577,11 @@ public class SoundManager : MonoBehaviour {
             setMusicVolume = volSteps.Length - 1;
         }
         musicSource.volume = volSteps[setMusicVolume];
+        // Raising the step from off restarts the music that the wrap to off stopped.
+        if (wasOff && setMusicVolume > 0 && !musicSource.isPlaying)
+        {
+            musicSource.Play();
+        }
         Save();
 
     }
