@@ -748,8 +748,8 @@ public class SoundManager : MonoBehaviour {
         string retu = "";
         if (setAmbientVolume > 0)
         {
-            // Unlike the other two labels, this multiplies by 10 only, so step 3 shows "6%".
-            retu = (volSteps[setAmbientVolume] * 10) + "%";
+            // Whole tenths scaled to a percentage, as in the other two labels: step 3 shows "60%".
+            retu = (10 * Mathf.RoundToInt(volSteps[setAmbientVolume] * 10)) + "%";
         }
         else
         {
