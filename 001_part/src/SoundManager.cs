@@ -164,7 +164,7 @@ public class SoundManager : MonoBehaviour {
 
     public void Update()
     {
-        if (!fadeOut && !fadeOutDone)
+        if (!fadeOut)
             return;
 
         // Lerp toward zero never reaches it, so the fade ends once both sources drop to 0.1 or
@@ -178,8 +178,8 @@ public class SoundManager : MonoBehaviour {
         {
             ambientSource.Stop();
             musicSource.Stop();
-            // Setting fadeOutDone keeps the early return from firing, so the stop branch repeats
-            // every frame until Reset or Start clears both flags.
+            // The stop happens once: music started after it keeps playing. fadeOutDone stays set
+            // until Reset or Start clears both flags.
             fadeOutDone = true;
             fadeOut = false;
         }
@@ -232,6 +232,10 @@ public class SoundManager : MonoBehaviour {
     public void ContinueMusic()
     {
         MyDebug.Log("Music continues");
+        // The revive comes during or after the game over's fade: it ends and the volumes return.
+        fadeOut = false;
+        musicSource.volume = volSteps[setMusicVolume];
+        ambientSource.volume = volSteps[setAmbientVolume];
         musicSource.ignoreListenerVolume = true;
         musicSource.Play();
         ambientSource.ignoreListenerVolume = true;
@@ -558,6 +562,7 @@ public class SoundManager : MonoBehaviour {
         else if (suunta > 0)
         { suunta = 1; }
 
+        bool wasOff = setMusicVolume <= 0;
         setMusicVolume += suunta;
         if (setMusicVolume >= volSteps.Length)
         {
@@ -572,6 +577,11 @@ public class SoundManager : MonoBehaviour {
             setMusicVolume = volSteps.Length - 1;
         }
         musicSource.volume = volSteps[setMusicVolume];
+        // Raising the step from off restarts the music that the wrap to off stopped.
+        if (wasOff && setMusicVolume > 0 && !musicSource.isPlaying)
+        {
+            musicSource.Play();
+        }
         Save();
 
     }
@@ -738,8 +748,8 @@ public class SoundManager : MonoBehaviour {
         string retu = "";
         if (setAmbientVolume > 0)
         {
-            // Unlike the other two labels, this multiplies by 10 only, so step 3 shows "6%".
-            retu = (volSteps[setAmbientVolume] * 10) + "%";
+            // Whole tenths scaled to a percentage, as in the other two labels: step 3 shows "60%".
+            retu = (10 * Mathf.RoundToInt(volSteps[setAmbientVolume] * 10)) + "%";
         }
         else
         {
