@@ -371,8 +371,9 @@ public class UpgradeManager : MonoBehaviour
 		for(int i = 0; i < carNames.Length; i++){
 			if (i < purchased.Length)
 			{
-				// The stored flag replaces the default from the purchased array.
-				purchased[i] = PlayerPrefsX.GetBool(carNames[i]);
+				// A stored flag adds to the default from the purchased array, so the free cars stay
+				// owned on a fresh install.
+				purchased[i] = purchased[i] || PlayerPrefsX.GetBool(carNames[i]);
 			}
 			
 			if (!shopItemList.ContainsKey(carNames[i]))
