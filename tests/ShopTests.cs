@@ -35,6 +35,20 @@ public class ShopTests
     }
 
     [Fact]
+    public void CarChosenInTheShopIsTheOneDrivenAfterARestart()
+    {
+        // Car 5 has 6 HP, car 0 has 3.
+        ToShop(232000);
+        for (int i = 0; i < 5; i++) Play.Keys("RightArrow");
+        Buy();
+        Play.Keys("Return", "wait 5");
+        Play.Restart();
+        Play.Keys("Return", "wait 10", "DownArrow", "Return", "wait 60", "Mouse0", "wait 30");
+        Assert.Equal("desert", Host.activeScene);
+        Assert.Equal(6, GameManager.Instance.getPlayerTransform().GetComponent<Hitpoints>().hp);
+    }
+
+    [Fact]
     public void TheTwoFreeCarsCountSoThreeBoughtOnAFreshSaveMakeFive()
     {
         ToShop(1000000);

@@ -2446,10 +2446,11 @@ public class UpgradeManager : MonoBehaviour
 	{
 
 		currentVehicleIndex = PlayerPrefs.GetInt("SelectedVehicle");
-		if (currentVehicleIndex < 0 || currentVehicleIndex > (carNames.Length))
+		if (currentVehicleIndex < 0 || currentVehicleIndex >= (carNames.Length))
 		{
 			currentVehicleIndex = 0;
 		}
+		currentVehicleName = carNames[currentVehicleIndex];
 
 		PlayerPrefs.SetInt("SelectedVehicle", currentVehicleIndex);
 
