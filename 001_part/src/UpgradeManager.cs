@@ -939,11 +939,11 @@ public class UpgradeManager : MonoBehaviour
 	public bool areAllItemsActivated()
 	{
 		bool circa = true;
-		// Every slot counts, including ids that no perk in the deck uses. An empty array gives
-		// true.
-		for (int i = 0; i < activeItems.Length; i++)
+		// Only the ids of the perks in the deck count, so unused slots (10 and 16) do not. An
+		// empty deck gives true.
+		foreach (PerkItem item in perkItemList)
 		{
-			if (!activeItems[i])
+			if (!isItemActive(item.getIndex()))
 			{
 				circa = false;
 			}
