@@ -1790,12 +1790,13 @@ public class UpgradeManager : MonoBehaviour
 		if (vehicles != null && vehicles.ContainsKey(carNames[i]))
 		{
 			txt = vehicles[carNames[i]].nickname;
-		}
 
-
-		if (isCVFullyUpgraded())
-		{
-			txt = txt + "*";
+			// The star marks car i itself fully upgraded, as isCVFullyUpgraded counts it.
+			Vehicle car = vehicles[carNames[i]];
+			if (car.turbo >= getCurrentMaxSpeed() && car.armor >= getCurrentMaxArmor() && car.firepower >= getCurrentMaxFirepower())
+			{
+				txt = txt + "*";
+			}
 		}
 		return txt;
 	}
