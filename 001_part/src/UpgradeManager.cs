@@ -2132,19 +2132,26 @@ public class UpgradeManager : MonoBehaviour
 		//one notch per step, unfilled ones with low opacity
 		for (int i = 0; i < getCurrentMaxSpeed(); i++)
 		{
-			// Only the first triangle is always in full colour. The rest stay dimmed until the
-			// step equals the cap, and the armor row stays empty.
-			if (i > 0 && getCVTurbo() != getCurrentMaxSpeed()) turbo += "<color=#333333FF>";
+			// The triangles up to the car's step are in full colour, the rest dimmed.
+			if (i >= getCVTurbo()) turbo += "<color=#333333FF>";
 			turbo += MyUtils.intToAscii(rectID);
-			if (i > 0 && getCVTurbo() != getCurrentMaxSpeed()) turbo += "</color>";
+			if (i >= getCVTurbo()) turbo += "</color>";
+		}
+		
+		//same visualization
+		for (int j = 0; j < getCurrentMaxArmor(); j++)
+		{
+			if (j >= vehicles[currentVehicleName].armor) armor += "<color=#333333FF>";
+			armor += MyUtils.intToAscii(rectID);
+			if (j >= vehicles[currentVehicleName].armor) armor += "</color>";
 		}
 		
 		//same visualization
 		for (int k = 0; k < getCurrentMaxFirepower(); k++)
 		{
-			if (k > 0 && getCVFirepower() != getCurrentMaxFirepower()) firepower += "<color=#333333FF>";
+			if (k >= getCVFirepower()) firepower += "<color=#333333FF>";
 			firepower += MyUtils.intToAscii(rectID);
-			if (k > 0 && getCVFirepower() != getCurrentMaxFirepower()) firepower += "</color>";
+			if (k >= getCVFirepower()) firepower += "</color>";
 		}
 		
 		//compose the vehicle upgrade multichart out of these components
