@@ -18,7 +18,7 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter
 
 		_image = GetComponent<Image> ();
 
-		Texture2D tex = _image.sprite.texture;
+		Texture2D tex = _image.sprite != null ? _image.sprite.texture : null;
 		bool problem = false;
 		if (tex != null) { // Have texture
 			try {
@@ -39,6 +39,10 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter
 
 	public bool IsRaycastLocationValid (Vector2 sp, Camera eventCamera)
 	{
+		// Without a sprite there is nothing to mask, so the whole rect takes clicks, as a plain Image does.
+		if (_image.sprite == null)
+			return true;
+
 		Vector2 local;
 
 		RectTransformUtility.ScreenPointToLocalPointInRectangle (_image.rectTransform, sp, eventCamera, out local);
