@@ -1257,7 +1257,9 @@ public class ButtonScriptCS : MonoBehaviour
     /// </summary>
     public void Select()
     {
-        // Scale is the visual pulse. The selection state is set separately below.
+        // Scale is the visual pulse. The selection state is set separately below. A pulse still
+        // running is completed first, so the new one starts from and returns to the button's size.
+        transform.DOKill(true);
         transform.DOScale(skaalaus, 0.08f).SetEase(Ease.Linear).SetLoops(2, LoopType.Yoyo).SetUpdate(true);
         selectionTime = Time.realtimeSinceStartup;
         // active is dropped before UnSelectAll and raised again afterwards, so this button ends

@@ -52,6 +52,26 @@ namespace DG.Tweening
             Hook();
         }
 
+        /// <summary>Stops the running tweens of the target, each first set to its end when complete; the count stopped.</summary>
+        internal static int Kill(UnityEngine.Object target, bool complete)
+        {
+            int killed = 0;
+            foreach (Tween tween in running.ToArray())
+            {
+                if (!ReferenceEquals(tween.Target, target))
+                {
+                    continue;
+                }
+                if (complete)
+                {
+                    tween.Complete();
+                }
+                running.Remove(tween);
+                killed++;
+            }
+            return killed;
+        }
+
         // Engine.Reset clears the event, so the tick is hooked again (never twice) each time.
         static void Hook()
         {

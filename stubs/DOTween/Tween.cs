@@ -27,6 +27,9 @@ namespace DG.Tweening
 
         internal abstract bool TargetGone { get; }
 
+        /// <summary>The object the tween is started on (DOKill's target).</summary>
+        internal abstract UnityEngine.Object Target { get; }
+
         /// <summary>Takes the start value from the target.</summary>
         internal abstract void Begin();
 
@@ -70,6 +73,23 @@ namespace DG.Tweening
             return false;
         }
 
+        /// <summary>Jumps to where the last loop ends (a tween looping forever: the first loop's end).</summary>
+        internal void Complete()
+        {
+            if (TargetGone)
+            {
+                return;
+            }
+            if (!started)
+            {
+                started = true;
+                Begin();
+            }
+            int count = loops <= 0 ? 1 : loops;
+            bool lastBackward = loopType == LoopType.Yoyo && (count - 1) % 2 == 1;
+            Apply(Evaluate(ease, lastBackward ? 0f : 1f), lastBackward);
+        }
+
         static float Evaluate(Ease ease, float t)
         {
             switch (ease)
@@ -105,6 +125,11 @@ namespace DG.Tweening
         internal override bool TargetGone
         {
             get { return target == null; }
+        }
+
+        internal override UnityEngine.Object Target
+        {
+            get { return target; }
         }
 
         internal override void Begin()
@@ -145,6 +170,11 @@ namespace DG.Tweening
         internal override bool TargetGone
         {
             get { return target == null; }
+        }
+
+        internal override UnityEngine.Object Target
+        {
+            get { return target; }
         }
 
         internal override void Begin()

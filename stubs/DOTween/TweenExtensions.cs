@@ -1,4 +1,4 @@
-// Stand-in for DOTween's extension methods (DG.Tweening): the shortcuts that start a tween on a
+// Stand-in for DOTween's extension methods (DG.Tweening): the shortcuts that start or kill a tween on a
 // Transform or Rigidbody, and the settings chained onto a tween.
 using UnityEngine;
 
@@ -20,6 +20,12 @@ namespace DG.Tweening
             Tweener tween = new Tweener(target, () => target.localScale, v => target.localScale = v, Vector3.one * endValue, duration, false);
             DOTween.Add(tween);
             return tween;
+        }
+
+        /// <summary>Kills the target's tweens; complete: each jumps to its end first. The count killed.</summary>
+        public static int DOKill(this Component target, bool complete = false)
+        {
+            return DOTween.Kill(target, complete);
         }
 
         /// <summary>
