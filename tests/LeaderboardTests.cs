@@ -55,7 +55,8 @@ public class LeaderboardTests
             for (int i = 0; i < 7; i++) Play.Keys("UpArrow");
         }
         System.Console.SetOut(new System.IO.StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
-        Assert.Equal(6, UpgradeManager.Instance.nPurchasedCars());
+        // The two free cars and the six bought.
+        Assert.Equal(8, UpgradeManager.Instance.nPurchasedCars());
         Assert.True(GPManager.Instance.IsAchievementComplete("ACHIEVEMENT_ID_CARS_5"));
         // The sixth car reports it again: GPManager knows it is complete and sends nothing.
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(log.ToString(), "Got 1 achievements"));

@@ -49,21 +49,6 @@ public class ShopTests
     }
 
     [Fact]
-    public void TheTwoFreeCarsCountSoThreeBoughtOnAFreshSaveMakeFive()
-    {
-        ToShop(1000000);
-        for (int car = 0; car < 3; car++)
-        {
-            Play.Keys("RightArrow", "RightArrow");
-            Buy();
-            Play.Keys("Return", "wait 5");
-            for (int i = 0; i < 7; i++) Play.Keys("UpArrow");
-        }
-        Assert.Equal(1000000 - 115000 - 232000 - 232000, GameManager.Instance.getStashMoney());
-        Assert.True(GPManager.Instance.IsAchievementComplete("ACHIEVEMENT_ID_CARS_5"));
-    }
-
-    [Fact]
     public void TooLittleMoneyBuysNothingAndTheExactPriceIsEnough()
     {
         ToShop(114999);

@@ -369,11 +369,11 @@ public class UpgradeManager : MonoBehaviour
 		int myCount = 5;
 
 		for(int i = 0; i < carNames.Length; i++){
-			if (i < purchased.Length)
+			if (i < purchased.Length && PlayerPrefs.HasKey(carNames[i]))
 			{
-				// A stored flag adds to the default from the purchased array, so the free cars stay
-				// owned on a fresh install.
-				purchased[i] = purchased[i] || PlayerPrefsX.GetBool(carNames[i]);
+				// A stored flag replaces the default from the purchased array; with none stored (a
+				// fresh install) the free cars stay owned.
+				purchased[i] = PlayerPrefsX.GetBool(carNames[i]);
 			}
 			
 			if (!shopItemList.ContainsKey(carNames[i]))
