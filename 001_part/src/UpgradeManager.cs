@@ -369,9 +369,10 @@ public class UpgradeManager : MonoBehaviour
 		int myCount = 5;
 
 		for(int i = 0; i < carNames.Length; i++){
-			if (i < purchased.Length)
+			if (i < purchased.Length && PlayerPrefs.HasKey(carNames[i]))
 			{
-				// The stored flag replaces the default from the purchased array.
+				// A stored flag replaces the default from the purchased array; with none stored (a
+				// fresh install) the free cars stay owned.
 				purchased[i] = PlayerPrefsX.GetBool(carNames[i]);
 			}
 			
@@ -938,11 +939,11 @@ public class UpgradeManager : MonoBehaviour
 	public bool areAllItemsActivated()
 	{
 		bool circa = true;
-		// Every slot counts, including ids that no perk in the deck uses. An empty array gives
-		// true.
-		for (int i = 0; i < activeItems.Length; i++)
+		// Only the ids of the perks in the deck count, so unused slots (10 and 16) do not. An
+		// empty deck gives true.
+		foreach (PerkItem item in perkItemList)
 		{
-			if (!activeItems[i])
+			if (!isItemActive(item.getIndex()))
 			{
 				circa = false;
 			}
@@ -1789,12 +1790,13 @@ public class UpgradeManager : MonoBehaviour
 		if (vehicles != null && vehicles.ContainsKey(carNames[i]))
 		{
 			txt = vehicles[carNames[i]].nickname;
-		}
 
-
-		if (isCVFullyUpgraded())
-		{
-			txt = txt + "*";
+			// The star marks car i itself fully upgraded, as isCVFullyUpgraded counts it.
+			Vehicle car = vehicles[carNames[i]];
+			if (car.turbo >= getCurrentMaxSpeed() && car.armor >= getCurrentMaxArmor() && car.firepower >= getCurrentMaxFirepower())
+			{
+				txt = txt + "*";
+			}
 		}
 		return txt;
 	}
@@ -2130,19 +2132,26 @@ public class UpgradeManager : MonoBehaviour
 		//one notch per step, unfilled ones with low opacity
 		for (int i = 0; i < getCurrentMaxSpeed(); i++)
 		{
-			// Only the first triangle is always in full colour. The rest stay dimmed until the
-			// step equals the cap, and the armor row stays empty.
-			if (i > 0 && getCVTurbo() != getCurrentMaxSpeed()) turbo += "<color=#333333FF>";
+			// The triangles up to the car's step are in full colour, the rest dimmed.
+			if (i >= getCVTurbo()) turbo += "<color=#333333FF>";
 			turbo += MyUtils.intToAscii(rectID);
-			if (i > 0 && getCVTurbo() != getCurrentMaxSpeed()) turbo += "</color>";
+			if (i >= getCVTurbo()) turbo += "</color>";
+		}
+		
+		//same visualization
+		for (int j = 0; j < getCurrentMaxArmor(); j++)
+		{
+			if (j >= vehicles[currentVehicleName].armor) armor += "<color=#333333FF>";
+			armor += MyUtils.intToAscii(rectID);
+			if (j >= vehicles[currentVehicleName].armor) armor += "</color>";
 		}
 		
 		//same visualization
 		for (int k = 0; k < getCurrentMaxFirepower(); k++)
 		{
-			if (k > 0 && getCVFirepower() != getCurrentMaxFirepower()) firepower += "<color=#333333FF>";
+			if (k >= getCVFirepower()) firepower += "<color=#333333FF>";
 			firepower += MyUtils.intToAscii(rectID);
-			if (k > 0 && getCVFirepower() != getCurrentMaxFirepower()) firepower += "</color>";
+			if (k >= getCVFirepower()) firepower += "</color>";
 		}
 		
 		//compose the vehicle upgrade multichart out of these components
@@ -2445,10 +2454,11 @@ public class UpgradeManager : MonoBehaviour
 	{
 
 		currentVehicleIndex = PlayerPrefs.GetInt("SelectedVehicle");
-		if (currentVehicleIndex < 0 || currentVehicleIndex > (carNames.Length))
+		if (currentVehicleIndex < 0 || currentVehicleIndex >= (carNames.Length))
 		{
 			currentVehicleIndex = 0;
 		}
+		currentVehicleName = carNames[currentVehicleIndex];
 
 		PlayerPrefs.SetInt("SelectedVehicle", currentVehicleIndex);
 
