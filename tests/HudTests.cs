@@ -39,4 +39,14 @@ public class HudTests
         Assert.DoesNotContain("KM/H", Screen());
         Assert.DoesNotContain("SHIFT: TURBO", Screen());
     }
+
+    /// <summary>A hit puts out an HP marker.</summary>
+    [Fact]
+    public void AHitPutsOutAnHpMarker()
+    {
+        Transform car = DrivingTests.ToLevel();
+        car.GetComponent<Hitpoints>().GotHit(1);
+        Play.Keys("wait 2");
+        Assert.Equal(2, Markers());
+    }
 }

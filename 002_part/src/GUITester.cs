@@ -58,6 +58,11 @@ public class GUITester : MonoBehaviour {
 		lastHP = GameManager.Instance.getCurrentHP (); 
 	} 
 	void Update() {
+		// The markers follow the HP as it changes.
+		if (lastHP != GameManager.Instance.getCurrentHP ()) {
+			lastHP = GameManager.Instance.getCurrentHP ();
+			UpdateHP ();
+		}
 		HUD ();  
 	}
 	void UpdateHP() {
