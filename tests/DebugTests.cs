@@ -102,4 +102,19 @@ public class DebugTests
         Assert.Equal(11, GameObject.FindObjectsOfType<Transform>().Count(t => t.name.StartsWith("Drawable")));
         Assert.Empty(Host.errors);
     }
+
+    /// <summary>The car factory has measurements for three cars: a fourth body can't be chosen, and
+    /// the chosen car stays shown and adjustable.</summary>
+    [Fact]
+    public void FactoryChoosesOnlyTheCarsItHasMeasurementsFor()
+    {
+        Play.ToTitle();
+        Click(1200, 660);
+        Click(780, 540);
+        Autotehdas factory = Find<Autotehdas>();
+        factory.carObjects = factory.carObjects.Concat(new[] { new GameObject("Body3") }).ToArray();
+        Play.Keys("Alpha2", "Alpha4", "hold UpArrow 5");
+        Assert.True(factory.carObjects[1].activeSelf);
+        Assert.Empty(Host.errors);
+    }
 }

@@ -379,7 +379,8 @@ public class Autotehdas : MonoBehaviour {
 	}
 
 	private void SelectCar(int selection) {
-		if (selection < 0 || selection >= carObjects.Length) {
+		// Only a car with measurements (carAxisWidth, carWheelbaseLength) can be chosen.
+		if (selection < 0 || selection >= carObjects.Length || selection >= carAxisWidth.Length) {
 			return;
 		}
 		currentCarObject = selection;
