@@ -5,10 +5,12 @@ using Xunit;
 
 public class DrivingTests
 {
-    /// <summary>From the first boot to the desert level with the car chosen in the garage.</summary>
-    internal static Transform ToLevel(int car = 0, int seed = 1)
+    /// <summary>From the first boot to the desert level with the car chosen in the garage; the
+    /// level's own additions, if any, are built after the level.</summary>
+    internal static Transform ToLevel(int car = 0, int seed = 1, System.Action build = null)
     {
         Play.Start("preload", seed);
+        if (build != null) Host.Scene("desert", () => { Scenes.Level(); build(); });
         Play.Keys("wait 40", "Return", "wait 5");
         if (car > 0) UpgradeManager.Instance.CurrentVehicle(car);
         Play.Keys("Return", "wait 10", "DownArrow", "Return", "wait 60", "Mouse0", "wait 30");
@@ -106,5 +108,22 @@ public class DrivingTests
         hp.GotHit(hp.hp);
         Play.Keys("wait 2");
         Assert.True(GameManager.Instance.isGameOver());
+    }
+
+    /// <summary>Under an overpass the ray from above meets the overpass first: the car is put on
+    /// the spot itself.</summary>
+    [Fact]
+    public void CarSpawnsOnItsSpotUnderAnOverpass()
+    {
+        Transform car = ToLevel(0, 1, () =>
+        {
+            foreach (GameObject spot in GameObject.FindGameObjectsWithTag("Respawn"))
+            {
+                GameObject overpass = new GameObject("Overpass");
+                overpass.AddComponent<BoxCollider>().size = new Vector3(20f, 1f, 40f);
+                overpass.transform.position = spot.transform.position + Vector3.up * 8f;
+            }
+        });
+        Assert.InRange(car.position.y, 0f, 1f);
     }
 }

@@ -60,9 +60,9 @@ public class PlayerSpawn2 : MonoBehaviour
 			Vector3 spawnPos = respawnSpots[i].transform.position;
 			// The ray starts 100 units above the spot so ground higher than the marker is still
 			// found. Only a hit on layer 15 counts; otherwise the raw spot is used.
-			spawnPos += Vector3.up * 100;
+			Vector3 rayStart = spawnPos + Vector3.up * 100;
 			RaycastHit groundHit;
-			if (Physics.Raycast(spawnPos, -Vector3.up, out groundHit) && groundHit.collider.gameObject.layer == 15)
+			if (Physics.Raycast(rayStart, -Vector3.up, out groundHit) && groundHit.collider.gameObject.layer == 15)
 			{
 				MyDebug.Log("Ground found.");
 				spawnPos = groundHit.point;
@@ -112,9 +112,9 @@ public class PlayerSpawn2 : MonoBehaviour
 
 		// Look for the ground below the spawn point and use it if found
 		Vector3 spawnPos = respawnSpots[0].transform.position;
-		spawnPos += Vector3.up * 100;
+		Vector3 rayStart = spawnPos + Vector3.up * 100;
 		RaycastHit groundHit;
-		if (Physics.Raycast(spawnPos, -Vector3.up, out groundHit) && groundHit.collider.gameObject.layer == 15)
+		if (Physics.Raycast(rayStart, -Vector3.up, out groundHit) && groundHit.collider.gameObject.layer == 15)
 		{
 			spawnPos = groundHit.point;
 		}
