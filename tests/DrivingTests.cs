@@ -126,4 +126,20 @@ public class DrivingTests
         });
         Assert.InRange(car.position.y, 0f, 1f);
     }
+
+    /// <summary>With one pad plugged in and cars that carry no crosshair, the car still brakes and
+    /// backs up on the pad's left trigger.</summary>
+    [Fact]
+    public void WithOnePadACarWithoutACrosshairBrakes()
+    {
+        CarControl car = ToLevel(0, 1, () =>
+        {
+            foreach (GameObject vehicle in GameManager.Instance.vehicles) vehicle.GetComponent<PC>().crosshairPrefab = null;
+        }).GetComponent<CarControl>();
+        var pad = new InControl.InputDevice("Pad");
+        InControl.InputManager.AttachDevice(pad);
+        pad.SetControl(InControl.InputControlType.LeftTrigger, 1f);
+        Play.Keys("wait 150");
+        Assert.True(car.localVelocity.z < -0.5f);
+    }
 }

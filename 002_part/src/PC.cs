@@ -765,7 +765,7 @@ public class PC : MonoBehaviour
 
     /// <summary>
     /// With a device count of 1, the crosshair is never toggled, but the mouse direction is still
-    /// sent.
+    /// sent. The mouse direction is the crosshair's, so without a crosshair none is sent.
     /// </summary>
     void CrosshairVisibility(bool status)
     {
@@ -784,11 +784,14 @@ public class PC : MonoBehaviour
                     GameManager.Instance.PlayerAim(1f, 1f);
                 }
 
-                Vector3 mouseDir = crosshair.transform.position - transform.position;
-                mouseDir.y = transform.position.y;
-                if (GameManager.Instance != null)
+                if (crosshair != null)
                 {
-                    GameManager.Instance.PlayerMouseAim(mouseDir);
+                    Vector3 mouseDir = crosshair.transform.position - transform.position;
+                    mouseDir.y = transform.position.y;
+                    if (GameManager.Instance != null)
+                    {
+                        GameManager.Instance.PlayerMouseAim(mouseDir);
+                    }
                 }
 
             }
@@ -800,7 +803,7 @@ public class PC : MonoBehaviour
                 }
             }
         }
-        else
+        else if (crosshair != null)
         {
             Vector3 mouseDir = crosshair.transform.position - transform.position;
             mouseDir.y = transform.position.y;
