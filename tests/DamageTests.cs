@@ -119,4 +119,14 @@ public class DamageTests
         Assert.True(bridge.position.y < -1f);
         Assert.Equal(bridge.position.y + 0.5f, railing.position.y, 3);
     }
+
+    /// <summary>The roadblock that stands from wave 3, given a blast for its removal: hidden at the
+    /// level's start, it leaves no blast there.</summary>
+    [Fact]
+    public void RoadblockThatStandsLaterStartsHiddenWithoutABlast()
+    {
+        DrivingTests.ToLevel(0, 1, () => GameObject.Find("Roadblock").GetComponent<LevelDependentObstacle>().exploPrefab = Host.Prefab("RoadblockBlast"));
+        Assert.False(GameObject.Find("Roadblock").GetComponent<Renderer>().enabled);
+        Assert.Null(GameObject.Find("RoadblockBlast(Clone)"));
+    }
 }

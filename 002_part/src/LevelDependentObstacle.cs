@@ -80,7 +80,8 @@ public class LevelDependentObstacle : MonoBehaviour
 	}
 
 	void Disable(){
-		if (exploPrefab) {
+		// Only a removal explodes; an obstacle that appears later is hidden at start without one.
+		if (exploPrefab && remove) {
 			Instantiate (exploPrefab, transform.position, Quaternion.identity);
 		}
 		if (colli) {
