@@ -97,7 +97,8 @@ public class Flame : MonoBehaviour  {
 	void TriggerReady()
 	{
 		triggered = true;
-		particleChild.Play();
+		if(particleChild!=null)
+			particleChild.Play();
 
 	}
 
