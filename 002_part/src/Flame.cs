@@ -29,17 +29,40 @@ public class Flame : MonoBehaviour  {
 	private bool triggered;
 	private bool removed;
 	private float minMagnitude = 2.0f;
+	// The particle child's place and rate, put back on reuse after a removal detached it.
+	private Transform particleParent;
+	private Vector3 particlePos;
+	private Quaternion particleRot;
+	private float particleRate;
 
 	// Grow and Scale
 	public float endScale = 1.5f;
 	public float scalingSpeed = 5.0f;
 
 
+	void Awake()
+	{
+		if(particleChild!=null)
+		{
+			particleParent = particleChild.transform.parent;
+			particlePos = particleChild.transform.localPosition;
+			particleRot = particleChild.transform.localRotation;
+			particleRate = particleChild.emission.rate.constantMax;
+		}
+	}
+
 	/// <summary>
 	/// State is reset here because the object can be enabled again after being deactivated.
 	/// </summary>
 	void OnEnable() 
 	{
+		if(particleChild!=null)
+		{
+			particleChild.transform.parent = particleParent;
+			particleChild.transform.localPosition = particlePos;
+			particleChild.transform.localRotation = particleRot;
+			particleChild.SetEmissionRate(particleRate);
+		}
 		transform.localPosition = Vector3.zero;
 		transform.localRotation = Quaternion.identity;
 		transform.localScale = Vector3.one;
