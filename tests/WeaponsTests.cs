@@ -118,4 +118,29 @@ public class WeaponsTests
         Assert.True((GameObject.Find("Helicopter").transform.position - new Vector3(0f, 7f, 450f)).magnitude < 1f);
         Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "PoliceDebris0(Clone)" && (t.position - car.position).magnitude < 20f);
     }
+
+    /// <summary>A flame and a crawling rocket are taken from the pool again after their first
+    /// shot is gone: the flame's smoke and the rocket's trail go with them again, and the rocket
+    /// blows up again.</summary>
+    [Fact]
+    public void ReusedFlameAndRocketCarryTheirParticlesAndTheRocketBlowsUpAgain()
+    {
+        Transform car = DrivingTests.ToLevel();
+        System.Func<Vector3?> left = () => car.position - car.right * 12f;
+        foreach (int weapon in new[] { 8, 5 })
+        {
+            Weapon(weapon);
+            for (int shot = 0; shot < 2; shot++)
+            {
+                Fire(left, 1);
+                Host.Frame();
+                Component body = weapon == 8 ? (Component)Object.FindObjectOfType<Flame>() : Object.FindObjectOfType<LazyBoy>();
+                ParticleSystem particles = weapon == 8 ? ((Flame)body).particleChild : ((LazyBoy)body).particleChild;
+                Assert.True((particles.transform.position - body.transform.position).magnitude < 0.1f);
+                Assert.Equal(10f, particles.emission.rate.constantMax);
+                Play.Keys("wait 130");
+                Assert.False(body.gameObject.activeInHierarchy);
+            }
+        }
+    }
 }

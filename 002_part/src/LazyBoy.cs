@@ -38,8 +38,33 @@ public class LazyBoy : MonoBehaviour
 
     public bool doDebug;
     bool homing;
+    // The trail's place and rate, put back on reuse after an explosion detached it.
+    Transform particleParent;
+    Vector3 particlePos;
+    Quaternion particleRot;
+    float particleRate;
+
+    private void Awake()
+    {
+        if (particleChild != null)
+        {
+            particleParent = particleChild.transform.parent;
+            particlePos = particleChild.transform.localPosition;
+            particleRot = particleChild.transform.localRotation;
+            particleRate = particleChild.emission.rate.constantMax;
+        }
+    }
+
     private void OnEnable()
     {
+        if (particleChild != null)
+        {
+            particleChild.transform.parent = particleParent;
+            particleChild.transform.localPosition = particlePos;
+            particleChild.transform.localRotation = particleRot;
+            particleChild.SetEmissionRate(particleRate);
+        }
+        isDone = false;
         birthTime = Time.time;
         readyTime = birthTime + triggerDelay;
         imReady = false;
