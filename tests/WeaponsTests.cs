@@ -143,4 +143,42 @@ public class WeaponsTests
             }
         }
     }
+
+    /// <summary>With a pad, a grenade thrown at the police car the right stick points at homes on
+    /// it; the same grenade, thrown to the left next, lands to the left, not back at the wreck.</summary>
+    [Fact]
+    public void AGrenadeThatHomedOnATargetIsThrownWhereTheStickPointsNextTime()
+    {
+        Transform car = DrivingTests.ToLevel();
+        Weapon(4);
+        var pad = new InControl.InputDevice("Pad");
+        InControl.InputManager.AttachDevice(pad);
+        GameObject police = Nearest("ParkedPoliceCar", car);
+        Transform grenade = BulletPooler.current.getBullet(4).GetComponentInChildren<Grenade>(true).transform;
+        Throw(pad, grenade, police.transform.position - car.position);
+        Assert.False(police.activeSelf);
+        Play.Keys("wait 30");
+        Vector3 from = car.position, landed = Throw(pad, grenade, -Vector3.right);
+        Assert.True(landed.x < from.x - 2f);
+        Assert.InRange(landed.z - from.z, -3f, 3f);
+    }
+
+    // Holds the right stick toward a direction until the grenade is thrown; where it was last seen
+    // before it blew up.
+    static Vector3 Throw(InControl.InputDevice pad, Transform grenade, Vector3 direction)
+    {
+        direction = direction.normalized;
+        var stick = new[] { (InControl.InputControlType.RightStickRight, direction.x), (InControl.InputControlType.RightStickLeft, -direction.x),
+            (InControl.InputControlType.RightStickUp, direction.z), (InControl.InputControlType.RightStickDown, -direction.z) };
+        foreach (var (control, value) in stick) pad.SetControl(control, Mathf.Max(value, 0f));
+        for (int i = 0; i < 30 && !grenade.gameObject.activeInHierarchy; i++) Host.Frame();
+        foreach (var (control, value) in stick) pad.SetControl(control, 0f);
+        Vector3 last = grenade.position;
+        for (int i = 0; i < 90 && grenade.gameObject.activeInHierarchy; i++)
+        {
+            last = grenade.position;
+            Host.Frame();
+        }
+        return last;
+    }
 }

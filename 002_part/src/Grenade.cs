@@ -132,8 +132,12 @@ public class Grenade : MonoBehaviour {
 		} else if (explosionPrefab != null) {
 			Instantiate (explosionPrefab, transform.position, Quaternion.identity);
 		}
-		// Resets to the parent origin so a pooled root starts from its spawn point next time.
+		// Resets to the parent origin so a pooled root starts from its spawn point next time,
+		// thrown again rather than homing on the last target.
 		transform.localPosition = Vector3.zero;  
+		homing = false;
+		follow = false;
+		target = null;
 		rb.position = transform.position; 
 		rb.isKinematic = true;
 		rb.isKinematic = false; 
