@@ -181,4 +181,25 @@ public class WeaponsTests
         }
         return last;
     }
+
+    /// <summary>A pooled grenade with a random fuse, set off by nothing but the fuse: thrown again
+    /// and again, it always burns between half and all of its 2 s.</summary>
+    [Fact]
+    public void ARandomFuseStaysBetweenHalfAndAllOfTheDelayWhenTheGrenadeIsThrownAgain()
+    {
+        Transform car = DrivingTests.ToLevel();
+        Weapon(4);
+        GameObject root = BulletPooler.current.getBullet(4);
+        Grenade grenade = root.GetComponentInChildren<Grenade>(true);
+        grenade.randomizeDelay = true;
+        grenade.mask = 0;
+        for (int i = 0; i < 6; i++)
+        {
+            Play.Keys("wait 35");
+            Fire(() => car.position + car.forward * 12f + car.right * 5f, 1);
+            int frames = 0;
+            for (; root.activeSelf && frames < 90; frames++) Host.Frame();
+            Assert.InRange(frames, 29, 61);
+        }
+    }
 }

@@ -42,12 +42,12 @@ public class Grenade : MonoBehaviour {
 		rb.isKinematic = true;
 		rb.isKinematic = false; 
 		//Allows for randomized delays 
+		float fuse = delay;
 		if (randomizeDelay) {
 			float min = delay / 2f;
 			float max = delay; 
-			// Overwrites delay itself, so each reuse draws from half of the last draw and the
-			// delay keeps shrinking.
-			delay = Random.Range (min, max); 
+			// Drawn into fuse, so delay stays the longest fuse on every reuse.
+			fuse = Random.Range (min, max); 
 		}
 		transform.localRotation = Quaternion.identity;
 		//If force is zero, the item will not use physic based forces to move. 
@@ -67,7 +67,7 @@ public class Grenade : MonoBehaviour {
 		if (targetHelicopter && GameManager.Instance.getHelicopter () != null) {
 				setHomingAndFollow (GameManager.Instance.getHelicopter ());
 		}
-		Invoke ("Explode", delay);
+		Invoke ("Explode", fuse);
 	}
 	public void setHoming(Vector3 targetPos){
 		homing = true; 
