@@ -32,9 +32,29 @@ public class Grenade : MonoBehaviour {
 	public float rotSpeed = 2f;
 	public bool targetHelicopter;
 	public bool doDebug; 
+	// The trail's place and rate, put back on reuse after an explosion detached it.
+	Transform particleParent;
+	Vector3 particlePos;
+	Quaternion particleRot;
+	float particleRate;
+
+	void Awake () {
+		if (particleChild != null) {
+			particleParent = particleChild.transform.parent;
+			particlePos = particleChild.transform.localPosition;
+			particleRot = particleChild.transform.localRotation;
+			particleRate = particleChild.emission.rate.constantMax;
+		}
+	}
 
 	// Use this for initialization
 	void OnEnable () {
+		if (particleChild != null) {
+			particleChild.transform.parent = particleParent;
+			particleChild.transform.localPosition = particlePos;
+			particleChild.transform.localRotation = particleRot;
+			particleChild.SetEmissionRate (particleRate);
+		}
 		isDone = false;
 		birthTime = Time.time;
 		readyTime = birthTime + triggerDelay;
