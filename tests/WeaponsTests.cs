@@ -118,4 +118,88 @@ public class WeaponsTests
         Assert.True((GameObject.Find("Helicopter").transform.position - new Vector3(0f, 7f, 450f)).magnitude < 1f);
         Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "PoliceDebris0(Clone)" && (t.position - car.position).magnitude < 20f);
     }
+
+    /// <summary>A flame and a crawling rocket are taken from the pool again after their first
+    /// shot is gone: the flame's smoke and the rocket's trail go with them again, and the rocket
+    /// blows up again.</summary>
+    [Fact]
+    public void ReusedFlameAndRocketCarryTheirParticlesAndTheRocketBlowsUpAgain()
+    {
+        Transform car = DrivingTests.ToLevel();
+        System.Func<Vector3?> left = () => car.position - car.right * 12f;
+        foreach (int weapon in new[] { 8, 5 })
+        {
+            Weapon(weapon);
+            for (int shot = 0; shot < 2; shot++)
+            {
+                Fire(left, 1);
+                Host.Frame();
+                Component body = weapon == 8 ? (Component)Object.FindObjectOfType<Flame>() : Object.FindObjectOfType<LazyBoy>();
+                ParticleSystem particles = weapon == 8 ? ((Flame)body).particleChild : ((LazyBoy)body).particleChild;
+                Assert.True((particles.transform.position - body.transform.position).magnitude < 0.1f);
+                Assert.Equal(10f, particles.emission.rate.constantMax);
+                Play.Keys("wait 130");
+                Assert.False(body.gameObject.activeInHierarchy);
+            }
+        }
+    }
+
+    /// <summary>With a pad, a grenade thrown at the police car the right stick points at homes on
+    /// it; the same grenade, thrown to the left next, lands to the left, not back at the wreck.</summary>
+    [Fact]
+    public void AGrenadeThatHomedOnATargetIsThrownWhereTheStickPointsNextTime()
+    {
+        Transform car = DrivingTests.ToLevel();
+        Weapon(4);
+        var pad = new InControl.InputDevice("Pad");
+        InControl.InputManager.AttachDevice(pad);
+        GameObject police = Nearest("ParkedPoliceCar", car);
+        Transform grenade = BulletPooler.current.getBullet(4).GetComponentInChildren<Grenade>(true).transform;
+        Throw(pad, grenade, police.transform.position - car.position);
+        Assert.False(police.activeSelf);
+        Play.Keys("wait 30");
+        Vector3 from = car.position, landed = Throw(pad, grenade, -Vector3.right);
+        Assert.True(landed.x < from.x - 2f);
+        Assert.InRange(landed.z - from.z, -3f, 3f);
+    }
+
+    // Holds the right stick toward a direction until the grenade is thrown; where it was last seen
+    // before it blew up.
+    static Vector3 Throw(InControl.InputDevice pad, Transform grenade, Vector3 direction)
+    {
+        direction = direction.normalized;
+        var stick = new[] { (InControl.InputControlType.RightStickRight, direction.x), (InControl.InputControlType.RightStickLeft, -direction.x),
+            (InControl.InputControlType.RightStickUp, direction.z), (InControl.InputControlType.RightStickDown, -direction.z) };
+        foreach (var (control, value) in stick) pad.SetControl(control, Mathf.Max(value, 0f));
+        for (int i = 0; i < 30 && !grenade.gameObject.activeInHierarchy; i++) Host.Frame();
+        foreach (var (control, value) in stick) pad.SetControl(control, 0f);
+        Vector3 last = grenade.position;
+        for (int i = 0; i < 90 && grenade.gameObject.activeInHierarchy; i++)
+        {
+            last = grenade.position;
+            Host.Frame();
+        }
+        return last;
+    }
+
+    /// <summary>A pooled grenade with a random fuse, set off by nothing but the fuse: thrown again
+    /// and again, it always burns between half and all of its 2 s.</summary>
+    [Fact]
+    public void ARandomFuseStaysBetweenHalfAndAllOfTheDelayWhenTheGrenadeIsThrownAgain()
+    {
+        Transform car = DrivingTests.ToLevel();
+        Weapon(4);
+        GameObject root = BulletPooler.current.getBullet(4);
+        Grenade grenade = root.GetComponentInChildren<Grenade>(true);
+        grenade.randomizeDelay = true;
+        grenade.mask = 0;
+        for (int i = 0; i < 6; i++)
+        {
+            Play.Keys("wait 35");
+            Fire(() => car.position + car.forward * 12f + car.right * 5f, 1);
+            int frames = 0;
+            for (; root.activeSelf && frames < 90; frames++) Host.Frame();
+            Assert.InRange(frames, 29, 61);
+        }
+    }
 }

@@ -32,9 +32,29 @@ public class Grenade : MonoBehaviour {
 	public float rotSpeed = 2f;
 	public bool targetHelicopter;
 	public bool doDebug; 
+	// The trail's place and rate, put back on reuse after an explosion detached it.
+	Transform particleParent;
+	Vector3 particlePos;
+	Quaternion particleRot;
+	float particleRate;
+
+	void Awake () {
+		if (particleChild != null) {
+			particleParent = particleChild.transform.parent;
+			particlePos = particleChild.transform.localPosition;
+			particleRot = particleChild.transform.localRotation;
+			particleRate = particleChild.emission.rate.constantMax;
+		}
+	}
 
 	// Use this for initialization
 	void OnEnable () {
+		if (particleChild != null) {
+			particleChild.transform.parent = particleParent;
+			particleChild.transform.localPosition = particlePos;
+			particleChild.transform.localRotation = particleRot;
+			particleChild.SetEmissionRate (particleRate);
+		}
 		isDone = false;
 		birthTime = Time.time;
 		readyTime = birthTime + triggerDelay;
@@ -42,12 +62,12 @@ public class Grenade : MonoBehaviour {
 		rb.isKinematic = true;
 		rb.isKinematic = false; 
 		//Allows for randomized delays 
+		float fuse = delay;
 		if (randomizeDelay) {
 			float min = delay / 2f;
 			float max = delay; 
-			// Overwrites delay itself, so each reuse draws from half of the last draw and the
-			// delay keeps shrinking.
-			delay = Random.Range (min, max); 
+			// Drawn into fuse, so delay stays the longest fuse on every reuse.
+			fuse = Random.Range (min, max); 
 		}
 		transform.localRotation = Quaternion.identity;
 		//If force is zero, the item will not use physic based forces to move. 
@@ -67,7 +87,7 @@ public class Grenade : MonoBehaviour {
 		if (targetHelicopter && GameManager.Instance.getHelicopter () != null) {
 				setHomingAndFollow (GameManager.Instance.getHelicopter ());
 		}
-		Invoke ("Explode", delay);
+		Invoke ("Explode", fuse);
 	}
 	public void setHoming(Vector3 targetPos){
 		homing = true; 
@@ -132,8 +152,12 @@ public class Grenade : MonoBehaviour {
 		} else if (explosionPrefab != null) {
 			Instantiate (explosionPrefab, transform.position, Quaternion.identity);
 		}
-		// Resets to the parent origin so a pooled root starts from its spawn point next time.
+		// Resets to the parent origin so a pooled root starts from its spawn point next time,
+		// thrown again rather than homing on the last target.
 		transform.localPosition = Vector3.zero;  
+		homing = false;
+		follow = false;
+		target = null;
 		rb.position = transform.position; 
 		rb.isKinematic = true;
 		rb.isKinematic = false; 
