@@ -76,6 +76,24 @@ public class TrafficTests
     }
 
     [Fact]
+    public void ACivilianPlacedOnTheAlternateRoadFollowsThatRoad()
+    {
+        DrivingTests.ToLevel();
+        PathController1 road = Object.FindObjectOfType<PathController1>();
+        // A second road, 18 units west of the first; every placing from now on picks it.
+        road.pathAlt = new[] { -40f, 100f, 220f, 440f }.Select(z => { Transform node = new GameObject("AltNode").transform; node.position = new Vector3(82f, 2f, z); return node; }).ToArray();
+        road.altPathProbability = 1f;
+        PathAgent1 car = Civilians()[0];
+        car.gameObject.SetActive(false);
+        for (int i = 0; i < 20 && !car.gameObject.activeSelf; i++) Play.Keys("hold Space 30");
+        Assert.True(car.gameObject.activeSelf);
+        Assert.True(Mathf.Abs(car.transform.position.x - 82f) < 2f);
+        Play.Keys("wait 60");
+        Assert.True(OffRoad(car) < 2f);
+        Assert.True(car.carCtrl.velMag > 2f);
+    }
+
+    [Fact]
     public void ACivilianStopsForAnObstacleAheadAndDrivesOnOnceItIsGone()
     {
         DrivingTests.ToLevel();

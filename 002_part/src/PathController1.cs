@@ -200,16 +200,16 @@ public class PathController1:MonoBehaviour {
       if (disabledCar==null) {
          return;
       }
-      // A point 0.2% further along the path gives the facing direction. The car stays bound to the
-      // path it got in Populate, because controlPath and pathLength are not reassigned here.
+      // A point 0.2% further along the path gives the facing direction. The car takes the path
+      // picked for this spawn, which may differ from the one it got in Populate.
       Vector3 secondPoint = iTween.PointOnPath(controlPath,tempPercent+lookAheadAmount);
       Vector3 dirToTarget = secondPoint - tempCoordinateOnPath;
       Quaternion wantedRot = Quaternion.LookRotation(dirToTarget);
       disabledCar.transform.rotation=wantedRot;
       disabledCar.transform.position=floorPosition+Vector3.up*heightOffset;
       PathAgent1 pa = disabledCar.GetComponent<PathAgent1>();
-      // Measured on the current controlPath. If that differs from the car's own path, its progress
-      // lands at a different place.
+      pa.controlPath=controlPath;
+      pa.pathLength=pathLength;
       pa.pathPosition=pathLength*tempPercent;
       pa.pathPercent=tempPercent;
       pa.speed=speed;
