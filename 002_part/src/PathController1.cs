@@ -63,9 +63,11 @@ public class PathController1:MonoBehaviour {
 
       if (common.Length<1) {
          MyDebug.Log("no prefabs set");
-         // Destroy takes effect at the end of the frame, so the rest of Start still runs and
-         // Populate meets an empty common array.
+         // Destroy takes effect at the end of the frame, so the component is switched off and
+         // Start returns here rather than let Update or Populate meet an empty common array.
          Destroy(this);
+         enabled=false;
+         return;
       }
 
       if (uncommon.Length<1) {

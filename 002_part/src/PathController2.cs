@@ -51,6 +51,8 @@ public class PathController2:MonoBehaviour {
       if (common.Length<1) {
          Debug.Log("no prefabs set");
          Destroy(this);
+         enabled=false;
+         return;
       }
 
       CreateWaypoints();
