@@ -18,6 +18,11 @@ public class TrafficTests
         return Enumerable.Range(0, 401).Select(i => iTween.PointOnPath(car.controlPath, i / 400f)).Min(q => new Vector2(q.x - p.x, q.z - p.z).magnitude);
     }
 
+    static Transform[] Nodes(params Vector3[] points)
+    {
+        return points.Select(p => { Transform node = new GameObject("Node").transform; node.position = p; return node; }).ToArray();
+    }
+
     [Fact]
     public void CiviliansDriveAlongTheirRoadTheTrainLoopsItsTrackAndStartlesTheBird()
     {
@@ -81,7 +86,7 @@ public class TrafficTests
         DrivingTests.ToLevel();
         PathController1 road = Object.FindObjectOfType<PathController1>();
         // A second road, 18 units west of the first; every placing from now on picks it.
-        road.pathAlt = new[] { -40f, 100f, 220f, 440f }.Select(z => { Transform node = new GameObject("AltNode").transform; node.position = new Vector3(82f, 2f, z); return node; }).ToArray();
+        road.pathAlt = Nodes(new Vector3(82f, 2f, -40f), new Vector3(82f, 2f, 100f), new Vector3(82f, 2f, 220f), new Vector3(82f, 2f, 440f));
         road.altPathProbability = 1f;
         PathAgent1 car = Civilians()[0];
         car.gameObject.SetActive(false);
@@ -193,6 +198,32 @@ public class TrafficTests
         Play.Keys("wait 150");
         for (int i = 0; i < cars.Length; i++) Assert.InRange((points.IndexOf(cars[i].target) - heading[i] + loop.Length) % loop.Length, 1, 2);
         Assert.DoesNotContain(Host.errors, e => e.Contains("Reset"));
+    }
+
+    [Fact]
+    public void ALoopRunningPastTheGroundsEndGetsWaypointsOnTheGroundOnlyLinkedAcrossTheGap()
+    {
+        DrivingTests.ToLevel();
+        PathController2 loop = Object.FindObjectOfType<PathController2>();
+        GameObject prefab = Host.Prefab("CliffLoop");
+        PathController2 cliff = prefab.AddComponent<PathController2>();
+        // Its north side lies beyond the ground, which ends at z 500.
+        Transform[] corners = Nodes(new Vector3(130f, 2f, 410f), new Vector3(210f, 2f, 410f), new Vector3(210f, 2f, 570f), new Vector3(130f, 2f, 570f));
+        cliff.controlPath = new[] { corners[0], corners[1], corners[2], corners[3], corners[0] };
+        cliff.common = loop.common;
+        cliff.groundLayer = loop.groundLayer;
+        cliff.waypointti = loop.waypointti;
+        cliff.waypointDist = 40f;
+        cliff.spawnCount = 1;
+        cliff = Object.Instantiate(prefab).GetComponent<PathController2>();
+        Play.Keys("wait 5");
+        Assert.Single(cliff.pooledObjects);
+        // From the first waypoint, at the loop's start, round the loop back to it.
+        Transform first = Object.FindObjectsOfType<Waypoint>().Select(w => w.transform).First(t => t.position == new Vector3(130f, 0f, 410f));
+        var visited = new HashSet<Transform>();
+        for (Transform at = first; visited.Add(at); ) at = at.GetComponent<Waypoint>().nextTarget;
+        Assert.InRange(visited.Count, 2, Mathf.Round(iTween.PathLength(cliff.controlPath) / 40f) - 1);
+        Assert.All(visited, t => Assert.True(t.position.z < 500f));
     }
 
     [Fact]

@@ -62,18 +62,22 @@ public class PathController2:MonoBehaviour {
 
    void CreateWaypoints() {
 {
+      int found = 0;
       for (int i=0;i<sijaintienMaara;i++) {
          float percent = ((float)i)/((float)sijaintienMaara);
          Vector3 coordinateOnPath = iTween.PointOnPath(controlPath,percent);
-         // If the ray finds no ground, the slot stays null, and linking below throws on it.
+         // A point without ground below gets no waypoint. The found ones fill the arrays from the
+         // front, and the arrays are cut to their count, so the linking below skips the gap.
          if (Physics.Raycast(coordinateOnPath,-Vector3.up,out hit,rayLength,(int)groundLayer)) {
             Vector3 pos = hit.point;
-            sijainnitMaassa[i]=pos;
+            sijainnitMaassa[found]=pos;
             GameObject newWaypoint = Instantiate(waypointti,pos,Quaternion.identity);
             newWaypoint.name="waypoint_"+i;
-            waypointit[i]=newWaypoint;
+            waypointit[found++]=newWaypoint;
          }
       }
+      System.Array.Resize(ref sijainnitMaassa,found);
+      System.Array.Resize(ref waypointit,found);
 }
 
       for (int j=0; j<waypointit.Length; j++) {
