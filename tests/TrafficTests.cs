@@ -201,6 +201,29 @@ public class TrafficTests
     }
 
     [Fact]
+    public void ALoopCarComesInAtAWaypointOutOfViewHeadingForTheWaypointAfterIt()
+    {
+        DrivingTests.ToLevel();
+        Waypoint[] loop = Route("waypoint_");
+        GameObject car = Object.FindObjectOfType<PathController2>().pooledObjects[0];
+        Play.Keys("wait 90");
+        // The player stops on the loop's east side facing north: the waypoints nearest it are in
+        // view, those further south are not.
+        Transform player = GameManager.Instance.getPlayerTransform();
+        player.position = loop[5].transform.position + new Vector3(-5f, 0.2f, -15f);
+        player.rotation = Quaternion.identity;
+        player.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        Play.Keys("hold Space 30");
+        car.SetActive(false);
+        for (int i = 0; i < 20 && !car.activeSelf; i++) Play.Keys("hold Space 10");
+        Assert.True(car.activeSelf);
+        Waypoint placed = loop.OrderBy(w => new Vector2(w.transform.position.x - car.transform.position.x, w.transform.position.z - car.transform.position.z).magnitude).First();
+        Assert.NotSame(loop.OrderBy(w => (w.transform.position - player.position).magnitude).First(), placed);
+        // Transform lists its children, so Assert.Equal would compare two empty lists.
+        Assert.Same(placed.nextTarget, car.GetComponent<NPC>().target);
+    }
+
+    [Fact]
     public void ALoopRunningPastTheGroundsEndGetsWaypointsOnTheGroundOnlyLinkedAcrossTheGap()
     {
         DrivingTests.ToLevel();

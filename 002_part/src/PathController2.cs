@@ -28,6 +28,7 @@ public class PathController2:MonoBehaviour {
    Vector3[] sijainnitMaassa;
    public int sijaintienMaara = 10; // kuinka monen positionin maan pinnan löytäminen on yhtenä spawnauksen laskentapäätöksenä
    int lahinIndex;
+   int outOfVisionIndex;
    GameObject[] waypointit;
    public GameObject waypointti;
    public float waypointDist = 10.0f;
@@ -118,7 +119,7 @@ public class PathController2:MonoBehaviour {
       if (Time.time>spawnDelay+lastSpawn) {
          Debug.Log("spawn next");
          FindClosestNode();
-         int outOfVisionIndex = lahinIndex;
+         outOfVisionIndex = lahinIndex;
          // Walks back from the nearest waypoint to the first one not currently visible. Index 0 is
          // never tested, so when all are visible the spawn is at index 1.
          for (int i=lahinIndex;i>0;i--) {
@@ -127,7 +128,7 @@ public class PathController2:MonoBehaviour {
                break;
             }
          }
-         // Spawns at the out-of-view waypoint, but PlaceAgain aims the car using lahinIndex.
+         // Spawns at the out-of-view waypoint, and PlaceAgain aims the car from there too.
          floorPosition = waypointit[outOfVisionIndex].transform.position;
 
          CheckIfAreaClear();
@@ -166,20 +167,20 @@ public class PathController2:MonoBehaviour {
 
       Vector3 dirToTarget = Vector3.one;
 
-      if (lahinIndex+1<waypointit.Length) {
-         dirToTarget=waypointit[lahinIndex+1].transform.position-waypointit[lahinIndex].transform.position;
+      if (outOfVisionIndex+1<waypointit.Length) {
+         dirToTarget=waypointit[outOfVisionIndex+1].transform.position-waypointit[outOfVisionIndex].transform.position;
       }
       else {
          // At the last index it aims at waypoint 1, not 0, matching the target below.
-         dirToTarget=waypointit[1].transform.position- waypointit[lahinIndex].transform.position;
+         dirToTarget=waypointit[1].transform.position- waypointit[outOfVisionIndex].transform.position;
       }
 
       Quaternion wantedRot = Quaternion.LookRotation(dirToTarget);
       disabledCar.transform.rotation=wantedRot;
       disabledCar.transform.position=floorPosition+Vector3.up*heightOffset;
       disabledCar.SetActive(true); // aseta waypoint/targetti npc:n waypoint listaan
-      if (lahinIndex+1<waypointit.Length) {
-         disabledCar.GetComponent<NPC>().target=waypointit[lahinIndex+1].transform;
+      if (outOfVisionIndex+1<waypointit.Length) {
+         disabledCar.GetComponent<NPC>().target=waypointit[outOfVisionIndex+1].transform;
       }
       else {
          disabledCar.GetComponent<NPC>().target=waypointit[1].transform;
