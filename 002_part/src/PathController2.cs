@@ -120,9 +120,10 @@ public class PathController2:MonoBehaviour {
          Debug.Log("spawn next");
          FindClosestNode();
          outOfVisionIndex = lahinIndex;
-         // Walks back from the nearest waypoint to the first one not currently visible. Index 0 is
-         // never tested, so when all are visible the spawn is at index 1.
-         for (int i=lahinIndex;i>0;i--) {
+         // Walks back round the loop from the nearest waypoint to the first one not currently
+         // visible. When all are visible, the spawn is at the one after the nearest.
+         for (int k=0;k<waypointit.Length;k++) {
+            int i = (lahinIndex-k+waypointit.Length)%waypointit.Length;
             outOfVisionIndex = i;
             if (!waypointit[i].GetComponent<CurrentVisibility>() || !waypointit[i].GetComponent<CurrentVisibility>().isVisible) {
                break;
