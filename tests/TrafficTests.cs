@@ -118,6 +118,29 @@ public class TrafficTests
     }
 
     [Fact]
+    public void ACivilianStoppedForAnObstacleDrivesOnWhenItsRayThenMeetsOnlyItsOwnBumper()
+    {
+        DrivingTests.ToLevel();
+        PathAgent1 car = Civilians()[1];
+        Play.Keys("wait 60");
+        GameObject block = new GameObject("Block");
+        block.transform.position = car.transform.position + car.transform.forward * 12f + Vector3.up;
+        block.AddComponent<BoxCollider>().size = new Vector3(8f, 2f, 1f);
+        Play.Keys("wait 90");
+        Assert.True(car.carCtrl.velMag < 0.5f);
+        // A bumper of the car's own, ahead of where its rays start: the centre ray meets it, and
+        // the car ignores it.
+        GameObject bumper = new GameObject("Bumper");
+        bumper.transform.SetParent(car.transform, false);
+        bumper.transform.localPosition = new Vector3(0f, 0.75f, 2.3f);
+        bumper.AddComponent<BoxCollider>().size = new Vector3(1.6f, 0.3f, 0.2f);
+        Object.Destroy(block);
+        Play.Keys("wait 90");
+        Assert.False(car.obstacleAhead);
+        Assert.True(car.carCtrl.velMag > 2f);
+    }
+
+    [Fact]
     public void SkinsArePickedByPaintTypeAndTheSpotWithoutARareCarStaysEmpty()
     {
         // With this seed the parking row holds police cars, a van and a sedan.

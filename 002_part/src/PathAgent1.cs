@@ -116,6 +116,9 @@ public class PathAgent1:MonoBehaviour {
 
       // Rays start 0.75 above the pivot so they are not cast from ground level.
       Vector3 pos = transform.position + Vector3.up*0.75f; // much better when using higher pos here!
+      // Each look starts clear, so a ray that meets only an ignored collider does not keep the
+      // car braking for an obstacle seen earlier.
+      slowDown = false;
       // Center ray
       if (Physics.Raycast(pos, transform.forward, out hit, lookRayLength)) {
          // Layer 15 and any collider on this car's own hierarchy are ignored, so the car never
