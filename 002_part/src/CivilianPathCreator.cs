@@ -127,6 +127,12 @@ public class CivilianPathCreator : MonoBehaviour
 				continue;
 			}
 
+			// A flagged spot is cancelled like a spot without ground.
+			if (teleport)
+			{
+				continue;
+			}
+
 			GameObject addMarker = Instantiate(markeri) as GameObject;
 			addMarker.transform.position = floorPosition;
 
