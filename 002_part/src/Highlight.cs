@@ -74,9 +74,10 @@ public class Highlight : MonoBehaviour {
             }
 
             // Every child takes highlightmat while the spawn point is in use. Reset puts back the
-            // stored materials.
-            _rend.material = highlightmat;
-            _rend.material.color = lerpedColor;
+            // stored materials. It is set and coloured as the shared material: reading material
+            // back would make a new copy of it every frame.
+            _rend.sharedMaterial = highlightmat;
+            _rend.sharedMaterial.color = lerpedColor;
         }
     }
 
