@@ -18,6 +18,11 @@ public class TrafficTests
         return Enumerable.Range(0, 401).Select(i => iTween.PointOnPath(car.controlPath, i / 400f)).Min(q => new Vector2(q.x - p.x, q.z - p.z).magnitude);
     }
 
+    static Transform[] Nodes(params Vector3[] points)
+    {
+        return points.Select(p => { Transform node = new GameObject("Node").transform; node.position = p; return node; }).ToArray();
+    }
+
     [Fact]
     public void CiviliansDriveAlongTheirRoadTheTrainLoopsItsTrackAndStartlesTheBird()
     {
@@ -76,6 +81,24 @@ public class TrafficTests
     }
 
     [Fact]
+    public void ACivilianPlacedOnTheAlternateRoadFollowsThatRoad()
+    {
+        DrivingTests.ToLevel();
+        PathController1 road = Object.FindObjectOfType<PathController1>();
+        // A second road, 18 units west of the first; every placing from now on picks it.
+        road.pathAlt = Nodes(new Vector3(82f, 2f, -40f), new Vector3(82f, 2f, 100f), new Vector3(82f, 2f, 220f), new Vector3(82f, 2f, 440f));
+        road.altPathProbability = 1f;
+        PathAgent1 car = Civilians()[0];
+        car.gameObject.SetActive(false);
+        for (int i = 0; i < 20 && !car.gameObject.activeSelf; i++) Play.Keys("hold Space 30");
+        Assert.True(car.gameObject.activeSelf);
+        Assert.True(Mathf.Abs(car.transform.position.x - 82f) < 2f);
+        Play.Keys("wait 60");
+        Assert.True(OffRoad(car) < 2f);
+        Assert.True(car.carCtrl.velMag > 2f);
+    }
+
+    [Fact]
     public void ACivilianStopsForAnObstacleAheadAndDrivesOnOnceItIsGone()
     {
         DrivingTests.ToLevel();
@@ -88,6 +111,29 @@ public class TrafficTests
         Assert.True(car.obstacleAhead);
         Assert.Equal("Block", car.obstacleFrontName);
         Assert.True(car.carCtrl.velMag < 0.5f);
+        Object.Destroy(block);
+        Play.Keys("wait 90");
+        Assert.False(car.obstacleAhead);
+        Assert.True(car.carCtrl.velMag > 2f);
+    }
+
+    [Fact]
+    public void ACivilianStoppedForAnObstacleDrivesOnWhenItsRayThenMeetsOnlyItsOwnBumper()
+    {
+        DrivingTests.ToLevel();
+        PathAgent1 car = Civilians()[1];
+        Play.Keys("wait 60");
+        GameObject block = new GameObject("Block");
+        block.transform.position = car.transform.position + car.transform.forward * 12f + Vector3.up;
+        block.AddComponent<BoxCollider>().size = new Vector3(8f, 2f, 1f);
+        Play.Keys("wait 90");
+        Assert.True(car.carCtrl.velMag < 0.5f);
+        // A bumper of the car's own, ahead of where its rays start: the centre ray meets it, and
+        // the car ignores it.
+        GameObject bumper = new GameObject("Bumper");
+        bumper.transform.SetParent(car.transform, false);
+        bumper.transform.localPosition = new Vector3(0f, 0.75f, 2.3f);
+        bumper.AddComponent<BoxCollider>().size = new Vector3(1.6f, 0.3f, 0.2f);
         Object.Destroy(block);
         Play.Keys("wait 90");
         Assert.False(car.obstacleAhead);
@@ -175,6 +221,55 @@ public class TrafficTests
         Play.Keys("wait 150");
         for (int i = 0; i < cars.Length; i++) Assert.InRange((points.IndexOf(cars[i].target) - heading[i] + loop.Length) % loop.Length, 1, 2);
         Assert.DoesNotContain(Host.errors, e => e.Contains("Reset"));
+    }
+
+    [Fact]
+    public void ALoopCarComesInAtAWaypointOutOfViewHeadingForTheWaypointAfterIt()
+    {
+        DrivingTests.ToLevel();
+        Waypoint[] loop = Route("waypoint_");
+        GameObject car = Object.FindObjectOfType<PathController2>().pooledObjects[0];
+        Play.Keys("wait 90");
+        // The player stops on the loop's east side facing north: the waypoints nearest it are in
+        // view, those further south are not.
+        Transform player = GameManager.Instance.getPlayerTransform();
+        player.position = loop[5].transform.position + new Vector3(-5f, 0.2f, -15f);
+        player.rotation = Quaternion.identity;
+        player.GetComponent<Rigidbody>().velocity = Vector3.zero;
+        Play.Keys("hold Space 30");
+        car.SetActive(false);
+        for (int i = 0; i < 20 && !car.activeSelf; i++) Play.Keys("hold Space 10");
+        Assert.True(car.activeSelf);
+        Waypoint placed = loop.OrderBy(w => new Vector2(w.transform.position.x - car.transform.position.x, w.transform.position.z - car.transform.position.z).magnitude).First();
+        Assert.NotSame(loop.OrderBy(w => (w.transform.position - player.position).magnitude).First(), placed);
+        // Transform lists its children, so Assert.Equal would compare two empty lists.
+        Assert.Same(placed.nextTarget, car.GetComponent<NPC>().target);
+    }
+
+    [Fact]
+    public void ALoopRunningPastTheGroundsEndGetsWaypointsOnTheGroundOnlyLinkedAcrossTheGap()
+    {
+        DrivingTests.ToLevel();
+        PathController2 loop = Object.FindObjectOfType<PathController2>();
+        GameObject prefab = Host.Prefab("CliffLoop");
+        PathController2 cliff = prefab.AddComponent<PathController2>();
+        // Its north side lies beyond the ground, which ends at z 500.
+        Transform[] corners = Nodes(new Vector3(130f, 2f, 410f), new Vector3(210f, 2f, 410f), new Vector3(210f, 2f, 570f), new Vector3(130f, 2f, 570f));
+        cliff.controlPath = new[] { corners[0], corners[1], corners[2], corners[3], corners[0] };
+        cliff.common = loop.common;
+        cliff.groundLayer = loop.groundLayer;
+        cliff.waypointti = loop.waypointti;
+        cliff.waypointDist = 40f;
+        cliff.spawnCount = 1;
+        cliff = Object.Instantiate(prefab).GetComponent<PathController2>();
+        Play.Keys("wait 5");
+        Assert.Single(cliff.pooledObjects);
+        // From the first waypoint, at the loop's start, round the loop back to it.
+        Transform first = Object.FindObjectsOfType<Waypoint>().Select(w => w.transform).First(t => t.position == new Vector3(130f, 0f, 410f));
+        var visited = new HashSet<Transform>();
+        for (Transform at = first; visited.Add(at); ) at = at.GetComponent<Waypoint>().nextTarget;
+        Assert.InRange(visited.Count, 2, Mathf.Round(iTween.PathLength(cliff.controlPath) / 40f) - 1);
+        Assert.All(visited, t => Assert.True(t.position.z < 500f));
     }
 
     [Fact]

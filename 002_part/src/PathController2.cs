@@ -28,6 +28,7 @@ public class PathController2:MonoBehaviour {
    Vector3[] sijainnitMaassa;
    public int sijaintienMaara = 10; // kuinka monen positionin maan pinnan löytäminen on yhtenä spawnauksen laskentapäätöksenä
    int lahinIndex;
+   int outOfVisionIndex;
    GameObject[] waypointit;
    public GameObject waypointti;
    public float waypointDist = 10.0f;
@@ -51,6 +52,8 @@ public class PathController2:MonoBehaviour {
       if (common.Length<1) {
          Debug.Log("no prefabs set");
          Destroy(this);
+         enabled=false;
+         return;
       }
 
       CreateWaypoints();
@@ -60,18 +63,22 @@ public class PathController2:MonoBehaviour {
 
    void CreateWaypoints() {
 {
+      int found = 0;
       for (int i=0;i<sijaintienMaara;i++) {
          float percent = ((float)i)/((float)sijaintienMaara);
          Vector3 coordinateOnPath = iTween.PointOnPath(controlPath,percent);
-         // If the ray finds no ground, the slot stays null, and linking below throws on it.
+         // A point without ground below gets no waypoint. The found ones fill the arrays from the
+         // front, and the arrays are cut to their count, so the linking below skips the gap.
          if (Physics.Raycast(coordinateOnPath,-Vector3.up,out hit,rayLength,(int)groundLayer)) {
             Vector3 pos = hit.point;
-            sijainnitMaassa[i]=pos;
+            sijainnitMaassa[found]=pos;
             GameObject newWaypoint = Instantiate(waypointti,pos,Quaternion.identity);
             newWaypoint.name="waypoint_"+i;
-            waypointit[i]=newWaypoint;
+            waypointit[found++]=newWaypoint;
          }
       }
+      System.Array.Resize(ref sijainnitMaassa,found);
+      System.Array.Resize(ref waypointit,found);
 }
 
       for (int j=0; j<waypointit.Length; j++) {
@@ -112,16 +119,17 @@ public class PathController2:MonoBehaviour {
       if (Time.time>spawnDelay+lastSpawn) {
          Debug.Log("spawn next");
          FindClosestNode();
-         int outOfVisionIndex = lahinIndex;
-         // Walks back from the nearest waypoint to the first one not currently visible. Index 0 is
-         // never tested, so when all are visible the spawn is at index 1.
-         for (int i=lahinIndex;i>0;i--) {
+         outOfVisionIndex = lahinIndex;
+         // Walks back round the loop from the nearest waypoint to the first one not currently
+         // visible. When all are visible, the spawn is at the one after the nearest.
+         for (int k=0;k<waypointit.Length;k++) {
+            int i = (lahinIndex-k+waypointit.Length)%waypointit.Length;
             outOfVisionIndex = i;
             if (!waypointit[i].GetComponent<CurrentVisibility>() || !waypointit[i].GetComponent<CurrentVisibility>().isVisible) {
                break;
             }
          }
-         // Spawns at the out-of-view waypoint, but PlaceAgain aims the car using lahinIndex.
+         // Spawns at the out-of-view waypoint, and PlaceAgain aims the car from there too.
          floorPosition = waypointit[outOfVisionIndex].transform.position;
 
          CheckIfAreaClear();
@@ -160,20 +168,20 @@ public class PathController2:MonoBehaviour {
 
       Vector3 dirToTarget = Vector3.one;
 
-      if (lahinIndex+1<waypointit.Length) {
-         dirToTarget=waypointit[lahinIndex+1].transform.position-waypointit[lahinIndex].transform.position;
+      if (outOfVisionIndex+1<waypointit.Length) {
+         dirToTarget=waypointit[outOfVisionIndex+1].transform.position-waypointit[outOfVisionIndex].transform.position;
       }
       else {
          // At the last index it aims at waypoint 1, not 0, matching the target below.
-         dirToTarget=waypointit[1].transform.position- waypointit[lahinIndex].transform.position;
+         dirToTarget=waypointit[1].transform.position- waypointit[outOfVisionIndex].transform.position;
       }
 
       Quaternion wantedRot = Quaternion.LookRotation(dirToTarget);
       disabledCar.transform.rotation=wantedRot;
       disabledCar.transform.position=floorPosition+Vector3.up*heightOffset;
       disabledCar.SetActive(true); // aseta waypoint/targetti npc:n waypoint listaan
-      if (lahinIndex+1<waypointit.Length) {
-         disabledCar.GetComponent<NPC>().target=waypointit[lahinIndex+1].transform;
+      if (outOfVisionIndex+1<waypointit.Length) {
+         disabledCar.GetComponent<NPC>().target=waypointit[outOfVisionIndex+1].transform;
       }
       else {
          disabledCar.GetComponent<NPC>().target=waypointit[1].transform;
