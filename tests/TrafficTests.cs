@@ -111,25 +111,8 @@ public class TrafficTests
         Assert.True(car.obstacleAhead);
         Assert.Equal("Block", car.obstacleFrontName);
         Assert.True(car.carCtrl.velMag < 0.5f);
-        Object.Destroy(block);
-        Play.Keys("wait 90");
-        Assert.False(car.obstacleAhead);
-        Assert.True(car.carCtrl.velMag > 2f);
-    }
-
-    [Fact]
-    public void ACivilianStoppedForAnObstacleDrivesOnWhenItsRayThenMeetsOnlyItsOwnBumper()
-    {
-        DrivingTests.ToLevel();
-        PathAgent1 car = Civilians()[1];
-        Play.Keys("wait 60");
-        GameObject block = new GameObject("Block");
-        block.transform.position = car.transform.position + car.transform.forward * 12f + Vector3.up;
-        block.AddComponent<BoxCollider>().size = new Vector3(8f, 2f, 1f);
-        Play.Keys("wait 90");
-        Assert.True(car.carCtrl.velMag < 0.5f);
-        // A bumper of the car's own, ahead of where its rays start: the centre ray meets it, and
-        // the car ignores it.
+        // A bumper of the car's own, ahead of where its rays start: once the block is gone the
+        // centre ray meets it, and the car ignores it.
         GameObject bumper = new GameObject("Bumper");
         bumper.transform.SetParent(car.transform, false);
         bumper.transform.localPosition = new Vector3(0f, 0.75f, 2.3f);
