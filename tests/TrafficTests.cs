@@ -194,7 +194,7 @@ public class TrafficTests
         Waypoint[] loop = Route("waypoint_");
         PathController2 controller = Object.FindObjectOfType<PathController2>();
         Assert.Equal(Mathf.Round(iTween.PathLength(controller.controlPath) / 40f), loop.Length);
-        for (int i = 0; i < loop.Length; i++) Assert.Equal(loop[(i + 1) % loop.Length].transform, loop[i].nextTarget);
+        for (int i = 0; i < loop.Length; i++) Assert.Same(loop[(i + 1) % loop.Length].transform, loop[i].nextTarget);
         Assert.Equal(new[] { true }, loop.Where(w => w.teleport).Select(w => w == loop[loop.Length - 1]));
         NPC[] cars = controller.pooledObjects.Select(c => c.GetComponent<NPC>()).ToArray();
         Play.Keys("wait 90");
@@ -265,7 +265,7 @@ public class TrafficTests
         for (int i = 0; i < markers.Count; i++)
         {
             Waypoint w = markers[i].GetComponent<Waypoint>();
-            Assert.Equal(markers[(i + 1) % markers.Count].transform, w.nextTarget);
+            Assert.Same(markers[(i + 1) % markers.Count].transform, w.nextTarget);
             Assert.Equal(2, w.getID());
             Assert.False(w.teleport);
         }
