@@ -25,10 +25,13 @@ namespace DG.Tweening
             this.duration = duration;
         }
 
-        internal abstract bool TargetGone { get; }
-
         /// <summary>The object the tween is started on (DOKill's target).</summary>
         internal abstract UnityEngine.Object Target { get; }
+
+        internal bool TargetGone
+        {
+            get { return Target == null; }
+        }
 
         /// <summary>Takes the start value from the target.</summary>
         internal abstract void Begin();
@@ -122,11 +125,6 @@ namespace DG.Tweening
             this.snapping = snapping;
         }
 
-        internal override bool TargetGone
-        {
-            get { return target == null; }
-        }
-
         internal override UnityEngine.Object Target
         {
             get { return target; }
@@ -165,11 +163,6 @@ namespace DG.Tweening
             this.target = target;
             this.waypoints = waypoints == null ? new Vector3[0] : (Vector3[])waypoints.Clone();
             this.resolution = Math.Max(1, resolution);
-        }
-
-        internal override bool TargetGone
-        {
-            get { return target == null; }
         }
 
         internal override UnityEngine.Object Target
