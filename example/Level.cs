@@ -1,5 +1,5 @@
-// The level: one layout used for every map name. Each job's part of it is built by its own
-// file through the hooks below.
+// The level: one layout used for every map name. Each part of it (shop, heist, police, weapons,
+// traffic, progression, ads) is built by its own file through the hooks below.
 using UnityEngine;
 using UnityEngine.PostProcessing;
 using T = ButtonScriptCS.ButtonType;

@@ -47,7 +47,7 @@ public static partial class Scenes
         return prefab;
     }
 
-    // Each job's fields of the GameManager prefab, set by that job's file.
+    // The GameManager prefab's heist and combat fields, each set by its own file.
     static partial void HeistFields(GameManager manager);
     static partial void CombatFields(GameManager manager);
     static partial void WeaponsFields(GameManager manager);

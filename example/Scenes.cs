@@ -22,7 +22,7 @@ public static partial class Scenes
         AdsScenes();
     }
 
-    // The scenes of the progression and ads jobs, registered by their own files.
+    // The progression and ads scenes, registered by their own files.
     static partial void ProgressionScenes();
     static partial void AdsScenes();
 
