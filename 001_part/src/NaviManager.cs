@@ -63,9 +63,9 @@ public class NaviManager : MonoBehaviour
         SceneManager.activeSceneChanged += activeSceneChanged;
     }
 
-    private void activeSceneChanged(Scene arg0, Scene arg1)
+    private void activeSceneChanged(Scene previousScene, Scene newScene)
     {
-        MyDebug.Log("<color=#FFFF00FF>changed to scene:"+arg1.name+"</color>");
+        MyDebug.Log("<color=#FFFF00FF>changed to scene:"+newScene.name+"</color>");
         RegisterSceneButtons();
     }
 
@@ -290,15 +290,15 @@ public class NaviManager : MonoBehaviour
 
     public bool isChallengeMap(string spesific)
     {
-        bool soh = false;
+        bool found = false;
         for (int i = 0; i < challenges.Length; i++)
         {
             if (challenges[i] == spesific)
             {
-                soh = true;
+                found = true;
             }
         }
-        return soh;
+        return found;
     }
 
     public void ChallengeSelect(string spesific)
