@@ -443,7 +443,7 @@ public class SoundManager : MonoBehaviour {
         if (setSfxVolume <= 0)
             return;
         //Choose a random clip from the array.
-        int randomIndex1 = Random.Range(0, clips.Length);
+        int randomIndex = Random.Range(0, clips.Length);
         
 
         //Set a random pitch for speech
@@ -454,7 +454,7 @@ public class SoundManager : MonoBehaviour {
         speechSource.pitch = speechPitch;
 
         //Set the clip to the clip at our randomly chosen index.
-        speechSource.clip = clips[randomIndex1];
+        speechSource.clip = clips[randomIndex];
 
         //Play the clip.
         speechSource.Play();
@@ -499,7 +499,7 @@ public class SoundManager : MonoBehaviour {
         if (setSfxVolume <= 0)
             return;
         //Choose a random clip from the array.
-        int randomIndex1 = Random.Range(0, clips.Length);
+        int randomIndex = Random.Range(0, clips.Length);
 
         //Set a random pitch for the sfx sound.
 
@@ -514,7 +514,7 @@ public class SoundManager : MonoBehaviour {
             }
         }
         kanava[f].pitch = randomPitch;
-        kanava[f].clip = clips[randomIndex1];
+        kanava[f].clip = clips[randomIndex];
         kanava[f].Play();
 
     }
@@ -524,7 +524,7 @@ public class SoundManager : MonoBehaviour {
         if (clips == null || clips.Length < 1 || setSfxVolume <= 0)
             return;
         //Choose a random clip from the array.
-        int randomIndex1 = Random.Range(0, clips.Length);
+        int randomIndex = Random.Range(0, clips.Length);
 
         //Set a random pitch for the sfx sound.
 
@@ -543,7 +543,7 @@ public class SoundManager : MonoBehaviour {
             kanava1[f].Stop();
         }
         kanava1[f].pitch = randomPitch;
-        kanava1[f].clip = clips[randomIndex1];
+        kanava1[f].clip = clips[randomIndex];
         kanava1[f].Play();
 
     }
@@ -713,12 +713,12 @@ public class SoundManager : MonoBehaviour {
     public string strMusicVolume()
     {
         // Rounds to whole tenths before scaling, so 0.6f shows "60%" instead of a float artifact.
-        int moi = Mathf.RoundToInt(volSteps[setMusicVolume] * 10);
-        moi = 10 * moi;
+        int percent = Mathf.RoundToInt(volSteps[setMusicVolume] * 10);
+        percent = 10 * percent;
         string retu = "";
-        if (moi > 0)
+        if (percent > 0)
         {
-            retu = moi + "%";
+            retu = percent + "%";
         }
         else
         {
@@ -729,12 +729,12 @@ public class SoundManager : MonoBehaviour {
 
     public string strSFXVolume()
     {
-        int moi = Mathf.RoundToInt(volSteps[setSfxVolume] * 10);
-        moi = 10 * moi;
+        int percent = Mathf.RoundToInt(volSteps[setSfxVolume] * 10);
+        percent = 10 * percent;
         string retu = "";
-        if (moi > 0)
+        if (percent > 0)
         {
-            retu = moi + "%";
+            retu = percent + "%";
         }
         else
         {
@@ -777,7 +777,7 @@ public class SoundManager : MonoBehaviour {
         {
              // The instance is never stored or destroyed here; the prefab has to handle its own
              // lifetime.
-             GameObject music = Instantiate(bustedMusic) as GameObject; 
+             Instantiate(bustedMusic);
         }
     }
 
@@ -819,9 +819,9 @@ public class SoundManager : MonoBehaviour {
     /// <summary>
     /// Unmuting restores the saved steps, not whatever volume a fade had reached.
     /// </summary>
-    public void MuteAll(bool suunta)
+    public void MuteAll(bool mute)
     {
-        if (suunta)
+        if (mute)
         {
             ambientSource.volume = 0;
             musicSource.volume = 0;
