@@ -269,9 +269,9 @@ public class Tutoriaali : MonoBehaviour
         Destroy(gameObject);
     }
 
-    public void Pause(bool suunta)
+    public void Pause(bool paused)
     {
-        isPaused = suunta;
+        isPaused = paused;
         Time.timeScale = isPaused ? 0 : GameManager.Instance.getRegularTimeScale();
         if (isPaused)
         {
