@@ -202,9 +202,9 @@ public class GPManager : MonoBehaviour
     {
         if (loadedAchievements != null)
         {
-            foreach (IAchievement ti in loadedAchievements)
+            foreach (IAchievement achievement in loadedAchievements)
             {
-                if (ti.id == achievementID && ti.completed)
+                if (achievement.id == achievementID && achievement.completed)
                     return true;
             }
         }
@@ -242,8 +242,7 @@ public class GPManager : MonoBehaviour
 			// It is 0 when none was stored.
 			previousRank = PlayerPrefs.GetInt(strPrevRankCode);
 
-			string strRank = "..";
-			PlayerPrefs.SetString(strRankCode, strRank);
+			PlayerPrefs.SetString(strRankCode, "..");
 			leaderboardi.LoadScores (DidLoadLeaderboard);
 		}
 	}
