@@ -137,12 +137,12 @@ public class BulletCS : MonoBehaviour
 				if (BulletPooler.current != null)
 				{
 					// pooledExplo is the index into the pooler's playerDamage array.
-					GameObject obj = BulletPooler.current.getPDamage(pooledExplo);
-					if (obj != null)
+					GameObject damageEffect = BulletPooler.current.getPDamage(pooledExplo);
+					if (damageEffect != null)
 					{
-						obj.transform.position = transform.position;
-						obj.transform.rotation = Quaternion.identity;
-						obj.SetActive(true);
+						damageEffect.transform.position = transform.position;
+						damageEffect.transform.rotation = Quaternion.identity;
+						damageEffect.SetActive(true);
 					}
 					else
 					{
@@ -296,8 +296,8 @@ public class BulletCS : MonoBehaviour
 					
 					if (doDebug)
 					{
-						Vector3 ray2 = bulletEndPoint - bulletStartPoint;
-						Debug.DrawRay(bulletStartPoint, ray2, Color.blue);
+						Vector3 ray = bulletEndPoint - bulletStartPoint;
+						Debug.DrawRay(bulletStartPoint, ray, Color.blue);
 					}
 				}
 				else
