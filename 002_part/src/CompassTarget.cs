@@ -139,16 +139,16 @@ public class CompassTarget : MonoBehaviour
 	private GameObject FindClosest()
 	{
 		GameObject result = null;
-		float num = float.PositiveInfinity;
-		float num2 = 0f;
+		float closestDistance = float.PositiveInfinity;
+		float distance = 0f;
 		for (int i = 0; i < GameManager.Instance.getRobberyScript().Count; i++)
 		{
 			if (GameManager.Instance.getRobberyScript()[i].inUse())
 			{
-				num2 = (GameManager.Instance.getRobberySpot()[i].transform.position - base.transform.position).sqrMagnitude;
-				if (num2 < num)
+				distance = (GameManager.Instance.getRobberySpot()[i].transform.position - base.transform.position).sqrMagnitude;
+				if (distance < closestDistance)
 				{
-					num = num2;
+					closestDistance = distance;
 					result = GameManager.Instance.getRobberySpot()[i];
 				}
 			}
@@ -161,14 +161,14 @@ public class CompassTarget : MonoBehaviour
 		GameObject result = null;
 		// This cap is a squared distance, so an exit farther than about 1000 units (the square
 		// root of 999999) is never chosen.
-		float num = 999999f;
-		float num2 = 0f;
+		float closestDistance = 999999f;
+		float distance = 0f;
 		for (int i = 0; i < exits.Length; i++)
 		{
-			num2 = (exits[i].transform.position - base.transform.position).sqrMagnitude;
-			if (num2 < num)
+			distance = (exits[i].transform.position - base.transform.position).sqrMagnitude;
+			if (distance < closestDistance)
 			{
-				num = num2;
+				closestDistance = distance;
 				result = exits[i].gameObject;
 			}
 		}
