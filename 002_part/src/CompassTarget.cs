@@ -292,10 +292,10 @@ public class CompassTarget : MonoBehaviour
 			TargetIsExit();
 			return;
 		}
-		GameObject gameObject = FindClosest();
-		if (gameObject != null)
+		GameObject closestSpot = FindClosest();
+		if (closestSpot != null)
 		{
-			moneyTarget = gameObject.transform;
+			moneyTarget = closestSpot.transform;
 		}
 		// While the timer runs, the money target is cleared even if a spot was found.
 		if (GameManager.Instance.TimerWorking())
