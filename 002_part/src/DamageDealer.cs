@@ -28,25 +28,24 @@ public class DamageDealer : MonoBehaviour
 		// Inactive before wave 15. After a hit, it waits hitDelay (3 s) before checking again.
 		if (GameManager.Instance.getCurrentWave() >= activateAfterWave && !(Time.time < lastHit))
 		{
-			Collider[] array = Physics.OverlapSphere(base.transform.position, radius);
-			for (int i = 0; i < array.Length; i++)
+			Collider[] hits = Physics.OverlapSphere(transform.position, radius);
+			for (int i = 0; i < hits.Length; i++)
 			{
-				Transform transform = array[i].transform;
-				GameObject gameObject = transform.root.gameObject;
+				GameObject hitRoot = hits[i].transform.root.gameObject;
 				// The root object's layer is tested, so any child collider counts when its root
 				// matches the mask.
-				if (((1 << gameObject.layer) & (int)mask) != 0)
+				if (((1 << hitRoot.layer) & (int)mask) != 0)
 				{
 					// One hit per hitDelay: the first matching collider ends the search, so a root
 					// with several colliders is hit once.
 					lastHit = Time.time + hitDelay;
-					if ((bool)gameObject.GetComponent<CarControl>())
+					if (hitRoot.GetComponent<CarControl>())
 					{
-						gameObject.GetComponent<CarControl>().Unground();
+						hitRoot.GetComponent<CarControl>().Unground();
 					}
-					if ((bool)gameObject.GetComponent<Hitpoints>())
+					if (hitRoot.GetComponent<Hitpoints>())
 					{
-						gameObject.GetComponent<Hitpoints>().GotShot(damage);
+						hitRoot.GetComponent<Hitpoints>().GotShot(damage);
 					}
 					break;
 				}
