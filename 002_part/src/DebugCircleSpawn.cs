@@ -29,7 +29,7 @@ public class DebugCircleSpawn : MonoBehaviour
 	/// </summary>
 	private void Spawn()
 	{
-		spawnPos = base.transform.position;
+		spawnPos = transform.position;
 		// A zero sample from insideUnitCircle normalizes to zero, so the point falls at the
 		// centre.
 		randomPos = Random.insideUnitCircle.normalized * dist;
@@ -38,9 +38,9 @@ public class DebugCircleSpawn : MonoBehaviour
 		spawnPos.z += randomPos.y;
 		if (CheckNavmesh(spawnPos, out checkedPos))
 		{
-			GameObject gameObject = GameObject.CreatePrimitive(PrimitiveType.Sphere);
-			gameObject.transform.position = checkedPos;
-			gameObject.AddComponent<Rigidbody>();
+			GameObject sphere = GameObject.CreatePrimitive(PrimitiveType.Sphere);
+			sphere.transform.position = checkedPos;
+			sphere.AddComponent<Rigidbody>();
 		}
 	}
 
