@@ -37,25 +37,25 @@ public class DebugLayerCheck : MonoBehaviour
 	private void TagCheck()
 	{
 		// FindObjectsOfType returns only active objects, so inactive ones are never added.
-		GameObject[] array = UnityEngine.Object.FindObjectsOfType(typeof(GameObject)) as GameObject[];
-		foreach (GameObject gameObject in array)
+		GameObject[] allObjects = UnityEngine.Object.FindObjectsOfType(typeof(GameObject)) as GameObject[];
+		foreach (GameObject go in allObjects)
 		{
-			if (gameObject.CompareTag(tagi) && !lista.Contains(gameObject))
+			if (go.CompareTag(tagi) && !lista.Contains(go))
 			{
-				lista.Add(gameObject);
+				lista.Add(go);
 			}
 		}
 	}
 
 	private void LayerCheck()
 	{
-		GameObject[] array = UnityEngine.Object.FindObjectsOfType(typeof(GameObject)) as GameObject[];
-		foreach (GameObject gameObject in array)
+		GameObject[] allObjects = UnityEngine.Object.FindObjectsOfType(typeof(GameObject)) as GameObject[];
+		foreach (GameObject go in allObjects)
 		{
 			// Example: layer 8 is bit 1<<8 = 256. The default mask of -1 matches every layer.
-			if (((1 << gameObject.layer) & (int)layerMask) != 0 && !lista.Contains(gameObject))
+			if (((1 << go.layer) & (int)layerMask) != 0 && !lista.Contains(go))
 			{
-				lista.Add(gameObject);
+				lista.Add(go);
 			}
 		}
 	}
