@@ -13,20 +13,20 @@ public class DebugListNPC : MonoBehaviour
 	{
 		if (Input.GetKeyDown(KeyCode.I))
 		{
-			int num = 0;
-			int num2 = 0;
-			string text = string.Empty;
-			NPC[] array = UnityEngine.Object.FindObjectsOfType<NPC>(true);
-			foreach (NPC nPC in array)
+			int total = 0;
+			int active = 0;
+			string names = string.Empty;
+			NPC[] npcs = UnityEngine.Object.FindObjectsOfType<NPC>(true);
+			foreach (NPC npc in npcs)
 			{
-				num++;
-				if (nPC.gameObject.activeSelf)
+				total++;
+				if (npc.gameObject.activeSelf)
 				{
-					num2++;
+					active++;
 				}
-				text = text + nPC.gameObject.name + "\n";
+				names = names + npc.gameObject.name + "\n";
 			}
-			MyDebug.Log("NPC cars: " + num2 + "/" + num + "\n" + text);
+			MyDebug.Log("NPC cars: " + active + "/" + total + "\n" + names);
 		}
 	}
 }
