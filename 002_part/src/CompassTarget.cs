@@ -145,7 +145,7 @@ public class CompassTarget : MonoBehaviour
 		{
 			if (GameManager.Instance.getRobberyScript()[i].inUse())
 			{
-				distance = (GameManager.Instance.getRobberySpot()[i].transform.position - base.transform.position).sqrMagnitude;
+				distance = (GameManager.Instance.getRobberySpot()[i].transform.position - transform.position).sqrMagnitude;
 				if (distance < closestDistance)
 				{
 					closestDistance = distance;
@@ -165,7 +165,7 @@ public class CompassTarget : MonoBehaviour
 		float distance = 0f;
 		for (int i = 0; i < exits.Length; i++)
 		{
-			distance = (exits[i].transform.position - base.transform.position).sqrMagnitude;
+			distance = (exits[i].transform.position - transform.position).sqrMagnitude;
 			if (distance < closestDistance)
 			{
 				closestDistance = distance;
@@ -237,11 +237,11 @@ public class CompassTarget : MonoBehaviour
 			if ((bool)currentTarget)
 			{
 				// When there is no target, suunta keeps its previous value.
-				suunta = currentTarget.position - base.transform.position;
+				suunta = currentTarget.position - transform.position;
 			}
 			dist = Mathf.Floor(suunta.magnitude);
 			suunta = suunta.normalized * offset;
-			indikaattorinPaikka = base.transform.position + suunta;
+			indikaattorinPaikka = transform.position + suunta;
 			pointMeTarget.transform.position = indikaattorinPaikka;
 			distTarget.transform.position = pointMeTarget.transform.position - pointMeTarget.transform.forward * textOffset;
 			distTargetText.text = string.Empty + prefix + dist + "m</color>";
@@ -420,7 +420,7 @@ public class CompassTarget : MonoBehaviour
 		}
 		if (currentTarget != null)
 		{
-			suunta = currentTarget.position - base.transform.position;
+			suunta = currentTarget.position - transform.position;
 		}
 		else
 		{
@@ -428,7 +428,7 @@ public class CompassTarget : MonoBehaviour
 		}
 		dist = Mathf.Floor(suunta.magnitude);
 		suunta = suunta.normalized * offset;
-		indikaattorinPaikka = base.transform.position + suunta;
+		indikaattorinPaikka = transform.position + suunta;
 		// In FixedUpdate, deltaTime is the fixed step. At 0.02 the arrow closes 20% of the
 		// remaining gap each step.
 		pointMeTarget.transform.position = Vector3.Lerp(pointMeTarget.transform.position, indikaattorinPaikka, Time.deltaTime * 10f);

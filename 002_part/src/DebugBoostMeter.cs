@@ -13,6 +13,6 @@ public class DebugBoostMeter : MonoBehaviour
 	{
 		boostSkaala = GameManager.Instance.getBoostPercent();
 		// The y and z base of 0.1 keeps the bar's thickness; the x scale is the boost value alone.
-		base.transform.localScale = oletus + Vector3.right * boostSkaala;
+		transform.localScale = oletus + Vector3.right * boostSkaala;
 	}
 }

@@ -10,6 +10,6 @@ public class DebugEditorOnly : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		base.gameObject.SetActive(value: false);
+		gameObject.SetActive(value: false);
 	}
 }
