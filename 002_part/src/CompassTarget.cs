@@ -105,7 +105,7 @@ public class CompassTarget : MonoBehaviour
 	/// </summary>
 	public Vector3 getCurrentGoal()
 	{
-		if ((bool)currentTarget)
+		if (currentTarget)
 		{
 			return currentTarget.position;
 		}
@@ -121,7 +121,7 @@ public class CompassTarget : MonoBehaviour
 		// Parks the arrow far below the map until AutoToggle places it.
 		pointMeTarget.transform.position = Vector3.up * -10000f;
 		exitZone = GameObject.Find("ExitZone");
-		if ((bool)exitZone)
+		if (exitZone)
 		{
 			exitZoneName = exitZone.gameObject.GetComponent<MyName>();
 			MyDebug.Log("Exit zone set to: " + exitZone.name);
@@ -234,7 +234,7 @@ public class CompassTarget : MonoBehaviour
 			{
 				TargetIsExit();
 			}
-			if ((bool)currentTarget)
+			if (currentTarget)
 			{
 				// When there is no target, suunta keeps its previous value.
 				suunta = currentTarget.position - transform.position;
@@ -259,7 +259,7 @@ public class CompassTarget : MonoBehaviour
 
 	private void Rotate()
 	{
-		if ((bool)kamera && (bool)pointMeTarget)
+		if (kamera && pointMeTarget)
 		{
 			worldUp = kamera.transform.position - pointMeTarget.transform.position;
 			pointMeTarget.transform.LookAt(currentTarget, worldUp);
@@ -364,7 +364,7 @@ public class CompassTarget : MonoBehaviour
 				{
 					AllBagsCollected();
 					TargetIsExit();
-					if ((bool)exitZone && (bool)exitZoneName)
+					if (exitZone && exitZoneName)
 					{
 						GameManager.Instance.currentClosest = exitZoneName.getMyName();
 					}
@@ -383,7 +383,7 @@ public class CompassTarget : MonoBehaviour
 					{
 						TargetIsGoal();
 					}
-					if ((bool)currentTarget && (bool)currentTarget.GetComponent<MyName>())
+					if (currentTarget && currentTarget.GetComponent<MyName>())
 					{
 						GameManager.Instance.currentClosest = currentTarget.GetComponent<MyName>().getMyName();
 					}
@@ -396,7 +396,7 @@ public class CompassTarget : MonoBehaviour
 			else if (GameManager.Instance.getCompassDir() == 2)
 			{
 				TargetIsExit();
-				if ((bool)exitZone && (bool)exitZoneName)
+				if (exitZone && exitZoneName)
 				{
 					GameManager.Instance.currentClosest = exitZoneName.getMyName();
 				}

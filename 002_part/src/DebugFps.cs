@@ -37,7 +37,7 @@ public class DebugFps : MonoBehaviour
 		frames += 1f;
 		if (timeleft <= 0f)
 		{
-			if ((bool)myText)
+			if (myText)
 			{
 				myText.text = string.Empty + (accum / frames).ToString("f1") + "FPS";
 			}
