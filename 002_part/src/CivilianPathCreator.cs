@@ -93,7 +93,7 @@ public class CivilianPathCreator : MonoBehaviour
 			
 			Vector3 mypos = iTween.PointOnPath(controlPath, percent);
 
-			bool teleport = false;
+			bool occupied = false;
 
 			// Cast ray thru other's bodies and floor to get the correct transform
 			if (Physics.Raycast (mypos, -Vector3.up, out hit, rayLength, groundLayer)) 
@@ -111,7 +111,7 @@ public class CivilianPathCreator : MonoBehaviour
     						if ( hitColliders[h].gameObject.layer == 18 || hitColliders[h].gameObject.layer == 23)
     						{
                                 MyDebug.Log("already populated, cancelling...");
-    							teleport = true;
+    							occupied = true;
     						}
                     
                     }
@@ -128,7 +128,7 @@ public class CivilianPathCreator : MonoBehaviour
 			}
 
 			// A flagged spot is cancelled like a spot without ground.
-			if (teleport)
+			if (occupied)
 			{
 				continue;
 			}
