@@ -376,10 +376,10 @@ public class Follower : MonoBehaviour {
 
 	void AutoDistanceCam(){
 
-		Vector3 zoomRange = (myCamera.position - target.position).normalized;
+		Vector3 vectory = (myCamera.position - target.position).normalized;
 		
-		Vector3 vectory = zoomRange * maxCameraDistance;
-		Vector3 wanted = target.position + vectory;
+		Vector3 zoomRange = vectory * maxCameraDistance;
+		Vector3 wanted = target.position + zoomRange;
 		// alkuHidastus starts at 0.05, so the distance eases about 20× slower at first.
 		myCamera.transform.position = Vector3.Lerp( myCamera.transform.position, wanted, Time.deltaTime * cameraDistSpeed * 0.1f * alkuHidastus);
 	}
