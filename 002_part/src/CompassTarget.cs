@@ -105,7 +105,7 @@ public class CompassTarget : MonoBehaviour
 	/// </summary>
 	public Vector3 getCurrentGoal()
 	{
-		if ((bool)currentTarget)
+		if (currentTarget)
 		{
 			return currentTarget.position;
 		}
@@ -121,7 +121,7 @@ public class CompassTarget : MonoBehaviour
 		// Parks the arrow far below the map until AutoToggle places it.
 		pointMeTarget.transform.position = Vector3.up * -10000f;
 		exitZone = GameObject.Find("ExitZone");
-		if ((bool)exitZone)
+		if (exitZone)
 		{
 			exitZoneName = exitZone.gameObject.GetComponent<MyName>();
 			MyDebug.Log("Exit zone set to: " + exitZone.name);
@@ -139,16 +139,16 @@ public class CompassTarget : MonoBehaviour
 	private GameObject FindClosest()
 	{
 		GameObject result = null;
-		float num = float.PositiveInfinity;
-		float num2 = 0f;
+		float closestDistance = float.PositiveInfinity;
+		float distance = 0f;
 		for (int i = 0; i < GameManager.Instance.getRobberyScript().Count; i++)
 		{
 			if (GameManager.Instance.getRobberyScript()[i].inUse())
 			{
-				num2 = (GameManager.Instance.getRobberySpot()[i].transform.position - base.transform.position).sqrMagnitude;
-				if (num2 < num)
+				distance = (GameManager.Instance.getRobberySpot()[i].transform.position - transform.position).sqrMagnitude;
+				if (distance < closestDistance)
 				{
-					num = num2;
+					closestDistance = distance;
 					result = GameManager.Instance.getRobberySpot()[i];
 				}
 			}
@@ -161,14 +161,14 @@ public class CompassTarget : MonoBehaviour
 		GameObject result = null;
 		// This cap is a squared distance, so an exit farther than about 1000 units (the square
 		// root of 999999) is never chosen.
-		float num = 999999f;
-		float num2 = 0f;
+		float closestDistance = 999999f;
+		float distance = 0f;
 		for (int i = 0; i < exits.Length; i++)
 		{
-			num2 = (exits[i].transform.position - base.transform.position).sqrMagnitude;
-			if (num2 < num)
+			distance = (exits[i].transform.position - transform.position).sqrMagnitude;
+			if (distance < closestDistance)
 			{
-				num = num2;
+				closestDistance = distance;
 				result = exits[i].gameObject;
 			}
 		}
@@ -234,14 +234,14 @@ public class CompassTarget : MonoBehaviour
 			{
 				TargetIsExit();
 			}
-			if ((bool)currentTarget)
+			if (currentTarget)
 			{
 				// When there is no target, suunta keeps its previous value.
-				suunta = currentTarget.position - base.transform.position;
+				suunta = currentTarget.position - transform.position;
 			}
 			dist = Mathf.Floor(suunta.magnitude);
 			suunta = suunta.normalized * offset;
-			indikaattorinPaikka = base.transform.position + suunta;
+			indikaattorinPaikka = transform.position + suunta;
 			pointMeTarget.transform.position = indikaattorinPaikka;
 			distTarget.transform.position = pointMeTarget.transform.position - pointMeTarget.transform.forward * textOffset;
 			distTargetText.text = string.Empty + prefix + dist + "m</color>";
@@ -259,7 +259,7 @@ public class CompassTarget : MonoBehaviour
 
 	private void Rotate()
 	{
-		if ((bool)kamera && (bool)pointMeTarget)
+		if (kamera && pointMeTarget)
 		{
 			worldUp = kamera.transform.position - pointMeTarget.transform.position;
 			pointMeTarget.transform.LookAt(currentTarget, worldUp);
@@ -292,10 +292,10 @@ public class CompassTarget : MonoBehaviour
 			TargetIsExit();
 			return;
 		}
-		GameObject gameObject = FindClosest();
-		if (gameObject != null)
+		GameObject closestSpot = FindClosest();
+		if (closestSpot != null)
 		{
-			moneyTarget = gameObject.transform;
+			moneyTarget = closestSpot.transform;
 		}
 		// While the timer runs, the money target is cleared even if a spot was found.
 		if (GameManager.Instance.TimerWorking())
@@ -364,7 +364,7 @@ public class CompassTarget : MonoBehaviour
 				{
 					AllBagsCollected();
 					TargetIsExit();
-					if ((bool)exitZone && (bool)exitZoneName)
+					if (exitZone && exitZoneName)
 					{
 						GameManager.Instance.currentClosest = exitZoneName.getMyName();
 					}
@@ -383,7 +383,7 @@ public class CompassTarget : MonoBehaviour
 					{
 						TargetIsGoal();
 					}
-					if ((bool)currentTarget && (bool)currentTarget.GetComponent<MyName>())
+					if (currentTarget && currentTarget.GetComponent<MyName>())
 					{
 						GameManager.Instance.currentClosest = currentTarget.GetComponent<MyName>().getMyName();
 					}
@@ -396,7 +396,7 @@ public class CompassTarget : MonoBehaviour
 			else if (GameManager.Instance.getCompassDir() == 2)
 			{
 				TargetIsExit();
-				if ((bool)exitZone && (bool)exitZoneName)
+				if (exitZone && exitZoneName)
 				{
 					GameManager.Instance.currentClosest = exitZoneName.getMyName();
 				}
@@ -420,7 +420,7 @@ public class CompassTarget : MonoBehaviour
 		}
 		if (currentTarget != null)
 		{
-			suunta = currentTarget.position - base.transform.position;
+			suunta = currentTarget.position - transform.position;
 		}
 		else
 		{
@@ -428,7 +428,7 @@ public class CompassTarget : MonoBehaviour
 		}
 		dist = Mathf.Floor(suunta.magnitude);
 		suunta = suunta.normalized * offset;
-		indikaattorinPaikka = base.transform.position + suunta;
+		indikaattorinPaikka = transform.position + suunta;
 		// In FixedUpdate, deltaTime is the fixed step. At 0.02 the arrow closes 20% of the
 		// remaining gap each step.
 		pointMeTarget.transform.position = Vector3.Lerp(pointMeTarget.transform.position, indikaattorinPaikka, Time.deltaTime * 10f);
