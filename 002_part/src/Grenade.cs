@@ -173,7 +173,7 @@ public class Grenade : MonoBehaviour {
 			return; 
 		} 
 		// Only layers in mask cause an explosion; anything before readyTime is ignored.
-		if( ( 1 << collision.gameObject.layer ) != 0 && (mask & (int)(1 << collision.gameObject.layer)) != 0){
+		if( ( 1 << collision.gameObject.layer ) != 0 && (mask & (1 << collision.gameObject.layer)) != 0){
 			if (doDebug) {
 				MyDebug.Log (gameObject.name + " COLLIDED with " + collision.gameObject.name);
 			}
@@ -186,7 +186,7 @@ public class Grenade : MonoBehaviour {
 		if(isDone || Time.time < readyTime){
 			return; 
 		} 
-		if((1 << other.gameObject.layer) != 0 && (mask & (int)(1 << other.gameObject.layer)) != 0){
+		if((1 << other.gameObject.layer) != 0 && (mask & (1 << other.gameObject.layer)) != 0){
 			if (doDebug) {
 				MyDebug.Log (gameObject.name + " TRIGGER HIT with " + other.gameObject.name);
 			}
