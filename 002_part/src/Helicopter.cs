@@ -188,8 +188,8 @@ public class Helicopter : MonoBehaviour {
         if (target == null)
             return;
 
-        Vector3 vector = target.position - transform.position;
-        this.dist = vector.sqrMagnitude;
+        Vector3 toTarget = target.position - transform.position;
+        this.dist = toTarget.sqrMagnitude;
         // sqrMagnitude is never negative, so only the upper bound matters; for example, shootDist
         // 10 means within 10 units.
         if (dist < shootDist * shootDist && dist > -(shootDist*shootDist))
@@ -344,11 +344,11 @@ public class Helicopter : MonoBehaviour {
 
         // Keep the height above ground
         RaycastHit hit;
-        float dist = 0;
+        float groundDistance = 0;
         // Rises one unit per step while the ground below is closer than the cruise height.
         if (Physics.Raycast(transform.position, -Vector3.up, out hit, 100)) {
-            dist = hit.distance;
-            if (dist < height)
+            groundDistance = hit.distance;
+            if (groundDistance < height)
                 wantedPos += Vector3.up;
         }
 
