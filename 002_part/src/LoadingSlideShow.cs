@@ -91,13 +91,13 @@ public class LoadingSlideShow : MonoBehaviour
         }
 
         // One-based number for display: slide index 0 of 3 reads "(1/3)".
-        int tsam = current + 1;
+        int slideNumber = current + 1;
 
         slides[current].SetActive(true);
         current++;
         if (myText)
         {
-            myText.text = "(" + tsam + "/" + slides.Length + ")";
+            myText.text = "(" + slideNumber + "/" + slides.Length + ")";
         }
 
 
