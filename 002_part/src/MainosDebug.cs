@@ -15,7 +15,6 @@ public class MainosDebug : MonoBehaviour
     /// </summary>
     public void OnGUI()
     {
-        GUIStyle style = new GUIStyle();
 
         // Font is 3.5% of screen width: a 1080-pixel-wide screen gives 37 after the int cast.
         GUI.skin.button.fontSize = (int)(0.035f * Screen.width);
