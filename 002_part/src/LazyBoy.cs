@@ -71,13 +71,13 @@ public class LazyBoy : MonoBehaviour
         speed = crawlingSpeed;
         if (force!=0f) { 
         Vector3 forcedir = transform.forward + Vector3.up * upDir;
-            rb.AddForce(forcedir*(force), ForceMode.Impulse);
+            rb.AddForce(forcedir*force, ForceMode.Impulse);
         }
 
         InvestigateGround();
         if (particleChild && manageParticle) { 
         particleChild.Stop();
-            Invoke("TriggerReady", (triggerDelay));
+            Invoke("TriggerReady", triggerDelay);
 
         }
         // Fallback timer; InvestigateSurroundings cancels it via CancelInvoke when a contact
@@ -174,7 +174,7 @@ public class LazyBoy : MonoBehaviour
             }
         else
         { 
-            if ((explosionPrefab != null))
+            if (explosionPrefab != null)
             {
                 Instantiate(explosionPrefab, transform.position, Quaternion.identity);
             }
