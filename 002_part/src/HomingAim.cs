@@ -54,7 +54,7 @@ public class HomingAim : MonoBehaviour {
                 || hit.collider.transform.root.gameObject.layer == 12 || hit.collider.gameObject.layer == 12
                 || hit.collider.transform.root.gameObject.tag == "Enemy" || hit.collider.gameObject.tag == "Enemy")
             {
-                MyDebug.Log("Homing aim finds: \"" + (hit.collider.transform.root.gameObject).name + "\". ");
+                MyDebug.Log("Homing aim finds: \"" + hit.collider.transform.root.gameObject.name + "\". ");
                 bulletHit = true;
                 // Homes on the hit object's pivot, not on the exact point where the box touched
                 // it.
