@@ -33,10 +33,10 @@ public class NPCAlert : MonoBehaviour
 			// An NPC that is already awake counts as alerted even with no player in range.
 			alerted = !NPCScript.sleeping;
 		}
-		Collider[] array = Physics.OverlapSphere(transform.position, sightDistance);
-		for (int i = 0; i < array.Length; i++)
+		Collider[] nearbyColliders = Physics.OverlapSphere(transform.position, sightDistance);
+		for (int i = 0; i < nearbyColliders.Length; i++)
 		{
-			Collider collider = array[i];
+			Collider collider = nearbyColliders[i];
 			// Tests the root's tag so a hit on any child collider of the player counts.
 			if (collider.transform.root.gameObject.tag == "Player")
 			{
