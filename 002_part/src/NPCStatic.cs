@@ -22,7 +22,7 @@ public class NPCStatic : MonoBehaviour
 	{
 		RaycastHit hitInfo;
 		// The ray starts 4 units ahead along the aim so it clears this object's own colliders.
-		if (Physics.Raycast(base.transform.position + dirToTarget * 4f, dirToTarget, out hitInfo, shootDistance) && hitInfo.collider.transform.root == target)
+		if (Physics.Raycast(transform.position + dirToTarget * 4f, dirToTarget, out hitInfo, shootDistance) && hitInfo.collider.transform.root == target)
 		{
 			targetOnSight = true;
 		}
@@ -69,11 +69,11 @@ public class NPCStatic : MonoBehaviour
 		{
 			return;
 		}
-		Vector3 vector = target.position - base.transform.position;
-		float num = vector.sqrMagnitude;
+		Vector3 toTarget = target.position - transform.position;
+		float sqrDistance = toTarget.sqrMagnitude;
 		// Squared distances avoid a square root: with shootDistance 10, in range means
 		// sqrMagnitude at most 100.
-		onShootingRange = num <= Mathf.Pow(shootDistance, 2f);
+		onShootingRange = sqrDistance <= Mathf.Pow(shootDistance, 2f);
 	}
 
 	public void Alert()
