@@ -121,12 +121,12 @@ public class Shooting : MonoBehaviour
 
     public void Aim()
     {
-        Vector3 distance = target.position - transform.position;
-        float square = distance.sqrMagnitude;
+        Vector3 toTarget = target.position - transform.position;
+        float sqrDistance = toTarget.sqrMagnitude;
 
         // Compares squared lengths to skip the square root. For example, a shootDistance of 10
         // means a squared distance of at most 100.
-        if (square <= Mathf.Pow(shootDistance, 2))
+        if (sqrDistance <= Mathf.Pow(shootDistance, 2))
         {
             onShootingRange = true;
         }
