@@ -94,7 +94,7 @@ public class PathController1:MonoBehaviour {
       // Samples sijaintienMaara evenly spaced ground points, 0%, 10% ... 90%. A miss keeps the
       // slot's earlier value.
       for (int i=0;i<sijaintienMaara;i++) {
-         float percent = ((float)i)/((float)sijaintienMaara);
+         float percent = (float)i/(float)sijaintienMaara;
          Vector3 coordinateOnPath = iTween.PointOnPath(controlPath,percent);
          if (Physics.Raycast(coordinateOnPath,-Vector3.up,out hit,rayLength,(int)groundLayer)) {
             Vector3 pos = hit.point;
@@ -144,7 +144,7 @@ public class PathController1:MonoBehaviour {
          ClosestToPlayer();
          // Spawns 10% of the path before or after the sample nearest the player. Clamping keeps
          // the percentage inside (0,1), and at or past 1 it drops to 0.9.
-         tempPercent = ((float)lahinIndex)/ ((float)sijaintienMaara);
+         tempPercent = (float)lahinIndex/ (float)sijaintienMaara;
 
          if (Random.value>0.5f) {
             tempPercent-=0.1f;
@@ -245,7 +245,7 @@ public class PathController1:MonoBehaviour {
          else {
             controlPath = pathAlt;
          }
-         float percent = ((float)1.0f/(float)spawnCount*i)%1.0f;
+         float percent = (1.0f/(float)spawnCount*i)%1.0f;
          Vector3 coordinateOnPath = iTween.PointOnPath(controlPath,percent);
          bool conflict = false;
          int hit2Count = 0;
@@ -276,13 +276,13 @@ public class PathController1:MonoBehaviour {
          // Each tier draws its own random value, so uncommon is about 0.9*0.21, roughly 19%, not
          // 21%.
          if (Random.value<rareProbability) {
-            Prefab = (GameObject)Instantiate(rare[Random.Range(0,rare.Length)]);
+            Prefab = Instantiate(rare[Random.Range(0,rare.Length)]);
          }
          else if (Random.value<uncommonProbability) {
-            Prefab = (GameObject)Instantiate(uncommon[Random.Range(0,uncommon.Length)]);
+            Prefab = Instantiate(uncommon[Random.Range(0,uncommon.Length)]);
          }
          else {
-            Prefab = (GameObject)Instantiate(common[Random.Range(0,common.Length)]);
+            Prefab = Instantiate(common[Random.Range(0,common.Length)]);
          }
          Prefab.transform.position=floorPosition+Vector3.up*heightOffset;
          Vector3 secondPoint = iTween.PointOnPath(controlPath,percent+lookAheadAmount);

@@ -65,7 +65,7 @@ public class PathController2:MonoBehaviour {
 {
       int found = 0;
       for (int i=0;i<sijaintienMaara;i++) {
-         float percent = ((float)i)/((float)sijaintienMaara);
+         float percent = (float)i/(float)sijaintienMaara;
          Vector3 coordinateOnPath = iTween.PointOnPath(controlPath,percent);
          // A point without ground below gets no waypoint. The found ones fill the arrays from the
          // front, and the arrays are cut to their count, so the linking below skips the gap.
@@ -231,13 +231,13 @@ public class PathController2:MonoBehaviour {
 
          // A tier is used only if it has prefabs, and otherwise falls through to common.
          if (Random.value<rareProbability&&rare.Length>0) {
-            Prefab = (GameObject)Instantiate(rare[Random.Range(0,rare.Length)]);
+            Prefab = Instantiate(rare[Random.Range(0,rare.Length)]);
          }
          else if (Random.value<uncommonProbability&&uncommon.Length>0) {
-            Prefab = (GameObject)Instantiate(uncommon[Random.Range(0,uncommon.Length)]);
+            Prefab = Instantiate(uncommon[Random.Range(0,uncommon.Length)]);
          }
          else {
-            Prefab = (GameObject)Instantiate(common[Random.Range(0,common.Length)]);
+            Prefab = Instantiate(common[Random.Range(0,common.Length)]);
          }
          Prefab.transform.position=floorPosition+Vector3.up*heightOffset;
          Vector3 dirToTarget = Vector3.one;
