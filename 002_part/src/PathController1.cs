@@ -271,25 +271,25 @@ public class PathController1:MonoBehaviour {
             continue;
          }
 
-         GameObject Prefab;
+         GameObject newCar;
 
          // Each tier draws its own random value, so uncommon is about 0.9*0.21, roughly 19%, not
          // 21%.
          if (Random.value<rareProbability) {
-            Prefab = Instantiate(rare[Random.Range(0,rare.Length)]);
+            newCar = Instantiate(rare[Random.Range(0,rare.Length)]);
          }
          else if (Random.value<uncommonProbability) {
-            Prefab = Instantiate(uncommon[Random.Range(0,uncommon.Length)]);
+            newCar = Instantiate(uncommon[Random.Range(0,uncommon.Length)]);
          }
          else {
-            Prefab = Instantiate(common[Random.Range(0,common.Length)]);
+            newCar = Instantiate(common[Random.Range(0,common.Length)]);
          }
-         Prefab.transform.position=floorPosition+Vector3.up*heightOffset;
+         newCar.transform.position=floorPosition+Vector3.up*heightOffset;
          Vector3 secondPoint = iTween.PointOnPath(controlPath,percent+lookAheadAmount);
          Vector3 dirToTarget = secondPoint - coordinateOnPath;
          Quaternion wantedRot = Quaternion.LookRotation(dirToTarget);
-         Prefab.transform.rotation=wantedRot;
-         PathAgent1 pa = Prefab.GetComponent<PathAgent1>();
+         newCar.transform.rotation=wantedRot;
+         PathAgent1 pa = newCar.GetComponent<PathAgent1>();
          pa.controlPath = controlPath;
 
          float pathLength = iTween.PathLength(controlPath);
@@ -297,10 +297,10 @@ public class PathController1:MonoBehaviour {
          pa.pathPosition=pathLength*percent;
          pa.pathPercent=percent;
          pa.speed=speed;
-         Prefab.gameObject.name="civiili_"+i;
+         newCar.gameObject.name="civiili_"+i;
          // Instances are not deactivated, so they drive at once. The pool fills only with cars
          // that found ground and no conflict.
-         pooledObjects.Add(Prefab);
+         pooledObjects.Add(newCar);
 
       }
    }

@@ -227,19 +227,19 @@ public class PathController2:MonoBehaviour {
             continue;
          }
 
-         GameObject Prefab;
+         GameObject newCar;
 
          // A tier is used only if it has prefabs, and otherwise falls through to common.
          if (Random.value<rareProbability&&rare.Length>0) {
-            Prefab = Instantiate(rare[Random.Range(0,rare.Length)]);
+            newCar = Instantiate(rare[Random.Range(0,rare.Length)]);
          }
          else if (Random.value<uncommonProbability&&uncommon.Length>0) {
-            Prefab = Instantiate(uncommon[Random.Range(0,uncommon.Length)]);
+            newCar = Instantiate(uncommon[Random.Range(0,uncommon.Length)]);
          }
          else {
-            Prefab = Instantiate(common[Random.Range(0,common.Length)]);
+            newCar = Instantiate(common[Random.Range(0,common.Length)]);
          }
-         Prefab.transform.position=floorPosition+Vector3.up*heightOffset;
+         newCar.transform.position=floorPosition+Vector3.up*heightOffset;
          Vector3 dirToTarget = Vector3.one;
          if (i+1<waypointit.Length) {
             dirToTarget=waypointit[i+1].transform.position-waypointit[i].transform.position;
@@ -248,18 +248,18 @@ public class PathController2:MonoBehaviour {
             dirToTarget=waypointit[1].transform.position-waypointit[0].transform.position;
          }
          Quaternion wantedRot = Quaternion.LookRotation(dirToTarget);
-         Prefab.transform.rotation=wantedRot;
+         newCar.transform.rotation=wantedRot;
 
-         Prefab.gameObject.name="civiili_"+i;
+         newCar.gameObject.name="civiili_"+i;
          if (i+1<waypointit.Length) {
-            Prefab.GetComponent<NPC>().target=waypointit[i+1].transform;
+            newCar.GetComponent<NPC>().target=waypointit[i+1].transform;
          }
          else {
-            Prefab.GetComponent<NPC>().target=waypointit[1].transform;
+            newCar.GetComponent<NPC>().target=waypointit[1].transform;
          }
          // Instances start inactive in the pool and appear only when PlaceAgain activates them.
-         Prefab.SetActive(false);
-         pooledObjects.Add(Prefab);
+         newCar.SetActive(false);
+         pooledObjects.Add(newCar);
 
       }
    }
