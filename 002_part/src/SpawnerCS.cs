@@ -49,7 +49,7 @@ public class SpawnerCS : MonoBehaviour
         for (int i = 0; i < maxLightCops; i++)
         {
             GameObject myCop;
-            myCop = (GameObject)Instantiate(enemyType[1]);
+            myCop = Instantiate(enemyType[1]);
             myCop.SetActive(false);
             myCop.name = "LIGHT_" + i;
             mediumCops.Add(myCop);
@@ -58,7 +58,7 @@ public class SpawnerCS : MonoBehaviour
         for (int i = 0; i < maxMediumCops; i++)
         {
             GameObject myCop;
-            myCop = (GameObject)Instantiate(enemyType[0]);
+            myCop = Instantiate(enemyType[0]);
             myCop.SetActive(false);
             myCop.name = "MEDIUM_" + i;
             mediumCops.Add(myCop);
@@ -68,7 +68,7 @@ public class SpawnerCS : MonoBehaviour
         for (int i = 0; i < maxHeavyCops; i++)
         {
             GameObject myCop;
-            myCop = (GameObject)Instantiate(enemyType[2]);
+            myCop = Instantiate(enemyType[2]);
             myCop.SetActive(false);
             myCop.name = "HEAVY_" + i;
             heavyCops.Add(myCop);

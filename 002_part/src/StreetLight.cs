@@ -32,7 +32,7 @@ public class StreetLight : MonoBehaviour
             {
                 if (lightPrefab != null)
                 {
-                    GameObject lights = (GameObject)Instantiate(lightPrefab, transform.position, transform.rotation);
+                    GameObject lights = Instantiate(lightPrefab, transform.position, transform.rotation);
                     lights.transform.parent = transform;
                 }
             }
