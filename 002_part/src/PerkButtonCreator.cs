@@ -26,7 +26,7 @@ public class PerkButtonCreator : MonoBehaviour
 		// With an amount of 1 or less, only the template exists.
 		for(int i = 1; i < amount; i++)
 		{
-			GameObject button = Instantiate(instanssi, instanssi.transform.position, instanssi.transform.rotation) as GameObject;
+			GameObject button = Instantiate(instanssi, instanssi.transform.position, instanssi.transform.rotation);
 			
 			// Setup correctly
 			button.transform.parent = instanssi.transform.parent;

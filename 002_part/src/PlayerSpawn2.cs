@@ -69,7 +69,7 @@ public class PlayerSpawn2 : MonoBehaviour
 			}
 
 			// heightOffset (0.03) lifts the car just off the ground point.
-			GameObject car = Instantiate(GameManager.Instance.vehicles[myCar], spawnPos + Vector3.up * heightOffset, respawnSpots[i].transform.rotation) as GameObject;
+			GameObject car = Instantiate(GameManager.Instance.vehicles[myCar], spawnPos + Vector3.up * heightOffset, respawnSpots[i].transform.rotation);
 
 			// Cache the player in the manager
 			GameManager.Instance.CachePlayer(car);
@@ -89,7 +89,7 @@ public class PlayerSpawn2 : MonoBehaviour
     {
 		// Spawns the chosen vehicle 5 units above the current player with the same rotation, and
 		// only then removes the old player.
-		GameObject car = Instantiate(GameManager.Instance.vehicles[GameManager.Instance.getVehicle(0)], GameManager.Instance.getPlayerCurrentPos() + Vector3.up * 5, GameManager.Instance.getPlayerTransform().rotation) as GameObject;
+		GameObject car = Instantiate(GameManager.Instance.vehicles[GameManager.Instance.getVehicle(0)], GameManager.Instance.getPlayerCurrentPos() + Vector3.up * 5, GameManager.Instance.getPlayerTransform().rotation);
 		GameManager.Instance.RemoveCurrentPlayer();
 		
 		// Cache the player in the manager
@@ -119,7 +119,7 @@ public class PlayerSpawn2 : MonoBehaviour
 			spawnPos = groundHit.point;
 		}
 
-		GameObject car = Instantiate(GameManager.Instance.vehicles[debugCar], spawnPos + Vector3.up * heightOffset, respawnSpots[0].transform.rotation) as GameObject;
+		GameObject car = Instantiate(GameManager.Instance.vehicles[debugCar], spawnPos + Vector3.up * heightOffset, respawnSpots[0].transform.rotation);
 		GameManager.Instance.RemoveCurrentPlayer();
 
 		// Cache the player in the manager
