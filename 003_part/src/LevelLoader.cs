@@ -1,4 +1,4 @@
-using EasyREST;using UnityEngine; using System.IO; using System; using System.Xml; using System.Xml.Serialization; using Object = UnityEngine.Object; using System.Text.RegularExpressions; using Debug = UnityEngine.Debug; using MiniJSON; using System.Collections; using System.Collections.Generic; using System.Runtime.Serialization.Formatters.Binary; using System.Text;
+using UnityEngine;
 
 [System.Serializable]
 public partial class LevelLoader : MonoBehaviour {
