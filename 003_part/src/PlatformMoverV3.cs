@@ -1,4 +1,4 @@
-using EasyREST;using UnityEngine; using System.IO; using System; using System.Xml; using System.Xml.Serialization; using Object = UnityEngine.Object; using System.Text.RegularExpressions; using Debug = UnityEngine.Debug; using MiniJSON; using System.Collections; using System.Collections.Generic; using System.Runtime.Serialization.Formatters.Binary; using System.Text;
+using UnityEngine;
 
 [System.Serializable]
 public partial class PlatformMoverV3 : MonoBehaviour {
@@ -46,22 +46,22 @@ public partial class PlatformMoverV3 : MonoBehaviour {
 	if(xSiirtyma != 0) {
 	    // The weight blends between start and start plus distance. At weight 0.5 with distance 4,
 	    // the axis sits 2 from its start.
-	    float newX_ = (startX + xSiirtyma) * xWeight + startX * (1 - xWeight);
-	    Vector3 ___pos = transform.localPosition;
-	    ___pos.x = newX_;
-	    transform.localPosition = ___pos;
+	    float newX = (startX + xSiirtyma) * xWeight + startX * (1 - xWeight);
+	    Vector3 pos = transform.localPosition;
+	    pos.x = newX;
+	    transform.localPosition = pos;
 	}
 	if(ySiirtyma != 0) {
-	    float newY_ = (startY + ySiirtyma) * yWeight + startY * (1 - yWeight);
-	    Vector3 ___pos = transform.localPosition;
-	    ___pos.y = newY_;
-	    transform.localPosition = ___pos;
+	    float newY = (startY + ySiirtyma) * yWeight + startY * (1 - yWeight);
+	    Vector3 pos = transform.localPosition;
+	    pos.y = newY;
+	    transform.localPosition = pos;
 	}
 	if(zSiirtyma != 0) {
-	    float newZ_ = (startZ + zSiirtyma) * zWeight + startZ * (1 - zWeight);
-	    Vector3 ___pos = transform.localPosition;
-	    ___pos.z = newZ_;
-	    transform.localPosition = ___pos;
+	    float newZ = (startZ + zSiirtyma) * zWeight + startZ * (1 - zWeight);
+	    Vector3 pos = transform.localPosition;
+	    pos.z = newZ;
+	    transform.localPosition = pos;
 	}
     }
 
