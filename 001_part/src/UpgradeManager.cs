@@ -266,63 +266,63 @@ public class UpgradeManager : MonoBehaviour
 
 	public string getPerkNameByID(int id)
 	{
-		string hahxd = "N/A";
+		string perkName = "N/A";
 		// The result is "N/A" when no perk has the id, and the last match wins otherwise.
 		foreach (PerkItem item in perkItemList)
 		{
 			if (item.getIndex() == id)
-				hahxd = item.getName();
+				perkName = item.getName();
 		}
 
-		return hahxd;
+		return perkName;
 	}
 
 	//get the perk names
 	public string[] getPerkXPNames()
 	{
-		string[] hahxd = new string[perkItemList.Count];
+		string[] names = new string[perkItemList.Count];
 
 		for (int i = 0; i < perkItemList.Count; i++)
 		{
-			hahxd[i] = perkItemList[i].getName();
+			names[i] = perkItemList[i].getName();
 		}
 
-		return hahxd;
+		return names;
 	}
 
 	//get perk XP
 	public int[] getPerkXPSteps()
 	{
-		int[] hahxd = new int[perkItemList.Count];
+		int[] xpSteps = new int[perkItemList.Count];
 		for (int i = 0; i < perkItemList.Count; i++)
 		{
-			hahxd[i] = perkItemList[i].getXpStep();
+			xpSteps[i] = perkItemList[i].getXpStep();
 		}
 
-		return hahxd;
+		return xpSteps;
 	}
 
 
 	//return a list of all the unlockable item names
 	public string[] getShopItemList()
 	{
-		List<string> kvhxd = new List<string>();
-		string[] hahxd = new string[shopItemList.Count];
+		List<string> skuList = new List<string>();
+		string[] skus = new string[shopItemList.Count];
 
 		//add all the items to the list
 		foreach (string key in shopItemList.Keys)
 		{
 			// The order is that of the dictionary's enumeration, which the type does not
 			// guarantee.
-			kvhxd.Add(shopItemList[key].iapSku);
+			skuList.Add(shopItemList[key].iapSku);
 		}
 
 		//convert the list to array
-		for (int i = 0; i < kvhxd.Count; i++)
+		for (int i = 0; i < skuList.Count; i++)
 		{
-			hahxd[i] = kvhxd[i];
+			skus[i] = skuList[i];
 		}
-		return hahxd;
+		return skus;
 	}
 
 	void SetupShop(){
@@ -535,9 +535,9 @@ public class UpgradeManager : MonoBehaviour
 		MyDebug.Log("Activating item, items left: " + perkDeckInUse.Count);
 
 		int id = 0;
-		string peppa = "?";
+		string perkName = "?";
 		id = perkDeckInUse[0].getIndex();
-		peppa = perkDeckInUse[0].getName();
+		perkName = perkDeckInUse[0].getName();
 
 
 		if (itemWoreOutTime.Length != activeItems.Length)
@@ -549,7 +549,7 @@ public class UpgradeManager : MonoBehaviour
 		itemWoreOutTime[id] = Time.time + perkLifespan;
 
 		activeItems[id] = true;
-		itemList.Add(peppa);
+		itemList.Add(perkName);
 		ItemSettings(id, true);
 
 		if (SoundManager.Instance != null &&
@@ -563,10 +563,10 @@ public class UpgradeManager : MonoBehaviour
 		{
 			// PrizeMoney is read only after ItemSettings has stored this activation's prize, so
 			// the label shows the amount just paid.
-			peppa = peppa + "\n$" + PlayerPrefs.GetInt("PrizeMoney");
+			perkName = perkName + "\n$" + PlayerPrefs.GetInt("PrizeMoney");
 		}
 		if (GameManager.Instance != null)
-			GameManager.Instance.myGUIString(98, peppa, new Vector3(-9999, 2.2f, 4), false, true);
+			GameManager.Instance.myGUIString(98, perkName, new Vector3(-9999, 2.2f, 4), false, true);
 
 		// The card is removed only after its effect has been applied, so the next card becomes
 		// index 0.
@@ -938,18 +938,18 @@ public class UpgradeManager : MonoBehaviour
 	//check if all perks been activated; used to check if no perks remain, back to round based perks
 	public bool areAllItemsActivated()
 	{
-		bool circa = true;
+		bool allActive = true;
 		// Only the ids of the perks in the deck count, so unused slots (10 and 16) do not. An
 		// empty deck gives true.
 		foreach (PerkItem item in perkItemList)
 		{
 			if (!isItemActive(item.getIndex()))
 			{
-				circa = false;
+				allActive = false;
 			}
 		}
 
-		return circa;
+		return allActive;
 	}
 
 	//how many weapons there are
@@ -2355,21 +2355,21 @@ public class UpgradeManager : MonoBehaviour
 	//catch input from manage vehicles screen to control paint id
 	public void Paint(int step)
 	{
-		int pManager = vehicles[currentVehicleName].paint;
-		MyDebug.Log(currentVehicleName + " currentPaint: " + pManager);
-		pManager += step;
+		int paintIndex = vehicles[currentVehicleName].paint;
+		MyDebug.Log(currentVehicleName + " currentPaint: " + paintIndex);
+		paintIndex += step;
 		// The paint wraps within GameManager's texture count and is saved on every change.
-		if (pManager >= GameManager.Instance.getTextureCount())
+		if (paintIndex >= GameManager.Instance.getTextureCount())
 		{
-			pManager = 0;
+			paintIndex = 0;
 		}
-		else if (pManager < 0)
+		else if (paintIndex < 0)
 		{
-			pManager = GameManager.Instance.getTextureCount() - 1;
+			paintIndex = GameManager.Instance.getTextureCount() - 1;
 		}
 
-		MyDebug.Log(currentVehicleName + " new paint: " + pManager);
-		vehicles[currentVehicleName].paint = pManager;
+		MyDebug.Log(currentVehicleName + " new paint: " + paintIndex);
+		vehicles[currentVehicleName].paint = paintIndex;
 		Save();
 	}
 
