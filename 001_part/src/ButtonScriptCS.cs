@@ -299,7 +299,7 @@ public class ButtonScriptCS : MonoBehaviour
         cacheArrowRight = MyUtils.asciiRight();
         if (myText == null)
         {
-            MyDebug.Log("button: " + base.gameObject.name + " not set up.");
+            MyDebug.Log("button: " + gameObject.name + " not set up.");
             return;
         }
         // A button marked active in the inspector selects itself and registers as the fallback for
@@ -338,7 +338,7 @@ public class ButtonScriptCS : MonoBehaviour
         GameManager.Instance.WaitForAnimations(false);
         if (!(myText))
         {
-            MyDebug.Log("button: " + base.gameObject.name + " not set up.");
+            MyDebug.Log("button: " + gameObject.name + " not set up.");
             return;
         }
         myTranslation = LocalizationManager.Instance.getTranslation(languageKey);
@@ -352,9 +352,9 @@ public class ButtonScriptCS : MonoBehaviour
         }
         if (myAudio == null)
         {
-            if (base.gameObject.GetComponent<AudioSource>() != null)
+            if (gameObject.GetComponent<AudioSource>() != null)
             {
-                myAudio = (AudioSource)base.gameObject.GetComponent(typeof(AudioSource));
+                myAudio = (AudioSource)gameObject.GetComponent(typeof(AudioSource));
             }
         }
         if (!ignoreBg)
@@ -519,14 +519,14 @@ public class ButtonScriptCS : MonoBehaviour
 
     public void DisableButton()
     {
-        MyDebug.Log("disabling " + base.gameObject.name);
+        MyDebug.Log("disabling " + gameObject.name);
         if ((myCol))
         {
             myCol.enabled = false;
         }
         // Clearing the tag also hides the button from MoveFocus raycasts, which need the "Button"
         // tag.
-        base.gameObject.tag = "Untagged";
+        gameObject.tag = "Untagged";
         colorReset = false;
         myText.color = Color.black;
     }
@@ -1109,14 +1109,14 @@ public class ButtonScriptCS : MonoBehaviour
         // The direction is given in this button's local space, so a rotated menu still maps up and
         // down to its own axes. Only the nearest collider is hit, so a non-button collider in
         // between blocks the move.
-        Vector3 ehkori = base.transform.TransformDirection(suunta);
-        Debug.DrawRay(base.transform.position, ehkori * 5f, Color.green);
+        Vector3 ehkori = transform.TransformDirection(suunta);
+        Debug.DrawRay(transform.position, ehkori * 5f, Color.green);
         RaycastHit hitinfo;
-        if (Physics.Raycast(base.transform.position, ehkori, out hitinfo))
+        if (Physics.Raycast(transform.position, ehkori, out hitinfo))
         {
             if (hitinfo.collider.tag == "Button")
             {
-                if (hitinfo.collider.gameObject != base.gameObject)
+                if (hitinfo.collider.gameObject != gameObject)
                 {
                     // A locked deck slot blocks the move.
                     TextDeckSlotData data = hitinfo.collider.gameObject.GetComponent<TextDeckSlotData>();
@@ -1153,14 +1153,14 @@ public class ButtonScriptCS : MonoBehaviour
         {
             return;
         }
-        Vector3 ehkori = base.transform.TransformDirection(suunta);
-        Debug.DrawRay(base.transform.position, ehkori * 5f, Color.green);
+        Vector3 ehkori = transform.TransformDirection(suunta);
+        Debug.DrawRay(transform.position, ehkori * 5f, Color.green);
         RaycastHit hitinfo;
-        if (Physics.Raycast(base.transform.position, ehkori, out hitinfo))
+        if (Physics.Raycast(transform.position, ehkori, out hitinfo))
         {
             if (hitinfo.collider.tag == "Button")
             {
-                if (hitinfo.collider.gameObject != base.gameObject)
+                if (hitinfo.collider.gameObject != gameObject)
                 {
                     if (hitinfo.collider.gameObject.GetComponent<ButtonScriptCS>() != null)
                     {
@@ -1185,7 +1185,7 @@ public class ButtonScriptCS : MonoBehaviour
     /// </summary>
     public void ManualMove()
     {
-        MyDebug.Log("manually selecting now " + base.gameObject.name);
+        MyDebug.Log("manually selecting now " + gameObject.name);
         active = false;
         selectionTime = Time.realtimeSinceStartup;
         moving = true;
@@ -1215,9 +1215,9 @@ public class ButtonScriptCS : MonoBehaviour
         // Deck slots refresh their description panel whenever they gain focus.
         if (buttonType == ButtonType.PerkDeckOrganizer)
         {
-            if (base.gameObject.GetComponent<TextDeckSlotData>() != null)
+            if (gameObject.GetComponent<TextDeckSlotData>() != null)
             {
-                base.gameObject.GetComponent<TextDeckSlotData>().UpdateDescription();
+                gameObject.GetComponent<TextDeckSlotData>().UpdateDescription();
             }
         }
         // The menu camera follows the focused entry's height, which lets long lists scroll.
@@ -1225,7 +1225,7 @@ public class ButtonScriptCS : MonoBehaviour
         {
             if (NaviManager.Instance != null)
             {
-                NaviManager.Instance.setMenuCameraY(base.transform.position.y);
+                NaviManager.Instance.setMenuCameraY(transform.position.y);
             }
         }
     }
@@ -1298,16 +1298,16 @@ public class ButtonScriptCS : MonoBehaviour
         }
         if (buttonType == ButtonType.PerkDeckOrganizer)
         {
-            if (base.gameObject.GetComponent<TextDeckSlotData>() != null)
+            if (gameObject.GetComponent<TextDeckSlotData>() != null)
             {
-                base.gameObject.GetComponent<TextDeckSlotData>().UpdateDescription();
+                gameObject.GetComponent<TextDeckSlotData>().UpdateDescription();
             }
         }
         if (setListHeight)
         {
             if (NaviManager.Instance != null)
             {
-                NaviManager.Instance.setMenuCameraY(base.transform.position.y);
+                NaviManager.Instance.setMenuCameraY(transform.position.y);
             }
         }
     }
@@ -1443,7 +1443,7 @@ public class ButtonScriptCS : MonoBehaviour
                 clickEndTime = Time.realtimeSinceStartup + clickDelay;
                 // Any component on this GameObject with a Press method gets the message.
                 // DontRequireReceiver makes the call a no-op when there is none.
-                base.SendMessage("Press", SendMessageOptions.DontRequireReceiver);
+                SendMessage("Press", SendMessageOptions.DontRequireReceiver);
                 ClickAction(suunta);
                 return;
             }
@@ -1456,7 +1456,7 @@ public class ButtonScriptCS : MonoBehaviour
     /// </summary>
     public void OverrideClick(int suunta)
     {
-        MyDebug.Log("Using OverrideClick " + base.gameObject.name + " " + suunta);
+        MyDebug.Log("Using OverrideClick " + gameObject.name + " " + suunta);
         if (UpgradeManager.Instance.PopupPhase())
         {
             if (!popupButton)
@@ -1489,7 +1489,7 @@ public class ButtonScriptCS : MonoBehaviour
             }
         }
         clickEndTime = Time.realtimeSinceStartup + clickDelay;
-        base.SendMessage("Press", SendMessageOptions.DontRequireReceiver);
+        SendMessage("Press", SendMessageOptions.DontRequireReceiver);
         ClickAction(suunta);
     }
 
@@ -1737,7 +1737,7 @@ public class ButtonScriptCS : MonoBehaviour
                     GameManager.Instance.WaitForAnimations(true);
                     // The coroutine is started by name, so renaming StartLevelDelayed breaks this
                     // call without a compile error.
-                    base.StartCoroutine("StartLevelDelayed");
+                    StartCoroutine("StartLevelDelayed");
                 }
                 break;
             }
@@ -1902,7 +1902,7 @@ public class ButtonScriptCS : MonoBehaviour
                     // GoToDelayed uses WaitForSeconds.
                     Time.timeScale = GameManager.Instance.getRegularTimeScale();
                     GameManager.Instance.WaitForAnimations(true);
-                    base.StartCoroutine("GoToDelayed");
+                    StartCoroutine("GoToDelayed");
                 }
                 break;
             }
@@ -1927,9 +1927,9 @@ public class ButtonScriptCS : MonoBehaviour
             }
             case ButtonType.PerkDeckOrganizer:
             {
-                if (base.gameObject.GetComponent<TextDeckSlotData>() != null)
+                if (gameObject.GetComponent<TextDeckSlotData>() != null)
                 {
-                    base.gameObject.GetComponent<TextDeckSlotData>().Click(suunta);
+                    gameObject.GetComponent<TextDeckSlotData>().Click(suunta);
                     // Order matters in the next steps. Setting clickEndTime to 0 lets UnClick
                     // finish the press at once. UnClick then restores the highlight colours, and
                     // UnSelect finally drops them, so this button ends in the idle state before
@@ -1941,7 +1941,7 @@ public class ButtonScriptCS : MonoBehaviour
                             clickEndTime = 0f;
                             UnClick();
                             UnSelect();
-                            MyDebug.Log("moving from " + base.gameObject.name + " to " + myUpper.gameObject.name);
+                            MyDebug.Log("moving from " + gameObject.name + " to " + myUpper.gameObject.name);
                             myUpper.ManualMove();
                         }
                     }
@@ -1954,7 +1954,7 @@ public class ButtonScriptCS : MonoBehaviour
                                 clickEndTime = 0f;
                                 UnClick();
                                 UnSelect();
-                                MyDebug.Log("moving from " + base.gameObject.name + " to " + myLower.gameObject.name);
+                                MyDebug.Log("moving from " + gameObject.name + " to " + myLower.gameObject.name);
                                 myLower.ManualMove();
                             }
                         }
@@ -2033,7 +2033,7 @@ public class ButtonScriptCS : MonoBehaviour
             if (status)
             {
                 // The popup needs to know which button opened it.
-                popupGO.GetComponent<Popup>().Sender(base.gameObject);
+                popupGO.GetComponent<Popup>().Sender(gameObject);
             }
         }
         else
