@@ -206,7 +206,7 @@ public class ButtonScriptCS : MonoBehaviour
         {
             case ButtonType.ConfirmPurchase:
             {
-                if ((myCol))
+                if (myCol)
                 {
                     // When credit is short, the confirm button is hidden and cannot be clicked.
                     // The collider is disabled so mouse clicks miss it.
@@ -265,14 +265,14 @@ public class ButtonScriptCS : MonoBehaviour
         };
         if (ignoreBg)
         {
-            if ((myBg))
+            if (myBg)
             {
                 myBg.enabled = false;
             }
         }
         if (!ignoreBg)
         {
-            if ((myBg))
+            if (myBg)
             {
                 myBg.material.color = bgColors[0];
                 if (transparentBg)
@@ -336,7 +336,7 @@ public class ButtonScriptCS : MonoBehaviour
         // Every button clears the animation wait when it starts. A new menu scene therefore
         // unblocks input that an earlier LevelStart or Purchase blocked.
         GameManager.Instance.WaitForAnimations(false);
-        if (!(myText))
+        if (!myText)
         {
             MyDebug.Log("button: " + gameObject.name + " not set up.");
             return;
@@ -345,7 +345,7 @@ public class ButtonScriptCS : MonoBehaviour
         myText.text = prefix + myTranslation + suffix;
         if (!ignoreBg)
         {
-            if ((!myBg))
+            if (!myBg)
             {
                 myBg = GetComponent<Renderer>();
             }
@@ -359,7 +359,7 @@ public class ButtonScriptCS : MonoBehaviour
         }
         if (!ignoreBg)
         {
-            if ((myBg))
+            if (myBg)
             {
                 // The start and end scales are captured once from the inspector size. The end
                 // scale is 1.15 times the start, so x 2.0 becomes 2.3.
@@ -520,7 +520,7 @@ public class ButtonScriptCS : MonoBehaviour
     public void DisableButton()
     {
         MyDebug.Log("disabling " + gameObject.name);
-        if ((myCol))
+        if (myCol)
         {
             myCol.enabled = false;
         }
@@ -856,11 +856,11 @@ public class ButtonScriptCS : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        if ((bool)GameManager.Instance)
+        if (GameManager.Instance)
         {
-            if ((bool)GamepadManager.Instance)
+            if (GamepadManager.Instance)
             {
-                if ((bool)UpgradeManager.Instance)
+                if (UpgradeManager.Instance)
                 {
                     // Pressing both bumpers together returns focus to the registered default
                     // button. This can happen in the same frame as other buttons reading the
@@ -895,7 +895,7 @@ public class ButtonScriptCS : MonoBehaviour
                         }
                         if (!active)
                         {
-                            if (!ignoreBg && (myBg))
+                            if (!ignoreBg && myBg)
                             {
                                 // The background shrinks by lerp toward its start scale and snaps
                                 // once within 0.45 on x. For example, 1.6 vs 1.0 keeps lerping,
@@ -912,7 +912,7 @@ public class ButtonScriptCS : MonoBehaviour
                         }
                         else
                         {
-                            if (!ignoreBg && (myBg))
+                            if (!ignoreBg && myBg)
                             {
                                 if (loppuSkaalaus.x - myBg.transform.localScale.x > scalingTreshold)
                                 {
@@ -1020,7 +1020,7 @@ public class ButtonScriptCS : MonoBehaviour
     {
         if (!movementDisabled)
         {
-            if ((GamepadManager.Instance != null))
+            if (GamepadManager.Instance != null)
             {
                 if (!horizontalList)
                 {
@@ -1120,7 +1120,7 @@ public class ButtonScriptCS : MonoBehaviour
                 {
                     // A locked deck slot blocks the move.
                     TextDeckSlotData data = hitinfo.collider.gameObject.GetComponent<TextDeckSlotData>();
-                    if ((data != null))
+                    if (data != null)
                     {
                         if (data.isLocked())
                         {
@@ -1207,7 +1207,7 @@ public class ButtonScriptCS : MonoBehaviour
                 }
             }
         }
-        if (!ignoreBg && (bool)myBg && bgColors.Length > 1)
+        if (!ignoreBg && myBg && bgColors.Length > 1)
         {
             myBg.enabled = true;
             myBg.material.color = bgColors[1];
@@ -1270,7 +1270,7 @@ public class ButtonScriptCS : MonoBehaviour
         if (playerID < 1)
         {
             KameraEffu();
-            if ((NaviManager.Instance))
+            if (NaviManager.Instance)
             {
                 NaviManager.Instance.UnSelectAll();
             }
@@ -1291,7 +1291,7 @@ public class ButtonScriptCS : MonoBehaviour
                 }
             }
         }
-        if (!ignoreBg && (bool)myBg && bgColors.Length > 1)
+        if (!ignoreBg && myBg && bgColors.Length > 1)
         {
             myBg.enabled = true;
             myBg.material.color = bgColors[1];
@@ -1319,7 +1319,7 @@ public class ButtonScriptCS : MonoBehaviour
     public void MuteSelect()
     {
         mute = true;
-        if (!ignoreBg && (myBg))
+        if (!ignoreBg && myBg)
         {
             myBg.transform.localScale = loppuSkaalaus;
         }
@@ -1353,7 +1353,7 @@ public class ButtonScriptCS : MonoBehaviour
                 myText.characterSize = origTextSize;
             }
         }
-        if (!ignoreBg && (myBg))
+        if (!ignoreBg && myBg)
         {
             if (bgColors != null)
             {
@@ -1424,7 +1424,7 @@ public class ButtonScriptCS : MonoBehaviour
                 // highlight colours (index 1). The pressed colours (index 2) have to be written
                 // after it to show.
                 Select();
-                if (!ignoreBg && (bool)myBg && bgColors.Length > 2)
+                if (!ignoreBg && myBg && bgColors.Length > 2)
                 {
                     myBg.material.color = bgColors[2];
                 }
@@ -1908,7 +1908,7 @@ public class ButtonScriptCS : MonoBehaviour
             }
             case ButtonType.UpgradePurchase:
             {
-                if ((upgButton != null))
+                if (upgButton != null)
                 {
                     upgButton.Upgrade(suunta);
                 }
@@ -2104,7 +2104,7 @@ public class ButtonScriptCS : MonoBehaviour
         clicking = false;
         if (!ignoreBg)
         {
-            if ((myBg))
+            if (myBg)
             {
                 if (!this.tempDisable)
                 {
@@ -2359,7 +2359,7 @@ public class ButtonScriptCS : MonoBehaviour
     /// </summary>
     private void OnMouseEnter()
     {
-        if ((GameManager.Instance))
+        if (GameManager.Instance)
         {
             Cursor.SetCursor(GameManager.Instance.mouseOverCursor, Vector2.zero, CursorMode.Auto);
         }
