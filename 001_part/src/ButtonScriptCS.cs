@@ -557,30 +557,30 @@ public class ButtonScriptCS : MonoBehaviour
             }
         }
         bool weaponOK = false;
-        // numWepz is the search cursor. weaponIndex is only replaced when the search finds an
+        // searchIndex is the search cursor. weaponIndex is only replaced when the search finds an
         // owned item.
-        int numWepz = weaponIndex;
+        int searchIndex = weaponIndex;
         if (value > 0)
         {
             for (int i = 0; i < UpgradeManager.Instance.getWeaponCount(); i++)
             {
-                if (UpgradeManager.Instance.getWeaponPurchaseStatus(numWepz))
+                if (UpgradeManager.Instance.getWeaponPurchaseStatus(searchIndex))
                 {
                     weaponOK = true;
                     break;
                 }
                 // In the forward search the index can only grow, so only the upper wrap applies.
                 // The negative check is never hit here.
-                numWepz++;
-                if (numWepz < 0)
+                searchIndex++;
+                if (searchIndex < 0)
                 {
-                    numWepz = UpgradeManager.Instance.getWeaponCount() - 1;
+                    searchIndex = UpgradeManager.Instance.getWeaponCount() - 1;
                 }
                 else
                 {
-                    if (numWepz > UpgradeManager.Instance.getWeaponCount() - 1)
+                    if (searchIndex > UpgradeManager.Instance.getWeaponCount() - 1)
                     {
-                        numWepz = 0;
+                        searchIndex = 0;
                     }
                 }
             }
@@ -591,28 +591,28 @@ public class ButtonScriptCS : MonoBehaviour
             {
                 for (int j = 0; j < UpgradeManager.Instance.getWeaponCount(); j++)
                 {
-                    if (UpgradeManager.Instance.getWeaponPurchaseStatus(numWepz))
+                    if (UpgradeManager.Instance.getWeaponPurchaseStatus(searchIndex))
                     {
                         weaponOK = true;
                         break;
                     }
-                    numWepz--;
-                    if (numWepz < 0)
+                    searchIndex--;
+                    if (searchIndex < 0)
                     {
-                        numWepz = UpgradeManager.Instance.getWeaponCount() - 1;
+                        searchIndex = UpgradeManager.Instance.getWeaponCount() - 1;
                     }
                     else
                     {
-                        if (numWepz > UpgradeManager.Instance.getWeaponCount() - 1)
+                        if (searchIndex > UpgradeManager.Instance.getWeaponCount() - 1)
                         {
-                            numWepz = 0;
+                            searchIndex = 0;
                         }
                     }
                 }
             }
             else
             {
-                if (UpgradeManager.Instance.getWeaponPurchaseStatus(numWepz))
+                if (UpgradeManager.Instance.getWeaponPurchaseStatus(searchIndex))
                 {
                     weaponOK = true;
                 }
@@ -620,7 +620,7 @@ public class ButtonScriptCS : MonoBehaviour
         }
         if (weaponOK)
         {
-            weaponIndex = numWepz;
+            weaponIndex = searchIndex;
         }
         // The chosen weapon is always equipped, even when nothing is owned, so the label and the
         // equipped item stay in step.
@@ -652,43 +652,43 @@ public class ButtonScriptCS : MonoBehaviour
     /// </summary>
     private void BrowseMods(int value)
     {
-        int weaponIndex = UpgradeManager.Instance.getCurrentMod();
+        int modIndex = UpgradeManager.Instance.getCurrentMod();
         if (value != 0)
         {
-            weaponIndex += value;
-            if (weaponIndex < 0)
+            modIndex += value;
+            if (modIndex < 0)
             {
-                weaponIndex = UpgradeManager.Instance.getModCount() - 1;
+                modIndex = UpgradeManager.Instance.getModCount() - 1;
             }
             else
             {
-                if (weaponIndex > UpgradeManager.Instance.getModCount() - 1)
+                if (modIndex > UpgradeManager.Instance.getModCount() - 1)
                 {
-                    weaponIndex = 0;
+                    modIndex = 0;
                 }
             }
         }
-        bool weaponOK = false;
-        int numWepz = weaponIndex;
+        bool modOK = false;
+        int searchIndex = modIndex;
         if (value > 0)
         {
             for (int i = 0; i < UpgradeManager.Instance.getModCount(); i++)
             {
-                if (UpgradeManager.Instance.getModPurchaseStatus(numWepz))
+                if (UpgradeManager.Instance.getModPurchaseStatus(searchIndex))
                 {
-                    weaponOK = true;
+                    modOK = true;
                     break;
                 }
-                numWepz++;
-                if (numWepz < 0)
+                searchIndex++;
+                if (searchIndex < 0)
                 {
-                    numWepz = UpgradeManager.Instance.getModCount() - 1;
+                    searchIndex = UpgradeManager.Instance.getModCount() - 1;
                 }
                 else
                 {
-                    if (numWepz > UpgradeManager.Instance.getModCount() - 1)
+                    if (searchIndex > UpgradeManager.Instance.getModCount() - 1)
                     {
-                        numWepz = 0;
+                        searchIndex = 0;
                     }
                 }
             }
@@ -699,53 +699,53 @@ public class ButtonScriptCS : MonoBehaviour
             {
                 for (int j = 0; j < UpgradeManager.Instance.getModCount(); j++)
                 {
-                    if (UpgradeManager.Instance.getModPurchaseStatus(numWepz))
+                    if (UpgradeManager.Instance.getModPurchaseStatus(searchIndex))
                     {
-                        weaponOK = true;
+                        modOK = true;
                         break;
                     }
-                    numWepz--;
-                    if (numWepz < 0)
+                    searchIndex--;
+                    if (searchIndex < 0)
                     {
-                        numWepz = UpgradeManager.Instance.getModCount() - 1;
+                        searchIndex = UpgradeManager.Instance.getModCount() - 1;
                     }
                     else
                     {
-                        if (numWepz > UpgradeManager.Instance.getModCount() - 1)
+                        if (searchIndex > UpgradeManager.Instance.getModCount() - 1)
                         {
-                            numWepz = 0;
+                            searchIndex = 0;
                         }
                     }
                 }
             }
             else
             {
-                if (UpgradeManager.Instance.getModPurchaseStatus(numWepz))
+                if (UpgradeManager.Instance.getModPurchaseStatus(searchIndex))
                 {
-                    weaponOK = true;
+                    modOK = true;
                 }
             }
         }
-        if (weaponOK)
+        if (modOK)
         {
-            weaponIndex = numWepz;
+            modIndex = searchIndex;
         }
-        UpgradeManager.Instance.EquipMod(weaponIndex);
-        string weaponName = ToTitleCase(UpgradeManager.Instance.getModName(weaponIndex));
+        UpgradeManager.Instance.EquipMod(modIndex);
+        string modName = ToTitleCase(UpgradeManager.Instance.getModName(modIndex));
         int playerNum = playerID + 1;
         if (uppercase)
         {
-            weaponName = weaponName.ToUpper();
+            modName = modName.ToUpper();
         }
         if (myText != null)
         {
             if (playerID < 1)
             {
-                myText.text = cacheArrowLeft + " MOD: " + weaponName + " " + cacheArrowRight;
+                myText.text = cacheArrowLeft + " MOD: " + modName + " " + cacheArrowRight;
             }
             else
             {
-                myText.text = cacheArrowLeft + " P" + playerNum + ": " + weaponName + " " + cacheArrowRight;
+                myText.text = cacheArrowLeft + " P" + playerNum + ": " + modName + " " + cacheArrowRight;
             }
         }
     }
@@ -1667,28 +1667,28 @@ public class ButtonScriptCS : MonoBehaviour
             case ButtonType.LevelSelect:
             {
                 NaviManager.Instance.LevelSelect(suunta);
-                string forcedName = ToTitleCase(GameManager.Instance.getMapNickname(PlayerPrefs.GetString("CurrentLevel")));
+                string mapName = ToTitleCase(GameManager.Instance.getMapNickname(PlayerPrefs.GetString("CurrentLevel")));
                 if (uppercase)
                 {
-                    forcedName = forcedName.ToUpper();
+                    mapName = mapName.ToUpper();
                 }
                 if (myText != null)
                 {
-                    myText.text = cacheArrowLeft + " MAP: " + forcedName + " " + cacheArrowRight;
+                    myText.text = cacheArrowLeft + " MAP: " + mapName + " " + cacheArrowRight;
                 }
                 break;
             }
             case ButtonType.ChallengeSelect:
             {
                 NaviManager.Instance.ChallengeSelect(suunta);
-                string forcedName2 = ToTitleCase(GameManager.Instance.getMapNickname(PlayerPrefs.GetString("CurrentChallenge")));
+                string challengeName = ToTitleCase(GameManager.Instance.getMapNickname(PlayerPrefs.GetString("CurrentChallenge")));
                 if (uppercase)
                 {
-                    forcedName2 = forcedName2.ToUpper();
+                    challengeName = challengeName.ToUpper();
                 }
                 if (myText != null)
                 {
-                    myText.text = cacheArrowLeft + " MAP: " + forcedName2 + " " + cacheArrowRight;
+                    myText.text = cacheArrowLeft + " MAP: " + challengeName + " " + cacheArrowRight;
                 }
                 break;
             }
@@ -2330,13 +2330,13 @@ public class ButtonScriptCS : MonoBehaviour
             }
             case ButtonType.Difficulty:
             {
-                string diffColor = "正常";
+                string difficultyName = "正常";
                 // Any difficulty above 0 shows as the hard setting.
                 if (GameManager.Instance.getDifficulty() > 0)
                 {
-                    diffColor = "困难";
+                    difficultyName = "困难";
                 }
-                myText.text = cacheArrowLeft + " 难度: " + diffColor + " " + cacheArrowRight;
+                myText.text = cacheArrowLeft + " 难度: " + difficultyName + " " + cacheArrowRight;
                 break;
             }
             case ButtonType.DeckSelect:
