@@ -73,7 +73,7 @@ public class ButtonScriptCS : MonoBehaviour
         SignIn
     }
 
-    public ButtonScriptCS.ButtonType buttonType;
+    public ButtonType buttonType;
 
     public bool setListHeight;
 
@@ -758,8 +758,7 @@ public class ButtonScriptCS : MonoBehaviour
     /// </summary>
     private void BrowseVehicles(int value)
     {
-        int carIndex = 0;
-        carIndex = UpgradeManager.Instance.getCurrentVehicleIndex();
+        int carIndex = UpgradeManager.Instance.getCurrentVehicleIndex();
         carIndex += value;
         if (carIndex < 0)
         {
@@ -773,8 +772,7 @@ public class ButtonScriptCS : MonoBehaviour
             }
         }
         bool carOK = false;
-        int numCars = 0;
-        numCars = carIndex;
+        int numCars = carIndex;
         if (value > 0)
         {
             for (int i = 0; i < UpgradeManager.Instance.getCarCount(); i++)
