@@ -73,7 +73,7 @@ public class ButtonScriptCS : MonoBehaviour
         SignIn
     }
 
-    public ButtonScriptCS.ButtonType buttonType;
+    public ButtonType buttonType;
 
     public bool setListHeight;
 
@@ -206,7 +206,7 @@ public class ButtonScriptCS : MonoBehaviour
         {
             case ButtonType.ConfirmPurchase:
             {
-                if ((myCol))
+                if (myCol)
                 {
                     // When credit is short, the confirm button is hidden and cannot be clicked.
                     // The collider is disabled so mouse clicks miss it.
@@ -265,14 +265,14 @@ public class ButtonScriptCS : MonoBehaviour
         };
         if (ignoreBg)
         {
-            if ((myBg))
+            if (myBg)
             {
                 myBg.enabled = false;
             }
         }
         if (!ignoreBg)
         {
-            if ((myBg))
+            if (myBg)
             {
                 myBg.material.color = bgColors[0];
                 if (transparentBg)
@@ -299,7 +299,7 @@ public class ButtonScriptCS : MonoBehaviour
         cacheArrowRight = MyUtils.asciiRight();
         if (myText == null)
         {
-            MyDebug.Log("button: " + base.gameObject.name + " not set up.");
+            MyDebug.Log("button: " + gameObject.name + " not set up.");
             return;
         }
         // A button marked active in the inspector selects itself and registers as the fallback for
@@ -336,30 +336,30 @@ public class ButtonScriptCS : MonoBehaviour
         // Every button clears the animation wait when it starts. A new menu scene therefore
         // unblocks input that an earlier LevelStart or Purchase blocked.
         GameManager.Instance.WaitForAnimations(false);
-        if (!(myText))
+        if (!myText)
         {
-            MyDebug.Log("button: " + base.gameObject.name + " not set up.");
+            MyDebug.Log("button: " + gameObject.name + " not set up.");
             return;
         }
         myTranslation = LocalizationManager.Instance.getTranslation(languageKey);
         myText.text = prefix + myTranslation + suffix;
         if (!ignoreBg)
         {
-            if ((!myBg))
+            if (!myBg)
             {
                 myBg = GetComponent<Renderer>();
             }
         }
         if (myAudio == null)
         {
-            if (base.gameObject.GetComponent<AudioSource>() != null)
+            if (gameObject.GetComponent<AudioSource>() != null)
             {
-                myAudio = (AudioSource)base.gameObject.GetComponent(typeof(AudioSource));
+                myAudio = (AudioSource)gameObject.GetComponent(typeof(AudioSource));
             }
         }
         if (!ignoreBg)
         {
-            if ((myBg))
+            if (myBg)
             {
                 // The start and end scales are captured once from the inspector size. The end
                 // scale is 1.15 times the start, so x 2.0 becomes 2.3.
@@ -519,14 +519,14 @@ public class ButtonScriptCS : MonoBehaviour
 
     public void DisableButton()
     {
-        MyDebug.Log("disabling " + base.gameObject.name);
-        if ((myCol))
+        MyDebug.Log("disabling " + gameObject.name);
+        if (myCol)
         {
             myCol.enabled = false;
         }
         // Clearing the tag also hides the button from MoveFocus raycasts, which need the "Button"
         // tag.
-        base.gameObject.tag = "Untagged";
+        gameObject.tag = "Untagged";
         colorReset = false;
         myText.color = Color.black;
     }
@@ -557,30 +557,30 @@ public class ButtonScriptCS : MonoBehaviour
             }
         }
         bool weaponOK = false;
-        // numWepz is the search cursor. weaponIndex is only replaced when the search finds an
+        // searchIndex is the search cursor. weaponIndex is only replaced when the search finds an
         // owned item.
-        int numWepz = weaponIndex;
+        int searchIndex = weaponIndex;
         if (value > 0)
         {
             for (int i = 0; i < UpgradeManager.Instance.getWeaponCount(); i++)
             {
-                if (UpgradeManager.Instance.getWeaponPurchaseStatus(numWepz))
+                if (UpgradeManager.Instance.getWeaponPurchaseStatus(searchIndex))
                 {
                     weaponOK = true;
                     break;
                 }
                 // In the forward search the index can only grow, so only the upper wrap applies.
                 // The negative check is never hit here.
-                numWepz++;
-                if (numWepz < 0)
+                searchIndex++;
+                if (searchIndex < 0)
                 {
-                    numWepz = UpgradeManager.Instance.getWeaponCount() - 1;
+                    searchIndex = UpgradeManager.Instance.getWeaponCount() - 1;
                 }
                 else
                 {
-                    if (numWepz > UpgradeManager.Instance.getWeaponCount() - 1)
+                    if (searchIndex > UpgradeManager.Instance.getWeaponCount() - 1)
                     {
-                        numWepz = 0;
+                        searchIndex = 0;
                     }
                 }
             }
@@ -591,28 +591,28 @@ public class ButtonScriptCS : MonoBehaviour
             {
                 for (int j = 0; j < UpgradeManager.Instance.getWeaponCount(); j++)
                 {
-                    if (UpgradeManager.Instance.getWeaponPurchaseStatus(numWepz))
+                    if (UpgradeManager.Instance.getWeaponPurchaseStatus(searchIndex))
                     {
                         weaponOK = true;
                         break;
                     }
-                    numWepz--;
-                    if (numWepz < 0)
+                    searchIndex--;
+                    if (searchIndex < 0)
                     {
-                        numWepz = UpgradeManager.Instance.getWeaponCount() - 1;
+                        searchIndex = UpgradeManager.Instance.getWeaponCount() - 1;
                     }
                     else
                     {
-                        if (numWepz > UpgradeManager.Instance.getWeaponCount() - 1)
+                        if (searchIndex > UpgradeManager.Instance.getWeaponCount() - 1)
                         {
-                            numWepz = 0;
+                            searchIndex = 0;
                         }
                     }
                 }
             }
             else
             {
-                if (UpgradeManager.Instance.getWeaponPurchaseStatus(numWepz))
+                if (UpgradeManager.Instance.getWeaponPurchaseStatus(searchIndex))
                 {
                     weaponOK = true;
                 }
@@ -620,7 +620,7 @@ public class ButtonScriptCS : MonoBehaviour
         }
         if (weaponOK)
         {
-            weaponIndex = numWepz;
+            weaponIndex = searchIndex;
         }
         // The chosen weapon is always equipped, even when nothing is owned, so the label and the
         // equipped item stay in step.
@@ -652,43 +652,43 @@ public class ButtonScriptCS : MonoBehaviour
     /// </summary>
     private void BrowseMods(int value)
     {
-        int weaponIndex = UpgradeManager.Instance.getCurrentMod();
+        int modIndex = UpgradeManager.Instance.getCurrentMod();
         if (value != 0)
         {
-            weaponIndex += value;
-            if (weaponIndex < 0)
+            modIndex += value;
+            if (modIndex < 0)
             {
-                weaponIndex = UpgradeManager.Instance.getModCount() - 1;
+                modIndex = UpgradeManager.Instance.getModCount() - 1;
             }
             else
             {
-                if (weaponIndex > UpgradeManager.Instance.getModCount() - 1)
+                if (modIndex > UpgradeManager.Instance.getModCount() - 1)
                 {
-                    weaponIndex = 0;
+                    modIndex = 0;
                 }
             }
         }
-        bool weaponOK = false;
-        int numWepz = weaponIndex;
+        bool modOK = false;
+        int searchIndex = modIndex;
         if (value > 0)
         {
             for (int i = 0; i < UpgradeManager.Instance.getModCount(); i++)
             {
-                if (UpgradeManager.Instance.getModPurchaseStatus(numWepz))
+                if (UpgradeManager.Instance.getModPurchaseStatus(searchIndex))
                 {
-                    weaponOK = true;
+                    modOK = true;
                     break;
                 }
-                numWepz++;
-                if (numWepz < 0)
+                searchIndex++;
+                if (searchIndex < 0)
                 {
-                    numWepz = UpgradeManager.Instance.getModCount() - 1;
+                    searchIndex = UpgradeManager.Instance.getModCount() - 1;
                 }
                 else
                 {
-                    if (numWepz > UpgradeManager.Instance.getModCount() - 1)
+                    if (searchIndex > UpgradeManager.Instance.getModCount() - 1)
                     {
-                        numWepz = 0;
+                        searchIndex = 0;
                     }
                 }
             }
@@ -699,53 +699,53 @@ public class ButtonScriptCS : MonoBehaviour
             {
                 for (int j = 0; j < UpgradeManager.Instance.getModCount(); j++)
                 {
-                    if (UpgradeManager.Instance.getModPurchaseStatus(numWepz))
+                    if (UpgradeManager.Instance.getModPurchaseStatus(searchIndex))
                     {
-                        weaponOK = true;
+                        modOK = true;
                         break;
                     }
-                    numWepz--;
-                    if (numWepz < 0)
+                    searchIndex--;
+                    if (searchIndex < 0)
                     {
-                        numWepz = UpgradeManager.Instance.getModCount() - 1;
+                        searchIndex = UpgradeManager.Instance.getModCount() - 1;
                     }
                     else
                     {
-                        if (numWepz > UpgradeManager.Instance.getModCount() - 1)
+                        if (searchIndex > UpgradeManager.Instance.getModCount() - 1)
                         {
-                            numWepz = 0;
+                            searchIndex = 0;
                         }
                     }
                 }
             }
             else
             {
-                if (UpgradeManager.Instance.getModPurchaseStatus(numWepz))
+                if (UpgradeManager.Instance.getModPurchaseStatus(searchIndex))
                 {
-                    weaponOK = true;
+                    modOK = true;
                 }
             }
         }
-        if (weaponOK)
+        if (modOK)
         {
-            weaponIndex = numWepz;
+            modIndex = searchIndex;
         }
-        UpgradeManager.Instance.EquipMod(weaponIndex);
-        string weaponName = ToTitleCase(UpgradeManager.Instance.getModName(weaponIndex));
+        UpgradeManager.Instance.EquipMod(modIndex);
+        string modName = ToTitleCase(UpgradeManager.Instance.getModName(modIndex));
         int playerNum = playerID + 1;
         if (uppercase)
         {
-            weaponName = weaponName.ToUpper();
+            modName = modName.ToUpper();
         }
         if (myText != null)
         {
             if (playerID < 1)
             {
-                myText.text = cacheArrowLeft + " MOD: " + weaponName + " " + cacheArrowRight;
+                myText.text = cacheArrowLeft + " MOD: " + modName + " " + cacheArrowRight;
             }
             else
             {
-                myText.text = cacheArrowLeft + " P" + playerNum + ": " + weaponName + " " + cacheArrowRight;
+                myText.text = cacheArrowLeft + " P" + playerNum + ": " + modName + " " + cacheArrowRight;
             }
         }
     }
@@ -758,8 +758,7 @@ public class ButtonScriptCS : MonoBehaviour
     /// </summary>
     private void BrowseVehicles(int value)
     {
-        int carIndex = 0;
-        carIndex = UpgradeManager.Instance.getCurrentVehicleIndex();
+        int carIndex = UpgradeManager.Instance.getCurrentVehicleIndex();
         carIndex += value;
         if (carIndex < 0)
         {
@@ -773,8 +772,7 @@ public class ButtonScriptCS : MonoBehaviour
             }
         }
         bool carOK = false;
-        int numCars = 0;
-        numCars = carIndex;
+        int numCars = carIndex;
         if (value > 0)
         {
             for (int i = 0; i < UpgradeManager.Instance.getCarCount(); i++)
@@ -856,11 +854,11 @@ public class ButtonScriptCS : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        if ((bool)GameManager.Instance)
+        if (GameManager.Instance)
         {
-            if ((bool)GamepadManager.Instance)
+            if (GamepadManager.Instance)
             {
-                if ((bool)UpgradeManager.Instance)
+                if (UpgradeManager.Instance)
                 {
                     // Pressing both bumpers together returns focus to the registered default
                     // button. This can happen in the same frame as other buttons reading the
@@ -895,7 +893,7 @@ public class ButtonScriptCS : MonoBehaviour
                         }
                         if (!active)
                         {
-                            if (!ignoreBg && (myBg))
+                            if (!ignoreBg && myBg)
                             {
                                 // The background shrinks by lerp toward its start scale and snaps
                                 // once within 0.45 on x. For example, 1.6 vs 1.0 keeps lerping,
@@ -912,7 +910,7 @@ public class ButtonScriptCS : MonoBehaviour
                         }
                         else
                         {
-                            if (!ignoreBg && (myBg))
+                            if (!ignoreBg && myBg)
                             {
                                 if (loppuSkaalaus.x - myBg.transform.localScale.x > scalingTreshold)
                                 {
@@ -1020,7 +1018,7 @@ public class ButtonScriptCS : MonoBehaviour
     {
         if (!movementDisabled)
         {
-            if ((GamepadManager.Instance != null))
+            if (GamepadManager.Instance != null)
             {
                 if (!horizontalList)
                 {
@@ -1109,18 +1107,18 @@ public class ButtonScriptCS : MonoBehaviour
         // The direction is given in this button's local space, so a rotated menu still maps up and
         // down to its own axes. Only the nearest collider is hit, so a non-button collider in
         // between blocks the move.
-        Vector3 ehkori = base.transform.TransformDirection(suunta);
-        Debug.DrawRay(base.transform.position, ehkori * 5f, Color.green);
+        Vector3 ehkori = transform.TransformDirection(suunta);
+        Debug.DrawRay(transform.position, ehkori * 5f, Color.green);
         RaycastHit hitinfo;
-        if (Physics.Raycast(base.transform.position, ehkori, out hitinfo))
+        if (Physics.Raycast(transform.position, ehkori, out hitinfo))
         {
             if (hitinfo.collider.tag == "Button")
             {
-                if (hitinfo.collider.gameObject != base.gameObject)
+                if (hitinfo.collider.gameObject != gameObject)
                 {
                     // A locked deck slot blocks the move.
                     TextDeckSlotData data = hitinfo.collider.gameObject.GetComponent<TextDeckSlotData>();
-                    if ((data != null))
+                    if (data != null)
                     {
                         if (data.isLocked())
                         {
@@ -1153,14 +1151,14 @@ public class ButtonScriptCS : MonoBehaviour
         {
             return;
         }
-        Vector3 ehkori = base.transform.TransformDirection(suunta);
-        Debug.DrawRay(base.transform.position, ehkori * 5f, Color.green);
+        Vector3 ehkori = transform.TransformDirection(suunta);
+        Debug.DrawRay(transform.position, ehkori * 5f, Color.green);
         RaycastHit hitinfo;
-        if (Physics.Raycast(base.transform.position, ehkori, out hitinfo))
+        if (Physics.Raycast(transform.position, ehkori, out hitinfo))
         {
             if (hitinfo.collider.tag == "Button")
             {
-                if (hitinfo.collider.gameObject != base.gameObject)
+                if (hitinfo.collider.gameObject != gameObject)
                 {
                     if (hitinfo.collider.gameObject.GetComponent<ButtonScriptCS>() != null)
                     {
@@ -1185,7 +1183,7 @@ public class ButtonScriptCS : MonoBehaviour
     /// </summary>
     public void ManualMove()
     {
-        MyDebug.Log("manually selecting now " + base.gameObject.name);
+        MyDebug.Log("manually selecting now " + gameObject.name);
         active = false;
         selectionTime = Time.realtimeSinceStartup;
         moving = true;
@@ -1207,7 +1205,7 @@ public class ButtonScriptCS : MonoBehaviour
                 }
             }
         }
-        if (!ignoreBg && (bool)myBg && bgColors.Length > 1)
+        if (!ignoreBg && myBg && bgColors.Length > 1)
         {
             myBg.enabled = true;
             myBg.material.color = bgColors[1];
@@ -1215,9 +1213,9 @@ public class ButtonScriptCS : MonoBehaviour
         // Deck slots refresh their description panel whenever they gain focus.
         if (buttonType == ButtonType.PerkDeckOrganizer)
         {
-            if (base.gameObject.GetComponent<TextDeckSlotData>() != null)
+            if (gameObject.GetComponent<TextDeckSlotData>() != null)
             {
-                base.gameObject.GetComponent<TextDeckSlotData>().UpdateDescription();
+                gameObject.GetComponent<TextDeckSlotData>().UpdateDescription();
             }
         }
         // The menu camera follows the focused entry's height, which lets long lists scroll.
@@ -1225,7 +1223,7 @@ public class ButtonScriptCS : MonoBehaviour
         {
             if (NaviManager.Instance != null)
             {
-                NaviManager.Instance.setMenuCameraY(base.transform.position.y);
+                NaviManager.Instance.setMenuCameraY(transform.position.y);
             }
         }
     }
@@ -1270,7 +1268,7 @@ public class ButtonScriptCS : MonoBehaviour
         if (playerID < 1)
         {
             KameraEffu();
-            if ((NaviManager.Instance))
+            if (NaviManager.Instance)
             {
                 NaviManager.Instance.UnSelectAll();
             }
@@ -1291,23 +1289,23 @@ public class ButtonScriptCS : MonoBehaviour
                 }
             }
         }
-        if (!ignoreBg && (bool)myBg && bgColors.Length > 1)
+        if (!ignoreBg && myBg && bgColors.Length > 1)
         {
             myBg.enabled = true;
             myBg.material.color = bgColors[1];
         }
         if (buttonType == ButtonType.PerkDeckOrganizer)
         {
-            if (base.gameObject.GetComponent<TextDeckSlotData>() != null)
+            if (gameObject.GetComponent<TextDeckSlotData>() != null)
             {
-                base.gameObject.GetComponent<TextDeckSlotData>().UpdateDescription();
+                gameObject.GetComponent<TextDeckSlotData>().UpdateDescription();
             }
         }
         if (setListHeight)
         {
             if (NaviManager.Instance != null)
             {
-                NaviManager.Instance.setMenuCameraY(base.transform.position.y);
+                NaviManager.Instance.setMenuCameraY(transform.position.y);
             }
         }
     }
@@ -1319,7 +1317,7 @@ public class ButtonScriptCS : MonoBehaviour
     public void MuteSelect()
     {
         mute = true;
-        if (!ignoreBg && (myBg))
+        if (!ignoreBg && myBg)
         {
             myBg.transform.localScale = loppuSkaalaus;
         }
@@ -1353,7 +1351,7 @@ public class ButtonScriptCS : MonoBehaviour
                 myText.characterSize = origTextSize;
             }
         }
-        if (!ignoreBg && (myBg))
+        if (!ignoreBg && myBg)
         {
             if (bgColors != null)
             {
@@ -1424,7 +1422,7 @@ public class ButtonScriptCS : MonoBehaviour
                 // highlight colours (index 1). The pressed colours (index 2) have to be written
                 // after it to show.
                 Select();
-                if (!ignoreBg && (bool)myBg && bgColors.Length > 2)
+                if (!ignoreBg && myBg && bgColors.Length > 2)
                 {
                     myBg.material.color = bgColors[2];
                 }
@@ -1443,7 +1441,7 @@ public class ButtonScriptCS : MonoBehaviour
                 clickEndTime = Time.realtimeSinceStartup + clickDelay;
                 // Any component on this GameObject with a Press method gets the message.
                 // DontRequireReceiver makes the call a no-op when there is none.
-                base.SendMessage("Press", SendMessageOptions.DontRequireReceiver);
+                SendMessage("Press", SendMessageOptions.DontRequireReceiver);
                 ClickAction(suunta);
                 return;
             }
@@ -1456,7 +1454,7 @@ public class ButtonScriptCS : MonoBehaviour
     /// </summary>
     public void OverrideClick(int suunta)
     {
-        MyDebug.Log("Using OverrideClick " + base.gameObject.name + " " + suunta);
+        MyDebug.Log("Using OverrideClick " + gameObject.name + " " + suunta);
         if (UpgradeManager.Instance.PopupPhase())
         {
             if (!popupButton)
@@ -1489,7 +1487,7 @@ public class ButtonScriptCS : MonoBehaviour
             }
         }
         clickEndTime = Time.realtimeSinceStartup + clickDelay;
-        base.SendMessage("Press", SendMessageOptions.DontRequireReceiver);
+        SendMessage("Press", SendMessageOptions.DontRequireReceiver);
         ClickAction(suunta);
     }
 
@@ -1667,28 +1665,28 @@ public class ButtonScriptCS : MonoBehaviour
             case ButtonType.LevelSelect:
             {
                 NaviManager.Instance.LevelSelect(suunta);
-                string forcedName = ToTitleCase(GameManager.Instance.getMapNickname(PlayerPrefs.GetString("CurrentLevel")));
+                string mapName = ToTitleCase(GameManager.Instance.getMapNickname(PlayerPrefs.GetString("CurrentLevel")));
                 if (uppercase)
                 {
-                    forcedName = forcedName.ToUpper();
+                    mapName = mapName.ToUpper();
                 }
                 if (myText != null)
                 {
-                    myText.text = cacheArrowLeft + " MAP: " + forcedName + " " + cacheArrowRight;
+                    myText.text = cacheArrowLeft + " MAP: " + mapName + " " + cacheArrowRight;
                 }
                 break;
             }
             case ButtonType.ChallengeSelect:
             {
                 NaviManager.Instance.ChallengeSelect(suunta);
-                string forcedName2 = ToTitleCase(GameManager.Instance.getMapNickname(PlayerPrefs.GetString("CurrentChallenge")));
+                string challengeName = ToTitleCase(GameManager.Instance.getMapNickname(PlayerPrefs.GetString("CurrentChallenge")));
                 if (uppercase)
                 {
-                    forcedName2 = forcedName2.ToUpper();
+                    challengeName = challengeName.ToUpper();
                 }
                 if (myText != null)
                 {
-                    myText.text = cacheArrowLeft + " MAP: " + forcedName2 + " " + cacheArrowRight;
+                    myText.text = cacheArrowLeft + " MAP: " + challengeName + " " + cacheArrowRight;
                 }
                 break;
             }
@@ -1737,7 +1735,7 @@ public class ButtonScriptCS : MonoBehaviour
                     GameManager.Instance.WaitForAnimations(true);
                     // The coroutine is started by name, so renaming StartLevelDelayed breaks this
                     // call without a compile error.
-                    base.StartCoroutine("StartLevelDelayed");
+                    StartCoroutine("StartLevelDelayed");
                 }
                 break;
             }
@@ -1902,13 +1900,13 @@ public class ButtonScriptCS : MonoBehaviour
                     // GoToDelayed uses WaitForSeconds.
                     Time.timeScale = GameManager.Instance.getRegularTimeScale();
                     GameManager.Instance.WaitForAnimations(true);
-                    base.StartCoroutine("GoToDelayed");
+                    StartCoroutine("GoToDelayed");
                 }
                 break;
             }
             case ButtonType.UpgradePurchase:
             {
-                if ((upgButton != null))
+                if (upgButton != null)
                 {
                     upgButton.Upgrade(suunta);
                 }
@@ -1927,9 +1925,9 @@ public class ButtonScriptCS : MonoBehaviour
             }
             case ButtonType.PerkDeckOrganizer:
             {
-                if (base.gameObject.GetComponent<TextDeckSlotData>() != null)
+                if (gameObject.GetComponent<TextDeckSlotData>() != null)
                 {
-                    base.gameObject.GetComponent<TextDeckSlotData>().Click(suunta);
+                    gameObject.GetComponent<TextDeckSlotData>().Click(suunta);
                     // Order matters in the next steps. Setting clickEndTime to 0 lets UnClick
                     // finish the press at once. UnClick then restores the highlight colours, and
                     // UnSelect finally drops them, so this button ends in the idle state before
@@ -1941,7 +1939,7 @@ public class ButtonScriptCS : MonoBehaviour
                             clickEndTime = 0f;
                             UnClick();
                             UnSelect();
-                            MyDebug.Log("moving from " + base.gameObject.name + " to " + myUpper.gameObject.name);
+                            MyDebug.Log("moving from " + gameObject.name + " to " + myUpper.gameObject.name);
                             myUpper.ManualMove();
                         }
                     }
@@ -1954,7 +1952,7 @@ public class ButtonScriptCS : MonoBehaviour
                                 clickEndTime = 0f;
                                 UnClick();
                                 UnSelect();
-                                MyDebug.Log("moving from " + base.gameObject.name + " to " + myLower.gameObject.name);
+                                MyDebug.Log("moving from " + gameObject.name + " to " + myLower.gameObject.name);
                                 myLower.ManualMove();
                             }
                         }
@@ -2033,7 +2031,7 @@ public class ButtonScriptCS : MonoBehaviour
             if (status)
             {
                 // The popup needs to know which button opened it.
-                popupGO.GetComponent<Popup>().Sender(base.gameObject);
+                popupGO.GetComponent<Popup>().Sender(gameObject);
             }
         }
         else
@@ -2104,7 +2102,7 @@ public class ButtonScriptCS : MonoBehaviour
         clicking = false;
         if (!ignoreBg)
         {
-            if ((myBg))
+            if (myBg)
             {
                 if (!this.tempDisable)
                 {
@@ -2330,13 +2328,13 @@ public class ButtonScriptCS : MonoBehaviour
             }
             case ButtonType.Difficulty:
             {
-                string diffColor = "正常";
+                string difficultyName = "正常";
                 // Any difficulty above 0 shows as the hard setting.
                 if (GameManager.Instance.getDifficulty() > 0)
                 {
-                    diffColor = "困难";
+                    difficultyName = "困难";
                 }
-                myText.text = cacheArrowLeft + " 难度: " + diffColor + " " + cacheArrowRight;
+                myText.text = cacheArrowLeft + " 难度: " + difficultyName + " " + cacheArrowRight;
                 break;
             }
             case ButtonType.DeckSelect:
@@ -2359,7 +2357,7 @@ public class ButtonScriptCS : MonoBehaviour
     /// </summary>
     private void OnMouseEnter()
     {
-        if ((GameManager.Instance))
+        if (GameManager.Instance)
         {
             Cursor.SetCursor(GameManager.Instance.mouseOverCursor, Vector2.zero, CursorMode.Auto);
         }
