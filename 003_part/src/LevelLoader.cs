@@ -2,23 +2,17 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class LevelLoader : MonoBehaviour {
-    public LevelLoader() {
-    }
-
     /// <summary>
     /// The level name goes unchanged to MySceneLoader.LoadLevel.
     /// </summary>
     public virtual void Goto(string levelname) {
-	global::MySceneLoader.LoadLevel(levelname);
+	MySceneLoader.LoadLevel(levelname);
     }
 
     /// <summary>
     /// This reloads through MySceneLoader rather than loading a level by name.
     /// </summary>
     public virtual void Restart() {
-	global::MySceneLoader.Reload();
-    }
-
-    public virtual void Main() {
+	MySceneLoader.Reload();
     }
 }

@@ -64,7 +64,4 @@ public partial class PlatformMoverV3 : MonoBehaviour {
 	    transform.localPosition = pos;
 	}
     }
-
-    public virtual void Main() {
-    }
 }
