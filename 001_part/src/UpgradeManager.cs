@@ -1097,30 +1097,30 @@ public class UpgradeManager : MonoBehaviour
 	//normalize CV speed rate
 	public int getCVSpeedNormalized()
 	{
-		int newInt = 4;
+		int speedLevel = 4;
 		// Speed buckets are below 100 for 0, 100-106 for 1, 107-113 for 2, 114-117 for 3, and 118
 		// or more for 4. For example, car 0 at 108 gives 2, and car 4 at 120 gives 4.
 		if (vehicles[currentVehicleName].speed < 100)
 		{
-			newInt = 0;
+			speedLevel = 0;
 		}
 		else if (vehicles[currentVehicleName].speed < 107)
 		{
-			newInt = 1;
+			speedLevel = 1;
 		}
 		else if (vehicles[currentVehicleName].speed < 114)
 		{
-			newInt = 2;
+			speedLevel = 2;
 		}
 		else if (vehicles[currentVehicleName].speed < 118)
 		{
-			newInt = 3;
+			speedLevel = 3;
 		}
 		else
 		{
-			newInt = 4;
+			speedLevel = 4;
 		}
-		return newInt;
+		return speedLevel;
 	}
 
 	//check current perk index
@@ -1673,25 +1673,25 @@ public class UpgradeManager : MonoBehaviour
 
 	public int nPurchasedCars()
 	{
-		int circa = 0;
+		int count = 0;
 		for (int i = 0; i < carNames.Length; i++)
 		{
 			if (shopItemList.ContainsKey(carNames[i]) && shopItemList[carNames[i]].purchased)
-				circa++;
+				count++;
 		}
-		return circa;
+		return count;
 	}
 
 
 	public int nPurchasedMaps()
 	{
-		int circa = 0;
+		int count = 0;
 		for (int i = 0; i < mapNames.Length; i++)
 		{
 			if (shopItemList.ContainsKey(mapNames[i]) && shopItemList[mapNames[i]].purchased)
-				circa++;
+				count++;
 		}
-		return circa;
+		return count;
 	}
 
 	public int getWeaponPurchaseCount()
@@ -2283,19 +2283,19 @@ public class UpgradeManager : MonoBehaviour
 	public void Weapon(int step)
 	{
 		MyDebug.Log("<color=#FF0000FF>Weapon function started</color>");
-		int firepower = currentWeapon;
-		firepower += step;
-		if (firepower >= getWeaponCount())
+		int weaponIndex = currentWeapon;
+		weaponIndex += step;
+		if (weaponIndex >= getWeaponCount())
 		{
-			firepower = 0;
+			weaponIndex = 0;
 		}
-		else if (firepower < 0)
+		else if (weaponIndex < 0)
 		{
-			firepower = getWeaponCount() - 1;
+			weaponIndex = getWeaponCount() - 1;
 		}
 
-		MyDebug.Log("<color=#FF0000FF>Current weapon changed</color> from: " + currentWeapon + " to: " + firepower);
-		currentWeapon = firepower;
+		MyDebug.Log("<color=#FF0000FF>Current weapon changed</color> from: " + currentWeapon + " to: " + weaponIndex);
+		currentWeapon = weaponIndex;
 		currentWeaponMultiplayer[0] = currentWeapon;
 
 		MyDebug.Log(" current weapon: " + weaponNames[currentWeapon]);
@@ -2304,17 +2304,17 @@ public class UpgradeManager : MonoBehaviour
 	//cycle weapon id for specified player in multiplayer
 	public void MultiplayerWeapon(int playerIndex, int step)
 	{
-		int firepower = currentWeaponMultiplayer[playerIndex];
-		firepower += step;
-		if (firepower >= getWeaponCount())
+		int weaponIndex = currentWeaponMultiplayer[playerIndex];
+		weaponIndex += step;
+		if (weaponIndex >= getWeaponCount())
 		{
-			firepower = 0;
+			weaponIndex = 0;
 		}
-		else if (firepower < 0)
+		else if (weaponIndex < 0)
 		{
-			firepower = getWeaponCount() - 1;
+			weaponIndex = getWeaponCount() - 1;
 		}
-		currentWeaponMultiplayer[playerIndex] = firepower;
+		currentWeaponMultiplayer[playerIndex] = weaponIndex;
 
 		MyDebug.Log(" currentWeapon for player:" + playerIndex + " is " + weaponNames[currentWeaponMultiplayer[playerIndex]]);
 	}
