@@ -53,7 +53,7 @@ public class BulletPooler : MonoBehaviour
 			
 			for (int i = 0; i < count; i++)
 			{
-				GameObject obj = (GameObject)Instantiate (weaponBullets[j]);
+				GameObject obj = Instantiate (weaponBullets[j]);
 				obj.SetActive(false);
 				bullets[j].Add(obj);
 			}
@@ -67,7 +67,7 @@ public class BulletPooler : MonoBehaviour
 			
 			for (int i = 0; i < count; i++)
 			{
-				GameObject obj = (GameObject)Instantiate (vehicleBullets[j]);
+				GameObject obj = Instantiate (vehicleBullets[j]);
 				obj.SetActive(false);
 				carBullets[j].Add(obj);
 			}
@@ -82,7 +82,7 @@ public class BulletPooler : MonoBehaviour
 			pDamageObjs.Add(j, new List<GameObject>());
 			for (int i = 0; i < count; i++)
 			{
-				GameObject obj = (GameObject)Instantiate (playerDamage[j]);
+				GameObject obj = Instantiate (playerDamage[j]);
 				obj.SetActive(false);
 				pDamageObjs[j].Add(obj);
 			}
@@ -94,7 +94,7 @@ public class BulletPooler : MonoBehaviour
 			eDamageObjs.Add(j, new List<GameObject>());
 			for (int i = 0; i < count; i++)
 			{
-				GameObject obj = (GameObject)Instantiate (enemyDamage[j]);
+				GameObject obj = Instantiate (enemyDamage[j]);
 				obj.SetActive(false);
 				eDamageObjs[j].Add(obj);
 			}

@@ -133,7 +133,7 @@ public class CivilianPathCreator : MonoBehaviour
 				continue;
 			}
 
-			GameObject addMarker = Instantiate(markeri) as GameObject;
+			GameObject addMarker = Instantiate(markeri);
 			addMarker.transform.position = floorPosition;
 
 			// Aims at a point 0.002 of the path further on, so each marker faces along the path.
@@ -165,11 +165,11 @@ public class CivilianPathCreator : MonoBehaviour
         GameObject vehicle = null;
         if (rareVehicles != null && rareVehicles.Length > 0 && Random.value < 0.06f)
         {
-            vehicle = Instantiate(rareVehicles[Random.Range(0, rareVehicles.Length)], waypointList[0].transform.position + Vector3.up * heightOffset, waypointList[0].transform.rotation) as GameObject;
+            vehicle = Instantiate(rareVehicles[Random.Range(0, rareVehicles.Length)], waypointList[0].transform.position + Vector3.up * heightOffset, waypointList[0].transform.rotation);
         }
         else
         {
-            vehicle = Instantiate(vehicles[Random.Range(0, vehicles.Length)], waypointList[0].transform.position + Vector3.up * heightOffset, waypointList[0].transform.rotation) as GameObject;
+            vehicle = Instantiate(vehicles[Random.Range(0, vehicles.Length)], waypointList[0].transform.position + Vector3.up * heightOffset, waypointList[0].transform.rotation);
         }
 
         if (vehicle != null)
@@ -209,7 +209,7 @@ public class CivilianPathCreator : MonoBehaviour
 				GameObject vehicle = null;
 
 					// Normal cars
-					vehicle = Instantiate(vehicles[Random.Range(0, vehicles.Length)], waypointList[i].transform.position + Vector3.up * heightOffset, waypointList[i].transform.rotation) as GameObject;
+					vehicle = Instantiate(vehicles[Random.Range(0, vehicles.Length)], waypointList[i].transform.position + Vector3.up * heightOffset, waypointList[i].transform.rotation);
 
 				if (vehicle != null)
 				{

@@ -148,7 +148,7 @@ public class ExplosionPooler : MonoBehaviour
 		{
 			// Instantiate returns a copy, so every pool entry is its own object; they never share
 			// one instance.
-			GameObject circularExplosionProp = (GameObject)Instantiate(circular[2]);
+			GameObject circularExplosionProp = Instantiate(circular[2]);
 			// Deactivated at once, so the copy stays hidden and marks itself as free for the
 			// getters.
 			circularExplosionProp.SetActive(false);
@@ -158,7 +158,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledCircularMedium = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject circularExplosionProp = (GameObject)Instantiate(circular[1]);
+			GameObject circularExplosionProp = Instantiate(circular[1]);
 			circularExplosionProp.SetActive(false);
 			pooledCircularMedium.Add(circularExplosionProp);
 		}
@@ -166,7 +166,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledCircularSmall = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject circularExplosionProp = (GameObject)Instantiate(circular[0]);
+			GameObject circularExplosionProp = Instantiate(circular[0]);
 			circularExplosionProp.SetActive(false);
 			pooledCircularSmall.Add(circularExplosionProp);
 		}
@@ -182,7 +182,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledConcreteDebrisSmall = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject concreteExplosionProp = (GameObject)Instantiate(concreteDebris[0]);
+			GameObject concreteExplosionProp = Instantiate(concreteDebris[0]);
 			concreteExplosionProp.SetActive(false);
 			pooledConcreteDebrisSmall.Add(concreteExplosionProp);
 		}
@@ -190,7 +190,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledConcreteDebrisMedium = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject concreteExplosionProp = (GameObject)Instantiate(concreteDebris[1]);
+			GameObject concreteExplosionProp = Instantiate(concreteDebris[1]);
 			concreteExplosionProp.SetActive(false);
 			pooledConcreteDebrisMedium.Add(concreteExplosionProp);
 		}
@@ -198,7 +198,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledConcreteDebrisLarge = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject concreteExplosionProp = (GameObject)Instantiate(concreteDebris[2]);
+			GameObject concreteExplosionProp = Instantiate(concreteDebris[2]);
 			concreteExplosionProp.SetActive(false);
 			pooledConcreteDebrisLarge.Add(concreteExplosionProp);
 		}
@@ -206,7 +206,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledStoneDebrisSmall = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject stoneExplosionProp = (GameObject)Instantiate(stoneDebris[0]);
+			GameObject stoneExplosionProp = Instantiate(stoneDebris[0]);
 			stoneExplosionProp.SetActive(false);
 			pooledStoneDebrisSmall.Add(stoneExplosionProp);
 		}
@@ -214,7 +214,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledStoneDebrisMedium = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject stoneExplosionProp = (GameObject)Instantiate(stoneDebris[1]);
+			GameObject stoneExplosionProp = Instantiate(stoneDebris[1]);
 			stoneExplosionProp.SetActive(false);
 			pooledStoneDebrisMedium.Add(stoneExplosionProp);
 		}
@@ -222,7 +222,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledStoneDebrisLarge = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject stoneExplosionProp = (GameObject)Instantiate(stoneDebris[2]);
+			GameObject stoneExplosionProp = Instantiate(stoneDebris[2]);
 			stoneExplosionProp.SetActive(false);
 			pooledStoneDebrisLarge.Add(stoneExplosionProp);
 		}
@@ -230,7 +230,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledWoodDebrisSmall = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject woodExplosionProp = (GameObject)Instantiate(woodDebris[0]);
+			GameObject woodExplosionProp = Instantiate(woodDebris[0]);
 			woodExplosionProp.SetActive(false);
 			pooledWoodDebrisSmall.Add(woodExplosionProp);
 		}
@@ -238,7 +238,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledWoodDebrisMedium = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject woodExplosionProp = (GameObject)Instantiate(woodDebris[1]);
+			GameObject woodExplosionProp = Instantiate(woodDebris[1]);
 			woodExplosionProp.SetActive(false);
 			pooledWoodDebrisMedium.Add(woodExplosionProp);
 		}
@@ -246,7 +246,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledWoodDebrisLarge = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject woodExplosionProp = (GameObject)Instantiate(woodDebris[2]);
+			GameObject woodExplosionProp = Instantiate(woodDebris[2]);
 			woodExplosionProp.SetActive(false);
 			pooledWoodDebrisLarge.Add(woodExplosionProp);
 		}
@@ -254,7 +254,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledGlassDebrisSmall = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject glassExplosionProp = (GameObject)Instantiate(glassDebris[0]);
+			GameObject glassExplosionProp = Instantiate(glassDebris[0]);
 			glassExplosionProp.SetActive(false);
 			pooledGlassDebrisSmall.Add(glassExplosionProp);
 		}
@@ -262,7 +262,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledGlassDebrisMedium = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject glassExplosionProp = (GameObject)Instantiate(glassDebris[1]);
+			GameObject glassExplosionProp = Instantiate(glassDebris[1]);
 			glassExplosionProp.SetActive(false);
 			pooledGlassDebrisMedium.Add(glassExplosionProp);
 		}
@@ -270,7 +270,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledGlassDebrisLarge = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject glassExplosionProp = (GameObject)Instantiate(glassDebris[2]);
+			GameObject glassExplosionProp = Instantiate(glassDebris[2]);
 			glassExplosionProp.SetActive(false);
 			pooledGlassDebrisLarge.Add(glassExplosionProp);
 		}
@@ -278,7 +278,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledVehicleDebrisSmall = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject vehicleExplosionProp = (GameObject)Instantiate(vehicleDebris[0]);
+			GameObject vehicleExplosionProp = Instantiate(vehicleDebris[0]);
 			vehicleExplosionProp.SetActive(false);
 			pooledVehicleDebrisSmall.Add(vehicleExplosionProp);
 		}
@@ -286,7 +286,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledVehicleDebrisMedium = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject vehicleExplosionProp = (GameObject)Instantiate(vehicleDebris[1]);
+			GameObject vehicleExplosionProp = Instantiate(vehicleDebris[1]);
 			vehicleExplosionProp.SetActive(false);
 			pooledVehicleDebrisMedium.Add(vehicleExplosionProp);
 		}
@@ -294,7 +294,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledVehicleDebrisLarge = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject vehicleExplosionProp = (GameObject)Instantiate(vehicleDebris[2]);
+			GameObject vehicleExplosionProp = Instantiate(vehicleDebris[2]);
 			vehicleExplosionProp.SetActive(false);
 			pooledVehicleDebrisLarge.Add(vehicleExplosionProp);
 		}
@@ -303,7 +303,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledPoliceDebrisSmall = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject policeExplosionProp = (GameObject)Instantiate(policeDebris[0]);
+			GameObject policeExplosionProp = Instantiate(policeDebris[0]);
             policeExplosionProp.SetActive(false);
             pooledPoliceDebrisSmall.Add(policeExplosionProp);
         }
@@ -311,7 +311,7 @@ public class ExplosionPooler : MonoBehaviour
         pooledWalkerDebris = new List<GameObject>();
         for (int i = 0; i < count; i++)
         {
-            GameObject walkerExplosionProp = (GameObject)Instantiate(walkerDebris[0]);
+            GameObject walkerExplosionProp = Instantiate(walkerDebris[0]);
             walkerExplosionProp.SetActive(false);
             pooledWalkerDebris.Add(walkerExplosionProp);
         }
@@ -325,7 +325,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledFire = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject fieryExplosionProp = (GameObject)Instantiate(fire[0]);
+			GameObject fieryExplosionProp = Instantiate(fire[0]);
 			fieryExplosionProp.SetActive(false);
 			pooledFire.Add(fieryExplosionProp);
 		}
@@ -333,7 +333,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledFlame = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject fieryExplosionProp = (GameObject)Instantiate(flame[0]);
+			GameObject fieryExplosionProp = Instantiate(flame[0]);
 			fieryExplosionProp.SetActive(false);
 			pooledFlame.Add(fieryExplosionProp);
 		}
@@ -342,7 +342,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledFierySmall = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject fieryExplosionProp = (GameObject)Instantiate(fiery[0]);
+			GameObject fieryExplosionProp = Instantiate(fiery[0]);
 			fieryExplosionProp.SetActive(false);
 			pooledFierySmall.Add(fieryExplosionProp);
 		}
@@ -350,7 +350,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledFieryMedium = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject fieryExplosionProp = (GameObject)Instantiate(fiery[1]);
+			GameObject fieryExplosionProp = Instantiate(fiery[1]);
 			fieryExplosionProp.SetActive(false);
 			pooledFieryMedium.Add(fieryExplosionProp);
 		}
@@ -358,7 +358,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledFieryLarge = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject fieryExplosionProp = (GameObject)Instantiate(fiery[2]);
+			GameObject fieryExplosionProp = Instantiate(fiery[2]);
 			fieryExplosionProp.SetActive(false);
 			pooledFieryLarge.Add(fieryExplosionProp);
 		}
@@ -371,7 +371,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledDustySmall = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject dustyExplosionProp = (GameObject)Instantiate(dusty[0]);
+			GameObject dustyExplosionProp = Instantiate(dusty[0]);
 			dustyExplosionProp.SetActive(false);
 			pooledDustySmall.Add(dustyExplosionProp);
 		}
@@ -379,7 +379,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledDustyMedium = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject dustyExplosionProp = (GameObject)Instantiate(dusty[1]);
+			GameObject dustyExplosionProp = Instantiate(dusty[1]);
 			dustyExplosionProp.SetActive(false);
 			pooledDustyMedium.Add(dustyExplosionProp);
 		}
@@ -387,7 +387,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledDustyLarge = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject dustyExplosionProp = (GameObject)Instantiate(dusty[2]);
+			GameObject dustyExplosionProp = Instantiate(dusty[2]);
 			dustyExplosionProp.SetActive(false);
 			pooledDustyLarge.Add(dustyExplosionProp);
 		}
@@ -400,7 +400,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledSparkleSmall = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject sparkleExplosionProp = (GameObject)Instantiate(sparkle[0]);
+			GameObject sparkleExplosionProp = Instantiate(sparkle[0]);
 			sparkleExplosionProp.SetActive(false);
 			pooledSparkleSmall.Add(sparkleExplosionProp);
 		}
@@ -410,7 +410,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledElectroShock = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject electroShockExplosionProp = (GameObject)Instantiate(electroShock[0]);
+			GameObject electroShockExplosionProp = Instantiate(electroShock[0]);
 			electroShockExplosionProp.SetActive(false);
 			pooledElectroShock.Add(electroShockExplosionProp);
 		}
@@ -423,7 +423,7 @@ public class ExplosionPooler : MonoBehaviour
 		pooledFlashSmall = new List<GameObject>();
 		for(int i = 0; i < count; i++)
 		{
-			GameObject flashExplosionProp = (GameObject)Instantiate(flash[0]);
+			GameObject flashExplosionProp = Instantiate(flash[0]);
 			flashExplosionProp.SetActive(false);
 			pooledFlashSmall.Add(flashExplosionProp);
 		}

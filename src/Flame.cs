@@ -158,7 +158,7 @@ public class Flame : MonoBehaviour  {
 		}
 		else if(firePrefab != null)
 		{
-			GameObject fireObj = (GameObject) Instantiate(firePrefab, pos, Quaternion.identity);
+			GameObject fireObj = Instantiate(firePrefab, pos, Quaternion.identity);
 			fireObj.transform.parent = parent;
 		}
 		

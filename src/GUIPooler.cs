@@ -23,7 +23,7 @@ public class GUIPooler : MonoBehaviour
 		pooledHpNPC = new List<GameObject>();
 		for(int i = 0; i < count; ++i)
 		{
-			GameObject obj = Instantiate(hpNPC) as GameObject;
+			GameObject obj = Instantiate(hpNPC);
 			obj.SetActive(false);
 			pooledHpNPC.Add(obj);
 		}

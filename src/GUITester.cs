@@ -41,8 +41,8 @@ public class GUITester : MonoBehaviour {
 		// markers.
 		hpMarkers2 = new GameObject[maxHP];
 		for(int i = 0; i < maxHP; i++){
-			GameObject tempHP = Instantiate(hpMarker) as GameObject;
-			GameObject tempBG = Instantiate(hpMarkerBG) as GameObject;   
+			GameObject tempHP = Instantiate(hpMarker);
+			GameObject tempBG = Instantiate(hpMarkerBG);   
 			// Markers are spaced 1.2 marker widths apart, e.g. width 0.5 puts marker 3 at 1.8
 			// units right of hpRoot.
 			tempHP.transform.position = hpRoot.position + (i * Vector3.right * tempHP.transform.localScale.x * 1.2f);

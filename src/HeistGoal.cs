@@ -51,7 +51,7 @@ public class HeistGoal : MonoBehaviour {
     {
         for (int i = 0; i < GameManager.Instance.getCrewCount(); i ++)
         {
-            GameObject newGuard = (GameObject)Instantiate(robber, GameManager.Instance.getPlayerCurrentPos() + transform.right*Random.Range(-area, area) + transform.forward * Random.Range(-area, area) + Vector3.up * heightOffset, Quaternion.identity);
+            GameObject newGuard = Instantiate(robber, GameManager.Instance.getPlayerCurrentPos() + transform.right*Random.Range(-area, area) + transform.forward * Random.Range(-area, area) + Vector3.up * heightOffset, Quaternion.identity);
             newGuard.transform.Rotate(Vector3.up*Random.Range(-270f, 270f));
             newGuard.GetComponent<Robber>().SetMaster(null);
             newGuard.GetComponent<Robber>().Flee(GameManager.Instance.player);

@@ -82,7 +82,7 @@ public class Helicopter : MonoBehaviour {
         if (myLightPrefab == null || headLight == null)
             return;
 
-        GameObject light = Instantiate(myLightPrefab) as GameObject;
+        GameObject light = Instantiate(myLightPrefab);
         light.transform.position = headLight.transform.position;
         light.transform.rotation = headLight.transform.rotation;
         light.transform.parent = headLight.transform;

@@ -26,7 +26,7 @@ public class ItemPooler : MonoBehaviour
 		pooleditemBoxes = new List<GameObject>();
 		for(int i = 0; i <count; ++i)
 		{
-			GameObject obj = Instantiate(itemBox) as GameObject;
+			GameObject obj = Instantiate(itemBox);
 			obj.SetActive(false);
 			pooleditemBoxes.Add(obj);
 		}

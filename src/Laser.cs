@@ -128,7 +128,7 @@ public class Laser : MonoBehaviour
             {
                 // Enemy damage is instantiated; player damage comes from the pool, chosen by
                 // damageType.
-                GameObject thisDamage = (GameObject)Instantiate(GameManager.Instance.getEnemyDamage());
+                GameObject thisDamage = Instantiate(GameManager.Instance.getEnemyDamage());
                 if (thisDamage != null)
                 {
                     thisDamage.name = "enemyDAMAGE";

@@ -27,7 +27,7 @@ public class ScorePooler : MonoBehaviour
 		values = new int[count];
 		for(int i = 0; i < count; ++i)
 		{
-			GameObject obj = Instantiate(money) as GameObject;
+			GameObject obj = Instantiate(money);
 			obj.SetActive(false);
 			pooledMoney.Add(obj);
 		}
