@@ -47,7 +47,8 @@ public static partial class Scenes
         return prefab;
     }
 
-    // The GameManager prefab's heist and combat fields, each set by its own file.
+    // The GameManager prefab's fields for each part of the game (heist, combat, weapons, traffic,
+    // progression, ads), each set by that part's own file.
     static partial void HeistFields(GameManager manager);
     static partial void CombatFields(GameManager manager);
     static partial void WeaponsFields(GameManager manager);
